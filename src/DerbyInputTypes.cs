@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Input filters for number fields in the derby views.
+/// </summary>
+public enum DerbyInputTypes
+{
+    PositiveIntegers,
+    PositiveIntegersWithoutPreceding0,
+    PositiveIntegersWithZCharacter
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// Input filters for number fields.
+/// </summary>
+public enum InputTypes
+{
+    PositiveIntegers,
+    PositiveIntegersExceptPreceding0,
+    PositiveIntegersWithZCharacter
+}

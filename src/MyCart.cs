@@ -1,0 +1,22 @@
+using UnityEngine;
+using DG.Tweening;
+using DG.Tweening.Plugins.Core.PathCore;
+
+
+
+
+
+public struct MyCart
+{
+    /// <summary>
+    /// Stores the array reference, so later changes to betsVal show in myBets.
+    /// </summary>
+    public MyCart(int[] betsVal, int quantityVal) : this()
+    {
+        myBets = betsVal;
+        myQuantity = quantityVal;
+    }
+
+    public int[] myBets { get; set; }
+    public int myQuantity { get; set; }
+}

@@ -1,0 +1,70 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using DG.Tweening;
+using UnityEngine.EventSystems;
+
+/// <summary>
+/// Moves selection between input fields on Up/Down arrows and Tab/Shift+Tab; only works while the
+/// selected object has an InputField.
+/// </summary>
+public class NavigationPlus : MonoBehaviour
+{
+
+    public static EventSystem eventSystem;
+    void Start()
+    {
+        eventSystem = EventSystem.current;
+    }
+    private void Update()
+    {
+        Cursor.visible = true;
+        // GetKey repeats every frame while held, so holding an arrow or Tab steps through fields
+        // once per frame.
+        if (Input.GetKey(KeyCode.UpArrow) || ((Input.GetKey(KeyCode.RightShift) || Input.GetKey(KeyCode.LeftShift)) && Input.GetKeyDown(KeyCode.Tab)))
+        {
+            NavigateToUp(eventSystem.currentSelectedGameObject);
+        }
+        else if (Input.GetKey(KeyCode.DownArrow) || (Input.GetKey(KeyCode.Tab) && !Input.GetKey(KeyCode.RightShift) && !Input.GetKey(KeyCode.LeftShift)))
+        {
+            NavigateToDown(eventSystem.currentSelectedGameObject);
+        }
+    }
+
+    private void NavigateToUp(GameObject navigateTo)
+    {
+        try
+        {
+            if (navigateTo != null)
+            {
+                // A selected object without an InputField throws here and is caught below, so
+                // navigation silently does nothing for buttons.
+                if (navigateTo.GetComponent<InputField>().FindSelectableOnUp())
+                {
+                    eventSystem.SetSelectedGameObject(navigateTo.GetComponent<InputField>().FindSelectableOnUp().gameObject);
+                }
+            }
+        }
+        catch (NullReferenceException)
+        {
+            //no upper object present
+        }
+    }
+
+    private void NavigateToDown(GameObject navigateTo)
+    {
+        try
+        {
+            if (navigateTo != null)
+            {
+                if (navigateTo.GetComponent<InputField>().FindSelectableOnDown())
+                {
+                    eventSystem.SetSelectedGameObject(navigateTo.GetComponent<InputField>().FindSelectableOnDown().gameObject);
+                }
+            }
+        }
+        catch (NullReferenceException)
+        {
+        }
+    }
+}
