@@ -3,6 +3,7 @@
 //-------------------------------------------------------------------------------------
 using System;
 using System.Collections.Generic;
+using System.Text;
 using UnityEngine;
 using UnityEngine.EventSystems;
 using UnityEngine.UI;

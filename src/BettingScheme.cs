@@ -6,6 +6,7 @@ using UnityEngine;
 public enum BettingScheme
 {
     MainScheme = 0,
+    ZOCorzC = MainScheme,
     _1st2ndPosition = 1,
     _2nd3rdPosition = 2,
     _1st3rdPosition = 3,

@@ -5,8 +5,6 @@ using System.Text;
 using UnityEngine;
 using System.Linq;
 using System.Collections.Generic;
-using WPM;
-using DG.Tweening.Plugins.Options;
 using TMPro;
 using System.Runtime.InteropServices;
 
@@ -640,5 +638,118 @@ public partial class Client : MonoBehaviour
         }
     }
 
+    #endregion
+
+    #region Wire structs
+    /*
+     * Server reply header: the 12-byte cheader (tran_type and data_size masked with its
+     * time stamp), then srv_trno and send_count in the clear.
+     */
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct sheader
+    {
+        public cheader chdr;
+        public int srv_trno;        // < 0: error number
+        public int send_count;      // 1: duplicate copy
+    }
+
+    public enum MSG_TYPE : ushort
+    {
+        MSG_SALE_REC_BILL = 1,      // sub-type inside a MSG_BUY request: reprint the last bill
+        MSG_BUY = SALETRAN,
+        MSG_CANCEL = TICKET_CANCEL,
+        MSG_CRUPWIN = CRWINNING2
+    }
+
+    //SALETRAN request: sale_header, then per draw time sale_details1 and its records
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct sale_header
+    {
+        public uint oletid;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.U4)]
+        public byte[] date;         // Globals.b_date
+        public byte isavail;
+        public byte istimer;
+        public short ndetl;         // no of sale_details1 blocks
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct sale_details3
+    {
+        public byte nballs;         // no of sale_details4 that follow
+        public int qty;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct sale_details4
+    {
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.U4)]
+        public byte[] no1;          // "NN  "
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct sale_details5
+    {
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.U4)]
+        public byte[] slno;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8, ArraySubType = UnmanagedType.U4)]
+        public byte[] no;
+        public int qty;
+    }
+
+    //SALETRAN reply: sale_result_header, then per draw time sale_result_header1 and its records
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct sale_result_header
+    {
+        public short ndetl;         // no of sale_result_header1 blocks
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.U4)]
+        public byte[] date;         // Globals.b_date
+        public double tranamt;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct sale_result_header1
+    {
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 5, ArraySubType = UnmanagedType.U4)]
+        public byte[] lt_code;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 6, ArraySubType = UnmanagedType.U4)]
+        public byte[] dr_time;      //hhmmss
+        public short sale_ndetl;    // no of sale_result_detail
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct sale_result_detail
+    {
+        public int qty;             // < 0: error number of this bet
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.U4)]
+        public byte[] match_pattern;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.U4)]
+        public byte[] slno;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 8, ArraySubType = UnmanagedType.U4)]
+        public byte[] fno;
+        public short ndetl;         // no of sale_result_detail2 that follow
+        public int srv_trno;
+    }
+
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct sale_result_detail2
+    {
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.U4)]
+        public byte[] slno;
+    }
+
+    //BROADCAST_RESULT: broadcast_reshdr, then ndetl records with the fields of Globals.krdb_getResults
+    [StructLayout(LayoutKind.Sequential, Pack = 4)]
+    public struct ser_drresult_dtls
+    {
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.U4)]
+        public byte[] slno;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 2, ArraySubType = UnmanagedType.U4)]
+        public byte[] prize_no;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.U4)]
+        public byte[] res_no;
+        [MarshalAs(UnmanagedType.ByValArray, SizeConst = 4, ArraySubType = UnmanagedType.U4)]
+        public byte[] t_no;
+    }
     #endregion
 }

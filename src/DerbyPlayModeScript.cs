@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using static DerbyConstant;
 using System.Linq;
 using Kimaya.Math;
 using System;

@@ -1,4 +1,3 @@
-using Drarolia.Math;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;

@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using static Drarolia.Math.KRandom;
+using static Kimaya.Math.KRandom;
 
 /// <summary>
 /// Lucky pick: this button's name is how many random cells to bet on. Every existing double bet is

@@ -74,6 +74,21 @@ public class HistoryTalmetec : MonoBehaviour
                     loadHistoryFunction = new LoadHistory(DerbyMainScript.mainScript.LoadHistory);
                     break;
             }
+            case 'P':
+                {
+                    loadHistoryFunction = new LoadHistory(TrippleJPMainScript.mainScript.LoadHistory);
+                    break;
+            }
+            case 'A':
+                {
+                    loadHistoryFunction = new LoadHistory(STMainScript.mainScript.LoadHistory);
+                    break;
+            }
+            case 'O':
+                {
+                    loadHistoryFunction = new LoadHistory(SingleJPMainScript.mainScript.LoadHistory);
+                    break;
+            }
         }
     }
 
@@ -117,8 +132,11 @@ public class HistoryTalmetec : MonoBehaviour
                         DestoyAllRows(objHistory.transform.Find("Panel").transform.Find("PanelHistoryList").transform);
                     startHistoryindex = 0;
                     endHistoryindex = Globals.listHistory.Count;
-                    // This delegate is set only for 'N' games.
-                    loadHistoryKJFunction(objHistory, startHistoryindex, endHistoryindex);
+                    // 'N' games load through loadHistoryKJFunction, the others through loadHistoryFunction.
+                    if (loadHistoryKJFunction != null)
+                        loadHistoryKJFunction(objHistory, startHistoryindex, endHistoryindex);
+                    else
+                        loadHistoryFunction(objHistory, startHistoryindex, endHistoryindex);
                 }
             }
             else

@@ -7,6 +7,7 @@ using UnityEngine;
 using Kimaya;
 using System.Linq;
 public class KRDB : MonoBehaviour {
+	public enum KRDB_USERTYPE { PLAYER, DEALER }
 
 	private int		KRDBPort;
 	////......... Server Operation calls from client

@@ -7,7 +7,6 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Kimaya.Math;
 using UnityEngine.EventSystems;
-using Assets.Scripts;
 
 public class KenoMainScript : MonoBehaviour
 

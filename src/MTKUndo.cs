@@ -1,5 +1,3 @@
-public enum Operation{Horizontal, SP, DP, Common};
-
 public struct MTKCart
 {
 	public MatkaBetButtonScript Button;

@@ -1,4 +1,3 @@
-using ProdNetClient.Transport.Client;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.Text;

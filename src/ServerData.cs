@@ -1,4 +1,3 @@
-using ActionCode;
 using System.Collections;
 using UnityEngine;
 

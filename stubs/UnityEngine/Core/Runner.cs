@@ -182,7 +182,8 @@ namespace UnityEngine
                     yield return s_Objects[i];
         }
 
-        internal static List<GameObject> Roots()
+        // The live root objects, in order of creation (also the host's `show` and its name lookup).
+        public static List<GameObject> Roots()
         {
             List<GameObject> list = new List<GameObject>();
             foreach (GameObject go in s_Objects)

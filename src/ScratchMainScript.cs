@@ -1,0 +1,79 @@
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// Scratch ('X'): Play buys one card, which Client sends as a single record of quantity 1. The
+/// reply gives the card's number (SetScratchNumber) and the transaction (SetTranText); the card is
+/// then scratched (Scratch), and the draw's result broadcast fills the result bar.
+/// </summary>
+public class ScratchMainScript : MonoBehaviour
+{
+    public static ScratchMainScript mainScript;
+
+    public GameObject buyButton;
+    public Button historyButton, infoButton;
+    public Text scratchNumberText, tranText, resultText;
+
+    void Awake()
+    {
+        mainScript = this;
+    }
+
+    void Start()
+    {
+        // A card's price is the whole bet, so auto play and the balance checks see it before the
+        // first buy.
+        Globals.TotalBet = Globals.scratchMrp;
+    }
+
+    public void Play()
+    {
+        if (Globals.UserMoney < Globals.scratchMrp)
+        {
+            MessageBox.Show("Low Balance");
+            ClearBets();
+            return;
+        }
+        buyButton.GetComponent<Button>().interactable = historyButton.interactable = infoButton.interactable = false;
+        scratchNumberText.text = tranText.text = string.Empty;
+        Scratch.obj.ResetCard();
+        if (!Client.clientObj.Submit_Data(gameObject))
+        {
+            MessageBox.Show(Globals.Server_Error);
+            ClearBets();
+        }
+    }
+
+    /// <summary>
+    /// Ends the purchase: the controls come back unless auto play runs, and the auto-play round
+    /// ends.
+    /// </summary>
+    public void ClearBets()
+    {
+        if (AutoSpinControler.thisObj.spin == 0)
+        {
+            buyButton.GetComponent<Button>().interactable = historyButton.interactable = infoButton.interactable = true;
+        }
+        AutoSpinControler.thisObj.loop = false;
+    }
+
+    public void SetScratchNumber(string number)
+    {
+        scratchNumberText.text = number;
+    }
+
+    public void SetTranText(int trno)
+    {
+        tranText.text = trno.ToString();
+    }
+
+    /// <summary>
+    /// Shows the numbers of the last result broadcast.
+    /// </summary>
+    public void ResultBar()
+    {
+        resultText.text = string.Join(" ", Globals.DrawResultList.Select(result => Encoding.ASCII.GetString(result.slno).Trim()));
+    }
+}

@@ -1,0 +1,768 @@
+// Stand-in game server and KRDB server, on 127.0.0.1. This file: start and stop, the state tests read, the game
+// server's socket (welcome, login, password change, sale, player level, report ticket, keep-alive), the draws and
+// the balance and limit messages. Every request and reply is logged to standard output.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Net.Sockets;
+using System.Text;
+using System.Threading;
+
+namespace StandIn
+{
+    public class Ticket
+    {
+        public int TranNo;
+        public string User;
+        public string LtCode;
+        public DateTime Date;
+        /// <summary>
+        /// "HHmmss" of the draw; for a spin game, the time of the spin.
+        /// </summary>
+        public string DrawTime;
+        public List<TicketRecord> Records = new List<TicketRecord>();
+        public double Stake;
+        public double Win;
+        public bool Drawn;
+    }
+
+    public class TicketRecord
+    {
+        /// <summary>
+        /// The bet as sent (sale_details2.match_pattern); for R and K the count of numbers.
+        /// </summary>
+        public string MatchPattern;
+        /// <summary>
+        /// The numbers of an R or K record.
+        /// </summary>
+        public int[] Numbers;
+        public int Qty;
+        public double Win;
+    }
+
+    public class DrawResult
+    {
+        public string LtCode;
+        public DateTime Date;
+        public string DrawTime;
+        public List<Globals.krdb_getResults> Records = new List<Globals.krdb_getResults>();
+        /// <summary>
+        /// The drawn numbers a bet number is matched against (none for card and scratch games).
+        /// </summary>
+        public int[] Numbers;
+    }
+
+    public partial class GameServer
+    {
+        const ushort WELCOME = 1, LOGIN = 3, CHG_PW = 6, NONE_REQUEST = 15, SALETRAN = 128, SET_LIMIT_BYSVR = 141,
+            SET_ONLN_AMT = 151, IMMD_BALANCE_AMT = 152, SET_LIMIT_BYSVR4S = 170, SET_PLAYER_LEVEL = 216,
+            BROADCAST_RESULT = 220, WEB_TRAN_TYPE = 225;
+        const int INVALID_USER = -4, INVALID_PASSWORD = -5, OPERATION_FAIL = -1, INVALID_DRAWTIME = -4,
+            INVALID_LOTTERY = -5, OUTLET_DRAMT_EXCEED = -7;
+
+        class Conn
+        {
+            public string Name;
+            public TcpClient Socket;
+            public NetworkStream Stream;
+            public User User;
+        }
+
+        public Settings Settings { get; private set; }
+        public int GamePort { get; private set; }
+        public int KrdbPort { get; private set; }
+
+        readonly object sync = new object();
+        readonly List<Conn> conns = new List<Conn>();
+        readonly List<Ticket> tickets = new List<Ticket>();
+        readonly List<DrawResult> results = new List<DrawResult>();
+        readonly Dictionary<string, string> playerLevels = new Dictionary<string, string>();
+        readonly Random random = new Random();
+        TcpListener gameListener, krdbListener;
+        CancellationTokenSource stop;
+        int nextTranNo = 1000, nextReportNo = 5000, connCount;
+
+        public IReadOnlyList<User> Users { get { return Settings.users; } }
+
+        public List<Ticket> Tickets
+        {
+            get { lock (sync) return tickets.ToList(); }
+        }
+
+        public List<DrawResult> Results
+        {
+            get { lock (sync) return results.ToList(); }
+        }
+
+        public User FindUser(string id)
+        {
+            return Settings.users.FirstOrDefault(u => u.id == id);
+        }
+
+        public void Start(string settingsPath)
+        {
+            Settings settings = Settings.Load(settingsPath);
+            Start(settingsPath, settings.gamePort, settings.krdbPort);
+        }
+
+        /// <summary>
+        /// Listens on 127.0.0.1 at the given ports (0: a free port; GamePort and KrdbPort tell which) and starts the
+        /// draws of the timer games.
+        /// </summary>
+        public void Start(string settingsPath, int gamePort, int krdbPort)
+        {
+            Settings = Settings.Load(settingsPath);
+            stop = new CancellationTokenSource();
+            gameListener = new TcpListener(IPAddress.Loopback, gamePort);
+            gameListener.Start();
+            krdbListener = new TcpListener(IPAddress.Loopback, krdbPort);
+            krdbListener.Start();
+            GamePort = ((IPEndPoint)gameListener.LocalEndpoint).Port;
+            KrdbPort = ((IPEndPoint)krdbListener.LocalEndpoint).Port;
+            Background(() => Accept(gameListener, "game", ServeGame));
+            Background(() => Accept(krdbListener, "krdb", ServeKrdb));
+            Background(DrawLoop);
+            Log("server", "game server on 127.0.0.1:" + GamePort + ", KRDB on 127.0.0.1:" + KrdbPort + ", timer draws every " + Settings.drawIntervalSeconds + " s");
+        }
+
+        public void Stop()
+        {
+            stop.Cancel();
+            gameListener.Stop();
+            krdbListener.Stop();
+            lock (sync)
+            {
+                foreach (Conn conn in conns)
+                    conn.Socket.Close();
+                conns.Clear();
+            }
+            Log("server", "stopped");
+        }
+
+        static void Background(ThreadStart start)
+        {
+            new Thread(start) { IsBackground = true }.Start();
+        }
+
+        void Accept(TcpListener listener, string kind, Action<Conn> serve)
+        {
+            while (!stop.IsCancellationRequested)
+            {
+                TcpClient socket;
+                try
+                {
+                    socket = listener.AcceptTcpClient();
+                }
+                catch (Exception)
+                {
+                    return;
+                }
+                Conn conn = new Conn { Name = kind + "#" + Interlocked.Increment(ref connCount), Socket = socket, Stream = socket.GetStream() };
+                lock (sync)
+                    conns.Add(conn);
+                Log(conn.Name, "connected from " + socket.Client.RemoteEndPoint);
+                Background(() =>
+                {
+                    try
+                    {
+                        serve(conn);
+                    }
+                    catch (Exception e) when (e is IOException || e is SocketException || e is ObjectDisposedException)
+                    {
+                    }
+                    lock (sync)
+                        conns.Remove(conn);
+                    socket.Close();
+                    Log(conn.Name, "closed");
+                });
+            }
+        }
+
+        static readonly object logLock = new object();
+
+        static void Log(string who, string text)
+        {
+            lock (logLock)
+                Console.WriteLine(DateTime.Now.ToString("HH:mm:ss") + " " + who + " " + text);
+        }
+
+        void Send(Conn conn, byte[] frame, string text)
+        {
+            lock (conn)
+                conn.Stream.Write(frame, 0, frame.Length);
+            Log(conn.Name, "-> " + text);
+        }
+
+        void SendGame(Conn conn, ushort tranType, int srvTrno, byte[] payload, string text)
+        {
+            try
+            {
+                Send(conn, Wire.GameFrame(tranType, srvTrno, 0, payload), tranType + " len " + payload.Length + " srv_trno " + srvTrno + ": " + text);
+            }
+            catch (Exception e) when (e is IOException || e is ObjectDisposedException)
+            {
+            }
+        }
+
+        Game FindGame(string code)
+        {
+            code = code.Trim('\0', ' ');
+            return Settings.menus.SelectMany(m => m.games).FirstOrDefault(g => g.lt_code == code);
+        }
+
+        static byte[] Code5(Game game)
+        {
+            return Wire.Pad(game.lt_code, 5, ' ');
+        }
+
+        Scheme SchemeOf(Game game)
+        {
+            Scheme scheme;
+            if (Settings.schemes.TryGetValue(game.lt_code, out scheme) || Settings.schemes.TryGetValue(game.lt_type, out scheme))
+                return scheme;
+            return new Scheme { mrp = 1, pay = 0, details = new List<SchemeDetail>() };
+        }
+
+        static byte[] DateBytes(DateTime date)
+        {
+            return Wire.ToBytes(new Globals.b_date { day = (byte)date.Day, month = (byte)date.Month, year = (short)date.Year });
+        }
+
+        #region Game server socket
+
+        void ServeGame(Conn conn)
+        {
+            List<byte> welcome = new List<byte>(Encoding.ASCII.GetBytes(Globals.Welcome_String_Local));
+            welcome.AddRange(Wire.ToBytes(new Globals.timeval { tv_sec = (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds() }));
+            welcome.AddRange(Wire.ToBytes(new Globals.timezone { tz_minuteswest = -(int)TimeZoneInfo.Local.GetUtcOffset(DateTime.Now).TotalMinutes }));
+            welcome.AddRange(Wire.ToBytes(new Globals.Version { MajorVer = Settings.majorVersion, MinorVer = Settings.minorVersion }));
+            SendGame(conn, WELCOME, 0, welcome.ToArray(), "welcome, server time, time zone, version " + Settings.majorVersion + "." + Settings.minorVersion);
+            ushort tranType;
+            byte[] payload;
+            while (Wire.ReadFrame(conn.Stream, out tranType, out payload))
+            {
+                switch (tranType)
+                {
+                    case LOGIN:
+                        Login(conn, payload);
+                        break;
+                    case CHG_PW:
+                        ChangePassword(conn, payload);
+                        break;
+                    case SALETRAN:
+                        Sale(conn, payload);
+                        break;
+                    case SET_PLAYER_LEVEL:
+                        SetPlayerLevel(conn, payload);
+                        break;
+                    case WEB_TRAN_TYPE:
+                        Log(conn.Name, "<- 225 report ticket");
+                        int reportNo = Interlocked.Increment(ref nextReportNo);
+                        SendGame(conn, WEB_TRAN_TYPE, reportNo, BitConverter.GetBytes((uint)reportNo), "report ticket " + reportNo);
+                        break;
+                    case NONE_REQUEST:
+                        Log(conn.Name, "<- 15 keep-alive");
+                        break;
+                    default:
+                        Log(conn.Name, "<- " + tranType + " len " + payload.Length + ": not handled");
+                        break;
+                }
+            }
+        }
+
+        void Login(Conn conn, byte[] payload)
+        {
+            Globals.login_str login = Wire.FromBytes<Globals.login_str>(payload, 0);
+            string id = Wire.Text(login.usr_id).Trim();
+            Log(conn.Name, "<- 3 LOGIN " + id);
+            byte[] reply = Wire.Pad("", 6, ' ');
+            int srvTrno = 0;
+            lock (sync)
+            {
+                User user = FindUser(id);
+                if (user == null)
+                    srvTrno = INVALID_USER;
+                else if (!Wire.EncryptPassword(Wire.Pad(user.password, 8, '0')).SequenceEqual(login.usr_pw))
+                    srvTrno = INVALID_PASSWORD;
+                else
+                {
+                    conn.User = user;
+                    reply[0] = (byte)'W';
+                    reply[1] = (byte)(user.mustChangePassword ? '0' : '1');
+                    BitConverter.GetBytes(user.machine).CopyTo(reply, 2);
+                }
+            }
+            SendGame(conn, LOGIN, srvTrno, reply, srvTrno < 0 ? "refused" : "user " + id + ", terminal " + conn.User.machine + (conn.User.mustChangePassword ? ", must change password" : ""));
+        }
+
+        void ChangePassword(Conn conn, byte[] payload)
+        {
+            Client.chgpw_str1 change = Wire.FromBytes<Client.chgpw_str1>(payload, 0);
+            string id = Wire.Text(change.usrid).Trim();
+            Log(conn.Name, "<- 6 CHG_PW " + id);
+            int srvTrno = 0;
+            lock (sync)
+            {
+                User user = FindUser(id);
+                if (user == null)
+                    srvTrno = INVALID_USER;
+                else if (!Wire.EncryptPassword(Wire.Pad(user.password, 8, '0')).SequenceEqual(change.oldpassword))
+                    srvTrno = INVALID_PASSWORD;
+                else
+                {
+                    user.password = Wire.DecryptPassword(change.newpassword);
+                    user.mustChangePassword = false;
+                }
+            }
+            SendGame(conn, CHG_PW, srvTrno, new byte[0], srvTrno < 0 ? "refused" : "password changed");
+        }
+
+        void SetPlayerLevel(Conn conn, byte[] payload)
+        {
+            string code = Encoding.ASCII.GetString(payload, 4, 4);
+            string level = Encoding.ASCII.GetString(payload, 8, 2);
+            Log(conn.Name, "<- 216 SET_PLAYER_LEVEL " + code + " level " + level);
+            if (conn.User != null && level.Trim('\0', ' ').Length > 0)
+                lock (sync)
+                    playerLevels[conn.User.id + "/" + code] = level;
+        }
+
+        #endregion
+
+        #region Sale
+
+        class SaleBlock
+        {
+            public Game Game;
+            public Client.sale_details1 Header;
+            public List<TicketRecord> Records = new List<TicketRecord>();
+            public int Error;
+            public Ticket Ticket;
+        }
+
+        void Sale(Conn conn, byte[] payload)
+        {
+            Client.sale_header sale = Wire.FromBytes<Client.sale_header>(payload, 0);
+            int pos = Wire.Size<Client.sale_header>();
+            List<SaleBlock> blocks = new List<SaleBlock>();
+            for (int b = 0; b < sale.ndetl; b++)
+            {
+                SaleBlock block = new SaleBlock { Header = Wire.FromBytes<Client.sale_details1>(payload, pos) };
+                pos += Wire.Size<Client.sale_details1>();
+                block.Game = FindGame(Wire.Text(block.Header.lt_code));
+                char type = block.Game == null ? ' ' : block.Game.lt_type[0];
+                for (int r = 0; r < block.Header.ndetl; r++)
+                {
+                    TicketRecord record = new TicketRecord();
+                    if (type == 'R' || type == 'K')
+                    {
+                        Client.sale_details3 det3 = Wire.FromBytes<Client.sale_details3>(payload, pos);
+                        pos += Wire.Size<Client.sale_details3>();
+                        record.Numbers = new int[det3.nballs];
+                        for (int n = 0; n < det3.nballs; n++)
+                        {
+                            int.TryParse(Encoding.ASCII.GetString(payload, pos, 4).Trim(), out record.Numbers[n]);
+                            pos += Wire.Size<Client.sale_details4>();
+                        }
+                        record.MatchPattern = det3.nballs.ToString().PadRight(4);
+                        record.Qty = det3.qty;
+                    }
+                    else if (type == 'X')
+                    {
+                        Client.sale_details5 det5 = Wire.FromBytes<Client.sale_details5>(payload, pos);
+                        pos += Wire.Size<Client.sale_details5>();
+                        record.MatchPattern = "  " + random.Next(1000000).ToString("000000");
+                        record.Qty = det5.qty;
+                    }
+                    else
+                    {
+                        Client.sale_details2 det2 = Wire.FromBytes<Client.sale_details2>(payload, pos);
+                        pos += Wire.Size<Client.sale_details2>();
+                        record.MatchPattern = Wire.Text(det2.match_pattern);
+                        record.Qty = det2.qty;
+                    }
+                    block.Records.Add(record);
+                }
+                blocks.Add(block);
+            }
+            string drawTimes = string.Join(",", blocks.Select(b => Wire.Text(b.Header.dr_time)));
+            Log(conn.Name, "<- 128 SALETRAN " + (conn.User == null ? "(no login)" : conn.User.id) + " " + string.Join(",", blocks.Select(b => Wire.Text(b.Header.lt_code).Trim())) + " draw " + drawTimes + ", " + blocks.Sum(b => b.Records.Count) + " bets: " + string.Join(" ", blocks.SelectMany(b => b.Records).Select(r => r.MatchPattern.Trim() + (r.Numbers == null ? "" : "[" + string.Join("-", r.Numbers) + "]") + "x" + r.Qty)));
+
+            List<Ticket> spins = new List<Ticket>();
+            User user = conn.User;
+            double tranBal = 0;
+            int firstTranNo = 0;
+            lock (sync)
+            {
+                DateTime now = DateTime.Now;
+                double stake = 0;
+                foreach (SaleBlock block in blocks)
+                {
+                    if (user == null)
+                        block.Error = OPERATION_FAIL;
+                    else if (block.Game == null)
+                        block.Error = INVALID_LOTTERY;
+                    else if (block.Game.dr_type[0] == 'F' && !OpenDrawTime(Wire.Text(block.Header.dr_time), now))
+                        block.Error = INVALID_DRAWTIME;
+                    else
+                        stake += block.Records.Sum(r => r.Qty) * SchemeOf(block.Game).mrp;
+                }
+                if (user != null && stake > user.balance)
+                    foreach (SaleBlock block in blocks.Where(b => b.Error == 0))
+                        block.Error = OUTLET_DRAMT_EXCEED;
+                if (blocks.All(b => b.Error == 0))
+                {
+                    foreach (SaleBlock block in blocks)
+                    {
+                        bool spin = block.Game.dr_type[0] != 'F';
+                        block.Ticket = new Ticket
+                        {
+                            TranNo = ++nextTranNo,
+                            User = user.id,
+                            LtCode = block.Game.lt_code,
+                            Date = now.Date,
+                            DrawTime = spin ? now.ToString("HHmmss") : Wire.Text(block.Header.dr_time),
+                            Records = block.Records,
+                            Stake = block.Records.Sum(r => r.Qty) * SchemeOf(block.Game).mrp
+                        };
+                        tickets.Add(block.Ticket);
+                        if (spin)
+                            spins.Add(block.Ticket);
+                    }
+                    user.balance -= stake;
+                    firstTranNo = blocks.Count > 0 ? blocks[0].Ticket.TranNo : 0;
+                }
+                if (user != null)
+                    tranBal = user.debitLimit - user.balance;
+            }
+            SendGame(conn, SALETRAN, firstTranNo, SaleReply(sale, blocks, tranBal), firstTranNo > 0 ? "tickets " + string.Join(",", blocks.Select(b => b.Ticket.TranNo)) + ", stake " + blocks.Sum(b => b.Ticket.Stake) + ", balance " + user.balance : "refused: error " + blocks.Select(b => b.Error).FirstOrDefault(e => e != 0));
+            if (firstTranNo > 0)
+                SendBalance(user);
+            foreach (Ticket spin in spins)
+            {
+                DrawResult result;
+                lock (sync)
+                {
+                    result = Draw(FindGame(spin.LtCode), spin.Date, spin.DrawTime);
+                    Settle(spin, result);
+                }
+                SendGame(conn, BROADCAST_RESULT, 0, ResultPayload(FindGame(spin.LtCode), result), "spin result " + spin.LtCode + " " + ResultText(result) + ", ticket " + spin.TranNo + " wins " + spin.Win);
+                SendBalance(user);
+            }
+        }
+
+        /// <summary>
+        /// A timer game's draw time "HHmmss" that is on the schedule and still ahead today.
+        /// </summary>
+        bool OpenDrawTime(string drawTime, DateTime now)
+        {
+            int h, m, s;
+            if (drawTime.Length != 6 || !int.TryParse(drawTime.Substring(0, 2), out h) || !int.TryParse(drawTime.Substring(2, 2), out m) || !int.TryParse(drawTime.Substring(4, 2), out s))
+                return false;
+            int seconds = h * 3600 + m * 60 + s;
+            return seconds % Settings.drawIntervalSeconds == 0 && seconds > now.TimeOfDay.TotalSeconds;
+        }
+
+        /// <summary>
+        /// sale_result_header, then per block sale_result_header1 and its sale_result_detail records (R and K with
+        /// their numbers as sale_result_detail2). A refused bet carries its error number as qty.
+        /// </summary>
+        byte[] SaleReply(Client.sale_header sale, List<SaleBlock> blocks, double tranBal)
+        {
+            List<byte> reply = new List<byte>(Wire.ToBytes(new Client.sale_result_header { ndetl = (short)blocks.Count, date = sale.date, tranamt = tranBal }));
+            int error = blocks.Select(b => b.Error).FirstOrDefault(e => e != 0);
+            foreach (SaleBlock block in blocks)
+            {
+                reply.AddRange(Wire.ToBytes(new Client.sale_result_header1 { lt_code = block.Header.lt_code, dr_time = block.Header.dr_time, sale_ndetl = (short)block.Records.Count }));
+                char type = block.Game == null ? ' ' : block.Game.lt_type[0];
+                foreach (TicketRecord record in block.Records)
+                {
+                    Client.sale_result_detail detail = new Client.sale_result_detail
+                    {
+                        qty = error != 0 ? error : record.Qty,
+                        match_pattern = Wire.Pad(record.MatchPattern, 4, ' '),
+                        slno = Wire.Pad(record.MatchPattern, 4, ' '),
+                        fno = Wire.Pad("", 8, ' '),
+                        srv_trno = block.Ticket == null ? 0 : block.Ticket.TranNo
+                    };
+                    if (type == 'X')
+                    {
+                        detail.match_pattern = detail.slno = Wire.Pad("", 4, ' ');
+                        detail.fno = Wire.Pad(record.MatchPattern, 8, ' ');
+                    }
+                    else if ((type == 'C' || type == 'P' || type == 'E') && char.IsDigit(record.MatchPattern[0]))
+                        detail.slno[0]++;   // the reader takes 3, 2, 1 for a 1, 2, 3-digit bet, sent as 2, 1, 0
+                    if ((type == 'R' || type == 'K') && error == 0)
+                        detail.ndetl = (short)record.Numbers.Length;
+                    reply.AddRange(Wire.ToBytes(detail));
+                    if ((type == 'R' || type == 'K') && error == 0)
+                        foreach (int n in record.Numbers)
+                            reply.AddRange(Wire.ToBytes(new Client.sale_result_detail2 { slno = Wire.Pad(n.ToString("00"), 4, ' ') }));
+                }
+            }
+            return reply.ToArray();
+        }
+
+        #endregion
+
+        #region Draws
+
+        void DrawLoop()
+        {
+            while (true)
+            {
+                DateTime now = DateTime.Now;
+                int interval = Settings.drawIntervalSeconds;
+                DateTime at = now.Date.AddSeconds(((int)now.TimeOfDay.TotalSeconds / interval + 1) * interval);
+                TimeSpan wait = at - DateTime.Now;
+                if (stop.Token.WaitHandle.WaitOne(wait > TimeSpan.Zero ? wait : TimeSpan.Zero))
+                    return;
+                DrawTimers(at);
+            }
+        }
+
+        /// <summary>
+        /// Draws every timer game at this draw time, credits the winning tickets, broadcasts the results (220) to the
+        /// logged-in clients and sends the new balance (152) to the users credited.
+        /// </summary>
+        void DrawTimers(DateTime at)
+        {
+            string drawTime = at.ToString("HHmmss");
+            List<KeyValuePair<Game, DrawResult>> drawn = new List<KeyValuePair<Game, DrawResult>>();
+            HashSet<User> credited = new HashSet<User>();
+            List<Conn> clients;
+            lock (sync)
+            {
+                foreach (Game game in Settings.menus.SelectMany(m => m.games).Where(g => g.dr_type[0] == 'F'))
+                {
+                    DrawResult result = Draw(game, at.Date, drawTime);
+                    drawn.Add(new KeyValuePair<Game, DrawResult>(game, result));
+                    foreach (Ticket ticket in tickets.Where(t => !t.Drawn && t.LtCode == game.lt_code && t.Date == at.Date && t.DrawTime == drawTime))
+                    {
+                        Settle(ticket, result);
+                        if (ticket.Win > 0)
+                            credited.Add(FindUser(ticket.User));
+                    }
+                }
+                clients = conns.Where(c => c.User != null && c.Name.StartsWith("game")).ToList();
+            }
+            Log("server", "draw " + drawTime + ": " + string.Join(", ", drawn.Select(d => d.Key.lt_code + " " + ResultText(d.Value))));
+            foreach (Conn conn in clients)
+                foreach (KeyValuePair<Game, DrawResult> d in drawn)
+                    SendGame(conn, BROADCAST_RESULT, 0, ResultPayload(d.Key, d.Value), "result " + d.Key.lt_code + " " + drawTime + " " + ResultText(d.Value));
+            foreach (User user in credited)
+                SendBalance(user);
+        }
+
+        void Settle(Ticket ticket, DrawResult result)
+        {
+            Game game = FindGame(ticket.LtCode);
+            double pay = SchemeOf(game).pay;
+            foreach (TicketRecord record in ticket.Records)
+            {
+                int number;
+                if (record.Numbers != null)
+                    number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
+                else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
+                    number = -1;
+                record.Win = number >= 0 && result.Numbers.Contains(number) ? record.Qty * pay : 0;
+            }
+            ticket.Win = ticket.Records.Sum(r => r.Win);
+            ticket.Drawn = true;
+            FindUser(ticket.User).balance += ticket.Win;
+        }
+
+        static readonly string suits = "CDHS", ranks = "123456789TJQK";
+
+        /// <summary>
+        /// A random result in the game's range, as the records the client reads (slno, prize_no, res_no, t_no).
+        /// </summary>
+        DrawResult Draw(Game game, DateTime date, string drawTime)
+        {
+            DrawResult result = new DrawResult { LtCode = game.lt_code, Date = date, DrawTime = drawTime, Numbers = new int[0] };
+            List<string> slnos = new List<string>();
+            int n;
+            switch (game.lt_type[0])
+            {
+                case 'R':
+                    n = random.Next(game.totalno);
+                    slnos.Add(n.ToString("0000"));
+                    result.Numbers = new int[] { n };
+                    break;
+                case 'K':
+                    result.Numbers = Enumerable.Range(1, 80).OrderBy(x => random.Next()).Take(20).ToArray();
+                    slnos.AddRange(result.Numbers.Select(x => x.ToString("0000")));
+                    break;
+                case 'T':
+                    {
+                        // player's cards 0-2, banker's 3-5; points are the card values mod 10
+                        string[] cards = Deck().Take(6).ToArray();
+                        int player = cards.Take(3).Sum(CardPoints) % 10, banker = cards.Skip(3).Sum(CardPoints) % 10;
+                        char winner = player > banker ? 'P' : banker > player ? 'B' : 'T';
+                        slnos.AddRange(cards.Select(c => winner + c + " "));
+                        break;
+                    }
+                case 'N':
+                    {
+                        // the joker card, then cards dealt to Andar and Bahar in turn until one has the joker's rank
+                        List<string> deck = Deck().ToList();
+                        int k = 1;
+                        while (deck[k][1] != deck[0][1])
+                            k++;
+                        char winner = k % 2 == 1 ? 'A' : 'B';
+                        slnos.AddRange(deck.Take(k + 1).Select(c => winner + c + " "));
+                        break;
+                    }
+                case 'I':
+                    n = (random.Next(1, 7) * 10 + random.Next(1, 7)) * 10 + random.Next(1, 7);
+                    slnos.Add("0" + n);
+                    result.Numbers = new int[] { n };
+                    break;
+                case 'D':
+                    {
+                        int[] horses = Enumerable.Range(0, 9).OrderBy(x => random.Next()).Take(3).ToArray();
+                        n = horses[0] * 100 + horses[1] * 10 + horses[2];
+                        slnos.Add("0" + n.ToString("000"));
+                        result.Numbers = new int[] { n };
+                        break;
+                    }
+                case 'E':
+                    n = random.Next(100);
+                    slnos.Add("0" + n.ToString("00") + " ");
+                    result.Numbers = new int[] { n };
+                    break;
+                case 'O':
+                case 'A':
+                    n = random.Next(10);
+                    slnos.Add(n + "   ");
+                    result.Numbers = new int[] { n };
+                    break;
+                case 'X':
+                    slnos.Add(random.Next(10000).ToString("0000"));
+                    break;
+                default:
+                    n = random.Next(1000);
+                    slnos.Add("0" + n.ToString("000"));
+                    result.Numbers = new int[] { n };
+                    break;
+            }
+            foreach (string slno in slnos)
+                result.Records.Add(new Globals.krdb_getResults
+                {
+                    draw_time = Encoding.ASCII.GetBytes(drawTime),
+                    slno = Encoding.ASCII.GetBytes(slno),
+                    prize_no = Encoding.ASCII.GetBytes(" 0"),
+                    res_no = Encoding.ASCII.GetBytes("0000"),
+                    t_no = Encoding.ASCII.GetBytes("0000")
+                });
+            results.Add(result);
+            return result;
+        }
+
+        IEnumerable<string> Deck()
+        {
+            return suits.SelectMany(s => ranks.Select(r => s.ToString() + r)).OrderBy(c => random.Next());
+        }
+
+        static int CardPoints(string card)
+        {
+            int rank = ranks.IndexOf(card[1]) + 1;
+            return rank >= 10 ? 0 : rank;
+        }
+
+        static string ResultText(DrawResult result)
+        {
+            return string.Join(" ", result.Records.Select(r => Wire.Text(r.slno).Trim()));
+        }
+
+        /// <summary>
+        /// broadcast_reshdr, then the records as ser_drresult_dtls.
+        /// </summary>
+        static byte[] ResultPayload(Game game, DrawResult result)
+        {
+            List<byte> payload = new List<byte>(Wire.ToBytes(new Client.broadcast_reshdr
+            {
+                dr_date = DateBytes(result.Date),
+                lt_code = Code5(game),
+                lt_type = (byte)game.lt_type[0],
+                dr_time = Encoding.ASCII.GetBytes(result.DrawTime),
+                ndetl = (short)result.Records.Count
+            }));
+            foreach (Globals.krdb_getResults r in result.Records)
+                payload.AddRange(Wire.ToBytes(new Client.ser_drresult_dtls { slno = r.slno, prize_no = r.prize_no, res_no = r.res_no, t_no = r.t_no }));
+            return payload.ToArray();
+        }
+
+        #endregion
+
+        #region Balance and limit messages
+
+        /// <summary>
+        /// 152: the user's used amount (debit limit minus balance), to each of the user's game connections.
+        /// </summary>
+        public void SendBalance(User user)
+        {
+            double tranBal;
+            List<Conn> targets;
+            lock (sync)
+            {
+                tranBal = user.debitLimit - user.balance;
+                targets = conns.Where(c => c.User == user && c.Name.StartsWith("game")).ToList();
+            }
+            foreach (Conn conn in targets)
+                SendGame(conn, IMMD_BALANCE_AMT, 0, BitConverter.GetBytes(tranBal), "used " + tranBal + ", balance " + user.balance);
+        }
+
+        /// <summary>
+        /// Adds to the balance and sends 152.
+        /// </summary>
+        public void Credit(string id, double amount)
+        {
+            User user = FindUser(id);
+            lock (sync)
+                user.balance += amount;
+            Log("server", "credit " + id + " " + amount);
+            SendBalance(user);
+        }
+
+        /// <summary>
+        /// Takes from the balance and sends the amount as 151.
+        /// </summary>
+        public void Debit(string id, double amount)
+        {
+            User user = FindUser(id);
+            lock (sync)
+                user.balance -= amount;
+            Log("server", "debit " + id + " " + amount);
+            foreach (Conn conn in GameConns(user))
+                SendGame(conn, SET_ONLN_AMT, 0, BitConverter.GetBytes(amount), "online amount " + amount + ", balance " + user.balance);
+        }
+
+        /// <summary>
+        /// Sets the debit limit and sends it as 141 (or 170); the balance moves with the limit, the used amount stays.
+        /// </summary>
+        public void SetDebitLimit(string id, double limit, bool by4s = false)
+        {
+            User user = FindUser(id);
+            lock (sync)
+            {
+                user.balance += limit - user.debitLimit;
+                user.debitLimit = limit;
+            }
+            Log("server", "debit limit " + id + " " + limit);
+            byte[] payload = Wire.ToBytes(new Client.ollimit_details { account_code = Wire.Pad(user.id, 5, ' '), max_crbal = 0, max_dbbal = limit });
+            foreach (Conn conn in GameConns(user))
+                SendGame(conn, by4s ? SET_LIMIT_BYSVR4S : SET_LIMIT_BYSVR, 0, payload, "debit limit " + limit + ", balance " + user.balance);
+        }
+
+        List<Conn> GameConns(User user)
+        {
+            lock (sync)
+                return conns.Where(c => c.User == user && c.Name.StartsWith("game")).ToList();
+        }
+
+        #endregion
+    }
+}
