@@ -277,7 +277,7 @@ namespace StandIn
             Globals.login_str login = Wire.FromBytes<Globals.login_str>(payload, 0);
             string id = Wire.Text(login.usr_id).Trim();
             Log(conn.Name, "<- 3 LOGIN " + id);
-            byte[] reply = Wire.Pad("", 6, ' ');
+            byte[] reply = new byte[6];
             int srvTrno = 0;
             lock (sync)
             {
@@ -312,7 +312,7 @@ namespace StandIn
                     srvTrno = INVALID_PASSWORD;
                 else
                 {
-                    user.password = Wire.DecryptPassword(change.newpassword);
+                    user.password = Wire.DecryptPassword(change.newpassword).TrimEnd('0');   // every check pads with '0' again
                     user.mustChangePassword = false;
                 }
             }
@@ -519,6 +519,8 @@ namespace StandIn
                 TimeSpan wait = at - DateTime.Now;
                 if (stop.Token.WaitHandle.WaitOne(wait > TimeSpan.Zero ? wait : TimeSpan.Zero))
                     return;
+                while (DateTime.Now < at)
+                    Thread.Sleep(1);
                 DrawTimers(at);
             }
         }
@@ -532,6 +534,7 @@ namespace StandIn
             string drawTime = at.ToString("HHmmss");
             List<KeyValuePair<Game, DrawResult>> drawn = new List<KeyValuePair<Game, DrawResult>>();
             HashSet<User> credited = new HashSet<User>();
+            List<string> settled = new List<string>();
             List<Conn> clients;
             lock (sync)
             {
@@ -542,13 +545,14 @@ namespace StandIn
                     foreach (Ticket ticket in tickets.Where(t => !t.Drawn && t.LtCode == game.lt_code && t.Date == at.Date && t.DrawTime == drawTime))
                     {
                         Settle(ticket, result);
+                        settled.Add("ticket " + ticket.TranNo + " wins " + ticket.Win);
                         if (ticket.Win > 0)
                             credited.Add(FindUser(ticket.User));
                     }
                 }
                 clients = conns.Where(c => c.User != null && c.Name.StartsWith("game")).ToList();
             }
-            Log("server", "draw " + drawTime + ": " + string.Join(", ", drawn.Select(d => d.Key.lt_code + " " + ResultText(d.Value))));
+            Log("server", "draw " + drawTime + ": " + string.Join(", ", drawn.Select(d => d.Key.lt_code + " " + ResultText(d.Value))) + (settled.Count > 0 ? "; " + string.Join(", ", settled) : ""));
             foreach (Conn conn in clients)
                 foreach (KeyValuePair<Game, DrawResult> d in drawn)
                     SendGame(conn, BROADCAST_RESULT, 0, ResultPayload(d.Key, d.Value), "result " + d.Key.lt_code + " " + drawTime + " " + ResultText(d.Value));
@@ -705,13 +709,9 @@ namespace StandIn
         public void SendBalance(User user)
         {
             double tranBal;
-            List<Conn> targets;
             lock (sync)
-            {
                 tranBal = user.debitLimit - user.balance;
-                targets = conns.Where(c => c.User == user && c.Name.StartsWith("game")).ToList();
-            }
-            foreach (Conn conn in targets)
+            foreach (Conn conn in GameConns(user))
                 SendGame(conn, IMMD_BALANCE_AMT, 0, BitConverter.GetBytes(tranBal), "used " + tranBal + ", balance " + user.balance);
         }
 

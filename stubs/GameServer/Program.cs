@@ -1,0 +1,18 @@
+// Stand-in game server and KRDB server: the console start. Runs with settings.json beside the program (or the
+// path given) until it is killed.
+using System;
+using System.IO;
+using System.Threading;
+
+namespace StandIn
+{
+    static class Program
+    {
+        static void Main(string[] args)
+        {
+            string path = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "settings.json");
+            new GameServer().Start(path);
+            Thread.Sleep(Timeout.Infinite);
+        }
+    }
+}
