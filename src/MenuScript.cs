@@ -1057,8 +1057,6 @@ public class MenuScript : MonoBehaviour
         int j;
         // Index 0 is the fallback when no code matches.
         Globals.CurrentGameNumber = 0;
-        // The type letter is taken from the first game in the list, whatever game was picked.
-        string tempDrawType = Encoding.UTF8.GetString(Globals.GameList[0].lt_type);
         for (j = 0; j < Globals.GameList.Length; j++)
         {
             string tempCode = Encoding.UTF8.GetString(Globals.GameList[j].lt_code);
@@ -1070,6 +1068,7 @@ public class MenuScript : MonoBehaviour
                 break;
             }
         }
+        string tempDrawType = Encoding.UTF8.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_type);
         string subStrTemp = Encoding.UTF8.GetString(Globals.GameList[j].dr_type);
 
         // Only these leading lt_type letters trigger the level and limit requests below. For K and

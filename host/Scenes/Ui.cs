@@ -1,0 +1,126 @@
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.UI;
+
+namespace Host.Scenes
+{
+    /// <summary>
+    /// What the scene builders share: UI objects made the way a scene file holds them, clicks wired
+    /// to the scripts' public handlers, and prefabs kept as inactive templates.
+    /// </summary>
+    public static class Ui
+    {
+        static GameObject s_prefabs;
+
+        /// <summary>
+        /// A UI object under parent (a root when parent is null).
+        /// </summary>
+        public static GameObject Make(string name, Transform parent)
+        {
+            GameObject go = new GameObject(name, typeof(RectTransform));
+            if (parent != null)
+            {
+                go.transform.SetParent(parent, false);
+            }
+            return go;
+        }
+
+        public static Text Label(string name, Transform parent, string text)
+        {
+            Text label = Make(name, parent).AddComponent<Text>();
+            label.text = text;
+            return label;
+        }
+
+        /// <summary>
+        /// A button with a child label (none when label is null).
+        /// </summary>
+        public static Button Button(string name, Transform parent, string label)
+        {
+            GameObject go = Make(name, parent);
+            go.AddComponent<Image>();
+            Button button = go.AddComponent<Button>();
+            if (label != null)
+            {
+                Label("Label", go.transform, label);
+            }
+            return button;
+        }
+
+        /// <summary>
+        /// A button calling handler, a method of a script (a method group, so that a copied button
+        /// calls the copy's script when the script is part of the copy).
+        /// </summary>
+        public static Button Button(string name, Transform parent, string label, UnityAction handler)
+        {
+            Button button = Button(name, parent, label);
+            button.onClick.AddListener(handler);
+            return button;
+        }
+
+        /// <summary>
+        /// A button calling handler with an object argument, as a scene file stores such a call.
+        /// </summary>
+        public static Button Button<T>(string name, Transform parent, string label, UnityAction<T> handler, T argument) where T : Object
+        {
+            Button button = Button(name, parent, label);
+            OnClick(button, handler, argument);
+            return button;
+        }
+
+        public static void OnClick<T>(Button button, UnityAction<T> handler, T argument) where T : Object
+        {
+            PersistentCall call = button.gameObject.AddComponent<PersistentCall>();
+            call.target = (Object)handler.Target;
+            call.method = handler.Method;
+            call.argument = argument;
+            button.onClick.AddListener(call.Call);
+        }
+
+        /// <summary>
+        /// A field the player types into; the on-screen keyboard serves Alphanumeric and Password
+        /// fields up to their characterLimit.
+        /// </summary>
+        public static InputField Field(string name, Transform parent, InputField.ContentType contentType, int characterLimit)
+        {
+            GameObject go = Make(name, parent);
+            go.AddComponent<Image>();
+            InputField field = go.AddComponent<InputField>();
+            field.contentType = contentType;
+            field.characterLimit = characterLimit;
+            return field;
+        }
+
+        /// <summary>
+        /// The root of a prefab: an active object under one inactive holder that outlives scene
+        /// loads, as an asset does. Instantiate copies it as an active object.
+        /// </summary>
+        public static GameObject Prefab(string name)
+        {
+            if (!s_prefabs)
+            {
+                s_prefabs = new GameObject("Prefabs");
+                s_prefabs.SetActive(false);
+                Object.DontDestroyOnLoad(s_prefabs);
+            }
+            return Make(name, s_prefabs.transform);
+        }
+    }
+
+    /// <summary>
+    /// A click's call with an object argument: target and argument inside a copied hierarchy point
+    /// into the copy.
+    /// </summary>
+    public class PersistentCall : MonoBehaviour
+    {
+        public Object target;
+        public MethodInfo method;
+        public Object argument;
+
+        public void Call()
+        {
+            method.Invoke(target, new object[] { argument });
+        }
+    }
+}
