@@ -1180,15 +1180,15 @@ public class ThreeDiceMainScript : MonoBehaviour
                 {
                     element.transform.Find("Rolling").GetComponentInChildren<Text>().text = (Globals.listHistory[i].rolling_com);
                 }
-                // The result field must parse as a three-digit number whose digits are 1 to 6.
-                // Otherwise sprite indexing goes out of range, and a zero digit gives index -1.
+                // The result field parses as a three-digit number whose digits are 1 to 6, or as
+                // -1 while the row waits for its draw.
                 int ihistory = int.Parse(Globals.listHistory[i].result);
                 int c = (ihistory / 100) % 10;
                 int c2 = (ihistory / 10) % 10;
                 int c3 = ihistory % 10;
-                // Dice and win totals are filled only for trantype 128. Other rows keep the
-                // template's dice images, and their winnings are left out of grandWinTemp.
-                if (Globals.listHistory[i].trantype == 128)
+                // Dice and win totals are filled only for drawn trantype 128 rows. Other rows keep
+                // the template's dice images, and their winnings are left out of grandWinTemp.
+                if (Globals.listHistory[i].trantype == 128 && ihistory > 0)
                 {
                     // The history row uses the same block rotation as the result bar, but the
                     // digits are shifted one place: the tens digit goes to Dice 1 and the hundreds

@@ -494,6 +494,8 @@ namespace StandIn
                     }
                     else if ((type == 'C' || type == 'P' || type == 'E') && char.IsDigit(record.MatchPattern[0]))
                         detail.slno[0]++;   // the reader takes 3, 2, 1 for a 1, 2, 3-digit bet, sent as 2, 1, 0
+                    else if (type == 'I')
+                        detail.slno = Wire.Pad(DiceCode(int.Parse(record.MatchPattern)), 4, ' ');
                     if ((type == 'R' || type == 'K') && error == 0)
                         detail.ndetl = (short)record.Numbers.Length;
                     reply.AddRange(Wire.ToBytes(detail));
@@ -567,6 +569,11 @@ namespace StandIn
             foreach (TicketRecord record in ticket.Records)
             {
                 int number;
+                if (game.lt_type[0] == 'I')
+                {
+                    record.Win = record.Qty * DiceWin(int.Parse(record.MatchPattern), result.Numbers[0], SchemeOf(game));
+                    continue;
+                }
                 if (record.Numbers != null)
                     number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
                 else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
@@ -576,6 +583,49 @@ namespace StandIn
             ticket.Win = ticket.Records.Sum(r => r.Win);
             ticket.Drawn = true;
             FindUser(ticket.User).balance += ticket.Win;
+        }
+
+        // Three Dice: a bet is its kind's block of 216 (1 three of a face, 2 any three alike, 3 small, big, odd and
+        // even, 7 a pair, 8 two faces, 9 a total, 10 one face) plus the spot's value. DiceCode names it as the history
+        // detail reads it; DiceWin is what it pays per unit against the dice drawn, from the scheme's details in the
+        // order KRDB.Get_Payout_Scheme reads them.
+        static readonly string[] smallBigOddEven = { "S111", "B666", "O111", "E666" };
+        static readonly int[][] twoFaces = Enumerable.Range(1, 6).SelectMany(a => Enumerable.Range(a + 1, 6 - a).Select(b => new[] { a, b })).ToArray();
+
+        static string DiceCode(int bet)
+        {
+            int v = bet % 216;
+            string face = new string((char)('0' + v), 3);
+            switch (bet / 216)
+            {
+                case 1: return "T" + face;
+                case 2: return "A111";
+                case 3: return smallBigOddEven[v - 1];
+                case 7: return "D" + face;
+                case 8: return "21" + twoFaces[v - 1][0] + twoFaces[v - 1][1];
+                case 9:
+                    int a = Math.Max(1, v - 12), b = Math.Max(a, v - a - 6);
+                    return "M" + a + b + (v - a - b);
+                default: return "1" + face;
+            }
+        }
+
+        static double DiceWin(int bet, int drawn, Scheme scheme)
+        {
+            int[] dice = { drawn / 100, drawn / 10 % 10, drawn % 10 };
+            int v = bet % 216, sum = dice.Sum(), same = dice.Count(d => d == v), pay;
+            bool triple = dice.Distinct().Count() == 1;
+            switch (bet / 216)
+            {
+                case 1: pay = same == 3 ? 15 : -1; break;
+                case 2: pay = triple ? 14 : -1; break;
+                case 3: pay = !triple && new[] { sum <= 10, sum >= 11, sum % 2 == 1, sum % 2 == 0 }[v - 1] ? 13 : -1; break;
+                case 7: pay = same >= 2 ? 11 : -1; break;
+                case 8: pay = dice.Contains(twoFaces[v - 1][0]) && dice.Contains(twoFaces[v - 1][1]) ? 10 : -1; break;
+                case 9: pay = sum == v ? 13 - Math.Min(v, 21 - v) : -1; break;
+                default: pay = same > 0 ? 3 - same : -1; break;
+            }
+            return pay < 0 ? 0 : scheme.details[pay].win_amt;
         }
 
         static readonly string suits = "CDHS", ranks = "123456789TJQK";

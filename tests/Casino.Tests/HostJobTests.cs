@@ -221,7 +221,7 @@ public class MenuJobTests : HostSession
         foreach (int op in new[] { 7, 6, 5, 12, 10 })
             Assert.True(Logged(@"<- 56 op " + op + " TDT1"), "op " + op);
         Assert.Equal(1, Globals.CurrentGameNumber);
-        Assert.Equal(50, Globals.NumberOfButtons);
+        Assert.Equal(52, Globals.NumberOfButtons);
         Assert.Equal(Server.Settings.levelLimits.Count, Globals.NumberOfLevels);
         Assert.True(Globals.DrawTimeArray.GetLength(0) > 0);
     }
