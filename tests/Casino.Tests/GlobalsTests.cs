@@ -6,12 +6,17 @@ using Xunit;
 namespace Casino.Tests;
 
 // The draw schedule helpers: the open draw, the round length and the countdown.
-[Collection("Globals")]
-public class GlobalsDrawTimeTests
+public class GlobalsDrawTimeTests : IDisposable
 {
     static readonly string[] Rows = { "113000", "120500", "123000" };
 
-    // Server clock at the given time of today (to the second), with Rows as the draw table.
+    public void Dispose()
+    {
+        Globals.ServerTimeDiff = 0;
+        Globals.DrawTimeArray = null;
+    }
+
+    // Server clock at the given time of today (to the second), with rows as the draw table.
     static DateTime ServerAt(int h, int m, string[] rows)
     {
         DateTime target = DateTime.Today.Add(new TimeSpan(h, m, 0));
