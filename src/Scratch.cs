@@ -48,7 +48,8 @@ public class Scratch : MonoBehaviour, IPointerDownHandler
     }
 
     /// <summary>
-    /// Sweeps the brush over the card, one row of strokes a frame.
+    /// Sweeps the brush over the card, one row of strokes a frame; then the broadcast receiver,
+    /// paused since the sale, reads the server again.
     /// </summary>
     IEnumerator ScratchCard()
     {
@@ -58,6 +59,7 @@ public class Scratch : MonoBehaviour, IPointerDownHandler
                 texture.PainTexture(new Vector2((float)x / width, (float)y / height), brushSize, Color.clear, ref scratched);
             yield return null;
         }
+        Globals.RestartBroadcastReseiver();
     }
 
     public IEnumerator DoAutoScratch()

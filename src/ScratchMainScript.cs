@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Linq;
 using System.Text;
 using UnityEngine;
@@ -39,6 +40,8 @@ public class ScratchMainScript : MonoBehaviour
         buyButton.GetComponent<Button>().interactable = historyButton.interactable = infoButton.interactable = false;
         scratchNumberText.text = tranText.text = string.Empty;
         Scratch.obj.ResetCard();
+        // The card is sold for the next draw.
+        Globals.GetLastDrawForTime();
         if (!Client.clientObj.Submit_Data(gameObject))
         {
             MessageBox.Show(Globals.Server_Error);
@@ -70,10 +73,18 @@ public class ScratchMainScript : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the numbers of the last result broadcast.
+    /// Shows the numbers of the last result broadcast; the broadcast receiver, paused while the
+    /// result is shown, reads the server again from the next frame.
     /// </summary>
     public void ResultBar()
     {
         resultText.text = string.Join(" ", Globals.DrawResultList.Select(result => Encoding.ASCII.GetString(result.slno).Trim()));
+        StartCoroutine(ResultShown());
+    }
+
+    IEnumerator ResultShown()
+    {
+        yield return null;
+        Globals.RestartBroadcastReseiver();
     }
 }

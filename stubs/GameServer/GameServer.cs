@@ -531,7 +531,7 @@ namespace StandIn
         /// Draws every timer game at this draw time, credits the winning tickets, broadcasts the results (220) to the
         /// logged-in clients and sends the new balance (152) to the users credited.
         /// </summary>
-        void DrawTimers(DateTime at)
+        public void DrawTimers(DateTime at)
         {
             string drawTime = at.ToString("HHmmss");
             List<KeyValuePair<Game, DrawResult>> drawn = new List<KeyValuePair<Game, DrawResult>>();
@@ -572,6 +572,11 @@ namespace StandIn
                 if (game.lt_type[0] == 'I')
                 {
                     record.Win = record.Qty * DiceWin(int.Parse(record.MatchPattern), result.Numbers[0], SchemeOf(game));
+                    continue;
+                }
+                if (game.lt_type[0] == 'X')
+                {
+                    record.Win = record.Qty * ScratchWin(int.Parse(record.MatchPattern), result.Numbers[0], SchemeOf(game));
                     continue;
                 }
                 if (record.Numbers != null)
@@ -626,6 +631,16 @@ namespace StandIn
                 default: pay = same > 0 ? 3 - same : -1; break;
             }
             return pay < 0 ? 0 : scheme.details[pay].win_amt;
+        }
+
+        // Scratch: a card pays the scheme's first prize when its number ends in the draw's last three digits, the
+        // second for the last two, the third for the last one.
+        static double ScratchWin(int card, int drawn, Scheme scheme)
+        {
+            for (int k = 0, m = 1000; k < scheme.details.Count && m > 1; k++, m /= 10)
+                if (card % m == drawn % m)
+                    return scheme.details[k].win_amt;
+            return 0;
         }
 
         static readonly string suits = "CDHS", ranks = "123456789TJQK";
@@ -694,7 +709,9 @@ namespace StandIn
                     result.Numbers = new int[] { n };
                     break;
                 case 'X':
-                    slnos.Add(random.Next(10000).ToString("0000"));
+                    n = random.Next(10000);
+                    slnos.Add(n.ToString("0000"));
+                    result.Numbers = new int[] { n };
                     break;
                 default:
                     n = random.Next(1000);
