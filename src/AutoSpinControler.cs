@@ -182,6 +182,22 @@ public class AutoSpinControler : MonoBehaviour
 			lastBetButton = TrippleJPMainScript.mainScript.m_lastBetButton;
 			break;
 
+		case 'E':
+
+			clearObj = new autoDelegate (DoubleMainSCript.objDoubleMainSCript.ClearBets);
+			playObj = new autoDelegate (DoubleMainSCript.objDoubleMainSCript.Play);
+			lastbetObj = new autoDelegate (DoubleMainSCript.objDoubleMainSCript.OnClickLastBet);
+			LastBetAvailableObj = new isLastBetAvailable (DoubleMainSCript.objDoubleMainSCript.isLastBetAvailable);
+
+			spinButton = DoubleMainSCript.objDoubleMainSCript.objPlay.GetComponent<Button> ();
+			clearButton = DoubleMainSCript.objDoubleMainSCript.clearButton.GetComponent<Button> ();
+			m_doubleUp = DoubleMainSCript.objDoubleMainSCript.doubleUpButton.GetComponent<Button> ();
+			undoButton = DoubleMainSCript.objDoubleMainSCript.undobutton.GetComponent<Button> ();
+			// The history button opens the info window (history, payout and rules).
+			historyButton = infoButton = DoubleMainSCript.objDoubleMainSCript.hisotryButton.GetComponent<Button> ();
+			lastBetButton = DoubleMainSCript.objDoubleMainSCript.lastBetButton.GetComponent<Button> ();
+			break;
+
 		case 'I':
 
 			clearObj = new autoDelegate (ThreeDiceMainScript.mainScript.ClearButtonOnclickHandler);

@@ -79,14 +79,14 @@ public class DoubleHistoryDetailScript : MonoBehaviour
                                 case 1:
                                     if (Globals.listHistory[i].nballs[j, k] == b)
                                     {
-                                        winingBalance = Globals.FSinglePay * avail;
+                                        winingBalance = Globals.SSinglePay * avail;
                                         numberExists = true;
                                     }
                                     break;
                                 case 2:
                                     if (Globals.listHistory[i].nballs[j, k] == a)
                                     {
-                                        winingBalance = Globals.SSinglePay * avail;
+                                        winingBalance = Globals.FSinglePay * avail;
                                         numberExists = true;
                                     }
                                     break;

@@ -720,7 +720,7 @@ public class DoubleMainSCript : MonoBehaviour
         GameObject.Find("-").GetComponent<Button>().interactable = true;
         GameObject.Find("ZoomOn").GetComponent<Button>().interactable = true;
         GameObject.Find("ZoomOff").GetComponent<Button>().interactable = true;
-
+        AutoSpinControler.thisObj.loop = false;
     }
 
     int[] winners;
@@ -980,8 +980,7 @@ public class DoubleMainSCript : MonoBehaviour
     public void ShoWin()
     {
         totalWinText.text = Globals.ConvertToDisplayMoney(Globals.TotalWin);
-        // A value of 0 counts as no result, so nothing is marked and OffWinImg is not scheduled.
-        if (Globals.valDoubleJP != 0)
+        if (Globals.valDoubleJP >= 0)
         {
             winno = -1;
             if (drtype.Contains("F"))
@@ -1010,7 +1009,7 @@ public class DoubleMainSCript : MonoBehaviour
             m_DoubleJPBetbuttonScript[winno].m_win.gameObject.SetActive(true);
             m_DoubleJPBetbuttonScript[winno].m_win.transform.GetChild(1).GetComponent<Text>().text = (winno).ToString("00");
             WheelWinimg.SetActive(true);
-            if (Globals.totalWin > 0)
+            if (Globals.TotalWin > 0)
             {
                 WinPopup.SetActive(true);
                 DoubleChanceSound.objDoubleChanceSound.YouWinSound();
@@ -1053,6 +1052,7 @@ public class DoubleMainSCript : MonoBehaviour
             if (m_DoubleJPBetbuttonScript[i].m_win != null)
                 m_DoubleJPBetbuttonScript[i].m_win.gameObject.SetActive(false);
         }
+        Globals.boolInteractable = true;
         ClearBets();
     }
 

@@ -69,7 +69,7 @@ namespace Host.Scenes
             return button;
         }
 
-        public static void OnClick<T>(Button button, UnityAction<T> handler, T argument) where T : Object
+        public static void OnClick<T>(Button button, UnityAction<T> handler, T argument)
         {
             PersistentCall call = button.gameObject.AddComponent<PersistentCall>();
             call.target = (Object)handler.Target;
@@ -109,14 +109,14 @@ namespace Host.Scenes
     }
 
     /// <summary>
-    /// A click's call with an object argument: target and argument inside a copied hierarchy point
-    /// into the copy.
+    /// A click's call with an argument: a target and an object argument inside a copied hierarchy
+    /// point into the copy.
     /// </summary>
     public class PersistentCall : MonoBehaviour
     {
         public Object target;
         public MethodInfo method;
-        public Object argument;
+        public object argument;
 
         public void Call()
         {

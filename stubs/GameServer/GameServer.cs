@@ -51,7 +51,10 @@ namespace StandIn
         /// <summary>
         /// The drawn numbers a bet number is matched against (none for card and scratch games).
         /// </summary>
-        public int[] Numbers;
+        public int[] Numbers;        /// <summary>
+        /// A jackpot game's multiplier less one: the broadcast repeats the first record this many times more.
+        /// </summary>
+        public int Jackpot;
     }
 
     public partial class GameServer
@@ -579,6 +582,11 @@ namespace StandIn
                     record.Win = record.Qty * ScratchWin(int.Parse(record.MatchPattern), result.Numbers[0], SchemeOf(game));
                     continue;
                 }
+                if (game.lt_type[0] == 'E')
+                {
+                    record.Win = record.Qty * DoubleWin(record.MatchPattern, result.Numbers[0], SchemeOf(game)) * (result.Jackpot + 1);
+                    continue;
+                }
                 if (record.Numbers != null)
                     number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
                 else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
@@ -643,6 +651,18 @@ namespace StandIn
             return 0;
         }
 
+        // Double jackpot: "0NN " a pair, "1Dx " a first digit, "2xD " a second digit; they pay the scheme's third,
+        // first and second details (KRDB.Get_Payout_Scheme: FSinglePay, SSinglePay, DoublePay).
+        static double DoubleWin(string bet, int drawn, Scheme scheme)
+        {
+            switch (bet[0])
+            {
+                case '0': return int.Parse(bet.Substring(1, 2)) == drawn ? scheme.details[2].win_amt : 0;
+                case '1': return bet[1] - '0' == drawn / 10 ? scheme.details[0].win_amt : 0;
+                default: return bet[2] - '0' == drawn % 10 ? scheme.details[1].win_amt : 0;
+            }
+        }
+
         static readonly string suits = "CDHS", ranks = "123456789TJQK";
 
         /// <summary>
@@ -701,6 +721,7 @@ namespace StandIn
                     n = random.Next(100);
                     slnos.Add("0" + n.ToString("00") + " ");
                     result.Numbers = new int[] { n };
+                    result.Jackpot = random.Next(4);
                     break;
                 case 'O':
                 case 'A':
@@ -724,7 +745,7 @@ namespace StandIn
                 {
                     draw_time = Encoding.ASCII.GetBytes(drawTime),
                     slno = Encoding.ASCII.GetBytes(slno),
-                    prize_no = Encoding.ASCII.GetBytes(" 0"),
+                    prize_no = Encoding.ASCII.GetBytes(" " + result.Jackpot),
                     res_no = Encoding.ASCII.GetBytes("0000"),
                     t_no = Encoding.ASCII.GetBytes("0000")
                 });
@@ -759,9 +780,9 @@ namespace StandIn
                 lt_code = Code5(game),
                 lt_type = (byte)game.lt_type[0],
                 dr_time = Encoding.ASCII.GetBytes(result.DrawTime),
-                ndetl = (short)result.Records.Count
+                ndetl = (short)(result.Records.Count + result.Jackpot)
             }));
-            foreach (Globals.krdb_getResults r in result.Records)
+            foreach (Globals.krdb_getResults r in result.Records.Concat(Enumerable.Repeat(result.Records[0], result.Jackpot)))
                 payload.AddRange(Wire.ToBytes(new Client.ser_drresult_dtls { slno = r.slno, prize_no = r.prize_no, res_no = r.res_no, t_no = r.t_no }));
             return payload.ToArray();
         }

@@ -123,7 +123,7 @@ namespace StandIn
                     text = level == null ? "no level" : "level " + level;
                 }
                 else if (op == GET_LEVEL_LIMIT)
-                    text = GetLevelLimits(w);
+                    text = GetLevelLimits(w, game);
                 else if (op == GET_SALE)
                     text = GetSale(w, user, game);
                 else if (op == GET_RESULTS)
@@ -194,17 +194,18 @@ namespace StandIn
         /// <summary>
         /// i16 0, i16 number of levels; per level 7 × (minimum, maximum) as 7-byte right-aligned text.
         /// </summary>
-        string GetLevelLimits(BinaryWriter w)
+        string GetLevelLimits(BinaryWriter w, Game game)
         {
+            List<LevelLimit> levels = Settings.levelLimits.Take(game.levels > 0 ? game.levels : Settings.levelLimits.Count).ToList();
             w.Write((short)0);
-            w.Write((short)Settings.levelLimits.Count);
-            foreach (LevelLimit level in Settings.levelLimits)
+            w.Write((short)levels.Count);
+            foreach (LevelLimit level in levels)
                 for (int k = 0; k < 7; k++)
                 {
                     w.Write(Encoding.ASCII.GetBytes(level.min[k].ToString().PadLeft(7)));
                     w.Write(Encoding.ASCII.GetBytes(level.max[k].ToString().PadLeft(7)));
                 }
-            return Settings.levelLimits.Count + " levels";
+            return levels.Count + " levels";
         }
 
         /// <summary>

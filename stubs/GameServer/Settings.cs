@@ -55,6 +55,10 @@ namespace StandIn
         public short totalno;
         public short combination;
         public byte isrolling;
+        /// <summary>
+        /// The table levels the game offers, the first of levelLimits (all of them when 0).
+        /// </summary>
+        public int levels;
     }
 
     /// <summary>

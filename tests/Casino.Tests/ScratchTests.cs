@@ -33,7 +33,7 @@ public class ScratchTests : HostSession
     void Draw(Ticket ticket)
     {
         Server.DrawTimers(ticket.Date + TimeSpan.ParseExact(ticket.DrawTime, "hhmmss", null));
-        Until(() => ticket.Drawn && Shown("Result") == System.Text.Encoding.ASCII.GetString(Server.Results.Last().Records[0].slno));
+        Until(() => ticket.Drawn && Shown("Result") == System.Text.Encoding.ASCII.GetString(Server.Results.Last(r => r.LtCode == "SCT1").Records[0].slno));
     }
 
     [Fact]
@@ -88,7 +88,7 @@ public class ScratchTests : HostSession
 
         // The card's number ending in the draw's last three, two or one digits wins the scheme's first, second or
         // third prize.
-        int card = int.Parse(ticket.Records[0].MatchPattern), drawn = Server.Results.Last().Numbers[0];
+        int card = int.Parse(ticket.Records[0].MatchPattern), drawn = Server.Results.Last(r => r.LtCode == "SCT1").Numbers[0];
         int[] pays = { 1000, 100, 10 };
         int k = Array.FindIndex(new[] { 1000, 100, 10 }, m => card % m == drawn % m);
         Assert.Equal(k < 0 ? 0 : pays[k], ticket.Win);

@@ -221,7 +221,7 @@ public class ThreeDiceTests : HostSession
         Click("Spin");
         Until(() => Globals.m_winObj.Count + Globals.m_looseObj.Count > 0);
 
-        string dice = System.Text.Encoding.ASCII.GetString(Server.Results.Last().Records[0].slno).Substring(1, 3);
+        string dice = System.Text.Encoding.ASCII.GetString(Server.Results.Last(r => r.LtCode == "TDS1").Records[0].slno).Substring(1, 3);
         Assert.Equal(dice.Sum(c => c - '0').ToString(), Shown("ResultPanel/ResultElement(Clone)/Sum"));
         Assert.Equal(Faces.Where((f, i) => dice.Contains((char)('1' + i))).Select(f => Spot(f).instance),
             Globals.m_winObj.Select(w => w.WinObj));
