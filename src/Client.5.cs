@@ -300,21 +300,21 @@ public partial class Client : MonoBehaviour
                 temp_hist.series = null;
                 temp_hist.nooftupple = 0;
 
-                temp_hist.rolling_com = "--";
+                temp_hist.rolling_com = "0";
                 temp_hist.play_draw = Globals.timeLastDraw.ToString("HH:mm:ss");
-                temp_hist.trans_id = "--";
+                temp_hist.trans_id = "0";
                 temp_hist.date = Globals.GetServerTime().ToString("d/M/yyyy");
                 temp_hist.open_bal = temp_money.ToString();
-                temp_hist.total_bet = "--";
-                temp_hist.total_win = "--";
-                temp_hist.result = "--";
+                temp_hist.total_bet = "0";
+                temp_hist.total_win = "0";
+                temp_hist.result = "-1";
                 print("Limit Change = " + limit_change);
                 if (limit_change > 0)
                     temp_hist.bal_cr_dr = "+" + limit_change.ToString();
                 else
                     temp_hist.bal_cr_dr = limit_change.ToString();
 
-                // Bet, win and commission are shown as "--" here and count as zero
+                // Bet, win and commission are zero here
                 temp_hist.close_bal = Globals.get2Decimal(temp_money + limit_change).ToString();
                 Globals.listHistory.Add(temp_hist);
             }
@@ -387,13 +387,13 @@ public partial class Client : MonoBehaviour
                 if (amt > 0)
                 {
                     temp_hist.bal_cr_dr = "-" + amt.ToString();
-                    temp_hist.trans_id = " ";
+                    temp_hist.trans_id = "0";
                 }
                 else
                 {
                     amt *= -1;
                     temp_hist.bal_cr_dr = "+" + amt.ToString();
-                    temp_hist.trans_id = " ";
+                    temp_hist.trans_id = "0";
                     amt *= -1;
                 }
 
@@ -480,7 +480,7 @@ public partial class Client : MonoBehaviour
 
             String pwt_type = Convert.ToChar(detlobj.tr_type).ToString();
 
-            if (ret_ltcode.CompareTo(curr_ltcode) == 0)
+            if (ret_ltcode.CompareTo(curr_ltcode) != 0)
                 continue;
 
             if (Globals.CurrentGameNumber != -1)

@@ -264,6 +264,7 @@ namespace StandIn
                         break;
                     case NONE_REQUEST:
                         Log(conn.Name, "<- 15 keep-alive");
+                        SendGame(conn, NONE_REQUEST, 0, new byte[0], "keep-alive");
                         break;
                     default:
                         Log(conn.Name, "<- " + tranType + " len " + payload.Length + ": not handled");
@@ -449,6 +450,7 @@ namespace StandIn
                     Settle(spin, result);
                 }
                 SendGame(conn, BROADCAST_RESULT, 0, ResultPayload(FindGame(spin.LtCode), result), "spin result " + spin.LtCode + " " + ResultText(result) + ", ticket " + spin.TranNo + " wins " + spin.Win);
+                SendWinnings(new[] { spin });
                 SendBalance(user);
             }
         }
@@ -536,6 +538,7 @@ namespace StandIn
             string drawTime = at.ToString("HHmmss");
             List<KeyValuePair<Game, DrawResult>> drawn = new List<KeyValuePair<Game, DrawResult>>();
             HashSet<User> credited = new HashSet<User>();
+            List<Ticket> won = new List<Ticket>();
             List<string> settled = new List<string>();
             List<Conn> clients;
             lock (sync)
@@ -550,6 +553,7 @@ namespace StandIn
                         settled.Add("ticket " + ticket.TranNo + " wins " + ticket.Win);
                         if (ticket.Win > 0)
                             credited.Add(FindUser(ticket.User));
+                        won.Add(ticket);
                     }
                 }
                 clients = conns.Where(c => c.User != null && c.Name.StartsWith("game")).ToList();
@@ -558,6 +562,7 @@ namespace StandIn
             foreach (Conn conn in clients)
                 foreach (KeyValuePair<Game, DrawResult> d in drawn)
                     SendGame(conn, BROADCAST_RESULT, 0, ResultPayload(d.Key, d.Value), "result " + d.Key.lt_code + " " + drawTime + " " + ResultText(d.Value));
+            SendWinnings(won);
             foreach (User user in credited)
                 SendBalance(user);
         }
@@ -778,7 +783,7 @@ namespace StandIn
         }
 
         /// <summary>
-        /// Takes from the balance and sends the amount as 151.
+        /// Takes from the balance and sends the amount as 151, then the used amount as 152.
         /// </summary>
         public void Debit(string id, double amount)
         {
@@ -788,6 +793,7 @@ namespace StandIn
             Log("server", "debit " + id + " " + amount);
             foreach (Conn conn in GameConns(user))
                 SendGame(conn, SET_ONLN_AMT, 0, BitConverter.GetBytes(amount), "online amount " + amount + ", balance " + user.balance);
+            SendBalance(user);
         }
 
         /// <summary>

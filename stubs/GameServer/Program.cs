@@ -1,5 +1,5 @@
 // Stand-in game server and KRDB server: the console start. Runs with settings.json beside the program (or the
-// path given) until it is killed.
+// path given) until it is killed; it takes the operator's commands typed on its console (Operator.cs).
 using System;
 using System.IO;
 using System.Threading;
@@ -11,7 +11,11 @@ namespace StandIn
         static void Main(string[] args)
         {
             string path = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "settings.json");
-            new GameServer().Start(path);
+            GameServer server = new GameServer();
+            server.Start(path);
+            string line;
+            while ((line = Console.ReadLine()) != null)
+                server.Command(line);
             Thread.Sleep(Timeout.Infinite);
         }
     }
