@@ -10,7 +10,7 @@ public class HistoryTalmetec : MonoBehaviour
     [HideInInspector]
     public GameObject objHistory;
     private int pageno;
-    private int totalpg;
+    private int totalpg { get { return (Globals.listHistory.Count + recordesOn1Page - 1) / recordesOn1Page; } }
     [HideInInspector]
     public delegate void LoadHistory(GameObject tempHistory, int startHistoryindex, int endHistoryindex);
     public LoadHistory loadHistoryFunction;

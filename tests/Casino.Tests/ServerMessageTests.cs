@@ -1,4 +1,5 @@
 using Host.Scenes;
+using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
@@ -85,5 +86,33 @@ public class ServerMessageTests : HostSession
         Until(() => Shown("TotalWinText") == Globals.ConvertToDisplayMoney(win), 0.1f);
         Assert.Equal(win.ToString(), Globals.listHistory[0].total_win);
         Assert.Equal(win, Globals.grandwin);
+    }
+
+    // Three rounds, two rows a page: the label and the page buttons follow the rows.
+    [Fact]
+    public void HistoryPages_FollowTheRows()
+    {
+        LogInToMenu();
+        EnterThreeDiceSpin();
+        Click("ONE");
+        for (int round = 1; round <= 3; round++)
+        {
+            if (round > 1)
+                Click("LastBet");
+            Click("Spin");
+            Until(() => Globals.listHistory.Count == round && Globals.boolInteractable && !ServerData.boolAnimRunning && Globals.TotalBet == 0, 0.1f);
+        }
+        Click("History");
+        HistoryTalmetec.kj_history.recordesOn1Page = 2;
+        List<string> seen = new List<string>();
+        foreach (string button in new[] { "First", "Next", "Prev", "Last" })
+        {
+            Click(button);
+            Runner.Frame(1f / 30f);
+            seen.Add(Shown("HistoryWindow/Page") + ":" + (GameObject.Find("Back/Panel/PanelHistoryList").transform.childCount - 1));
+        }
+        Assert.Equal(new[] { "1/2:2", "2/2:1", "1/2:2", "2/2:1" }, seen);
+        Click("Next");
+        Assert.Equal("No Record", Shown("MsgBox(Clone)/Panel/Message"));
     }
 }
