@@ -205,10 +205,14 @@ namespace Host.Scenes
             connectivity.AddComponent<ServerData>();
             connectivity.AddComponent<NullRequest>();
 
-            // The box Client shows when the connection is lost, before it quits.
+            // The box Client shows when the connection is lost, before it quits. Its button goes back
+            // through CameraScript.CloseServerPopUp, on the box and off (its Start is the roulette's).
             GameObject serverBox = Ui.Prefab("ServerBox");
             GameObject panel = Ui.Make("Panel", serverBox.transform);
             Ui.Label("Message", panel.transform, "");
+            CameraScript close = serverBox.AddComponent<CameraScript>();
+            close.enabled = false;
+            Ui.Button("ButtonOk", panel.transform, "OK", close.CloseServerPopUp);
             client.objServerBox = serverBox;
             return canvasServer;
         }

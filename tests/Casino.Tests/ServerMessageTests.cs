@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Host.Scenes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -114,5 +115,28 @@ public class ServerMessageTests : HostSession
         Assert.Equal(new[] { "1/2:2", "2/2:1", "1/2:2", "2/2:1" }, seen);
         Click("Next");
         Assert.Equal("No Record", Shown("MsgBox(Clone)/Panel/Message"));
+    }
+
+    // Four minutes of game time: the keep-alives go out and are answered, the session still plays; then the server
+    // stops, the box tells so, its button goes back to the login and the program quits.
+    [Fact]
+    public void KeepAlive_HoldsTheSession_AndADroppedServerShowsTheDisconnection()
+    {
+        LogInToMenu();
+        for (int second = 0; second < 240; second++)
+            Runner.Frame(1f);
+        Until(() => Regex.Matches(Log(), @"<- 15 keep-alive").Count == 4 && Regex.Matches(Log(), @"-> 15 ").Count == 4 && Regex.Matches(Log(), @"<- 59 null request").Count == 4);
+        Assert.True(Globals.isLoggedIn);
+        Click("KENO");
+        Until(() => Active("GamesMain/KNT1 "));
+
+        Server.Stop();
+        Until(() => Active("ServerBox(Clone)"));
+        Assert.Equal("Check data Connection Failed!!\nPlease check your connection!!", Shown("ServerBox(Clone)/Panel/Message"));
+        Assert.False(Globals.isLoggedIn);
+        Click("ServerBox(Clone)/Panel/ButtonOk");
+        Until(() => Active("CanvasLogin") && !Active("CanvasMenu"));
+        Assert.False(Runner.QuitRequested);
+        Until(() => Runner.QuitRequested, 0.5f);
     }
 }
