@@ -139,4 +139,22 @@ public class ServerMessageTests : HostSession
         Assert.False(Runner.QuitRequested);
         Until(() => Runner.QuitRequested, 0.5f);
     }
+
+    // The server's version against socketList's (1.0): another major version refuses the login, a minor one does not.
+    [Theory]
+    [InlineData(2, 0, false)]
+    [InlineData(1, 5, true)]
+    public void VersionCheck_AnotherMajorVersionRefusesTheLogIn(int major, int minor, bool logsIn)
+    {
+        Server.Settings.majorVersion = major;
+        Server.Settings.minorVersion = minor;
+        LogIn("player1", "1234");
+        Until(() => Active("MsgBox(Clone)") || Active("CanvasMenu/PanelList/MenuElement(Clone)"));
+
+        Assert.Equal(logsIn, Globals.isLoggedIn);
+        Assert.Equal(logsIn, Active("CanvasMenu"));
+        if (!logsIn)
+            Assert.Equal("New Updates Founds... Update Starts Shortly... Please Wait...", Shown("MsgBox(Clone)/Panel/Message"));
+        Assert.Equal(logsIn, Logged(@"<- 3 LOGIN"));
+    }
 }
