@@ -26,7 +26,8 @@ namespace Host
         {
             PutBrowserOnPath();
             RegisterScenes();
-            Runner.LoadFirstScene(LoginScene.Name);
+            // With one argument the host starts the updater instead of the terminal.
+            Runner.LoadFirstScene(args.Length == 1 ? UpdaterScene.Name : LoginScene.Name);
 
             BlockingCollection<string> commands = new BlockingCollection<string>();
             Thread reader = new Thread(() =>
@@ -69,6 +70,7 @@ namespace Host
         {
             Runner.RegisterScene(LoginScene.Name, LoginScene.Build);
             Runner.RegisterScene(LoginScene.ThreeDice, ThreeDiceScene.Build);
+            Runner.RegisterScene(UpdaterScene.Name, UpdaterScene.Build);
         }
 
         /// <summary>

@@ -104,7 +104,7 @@ public class CasinoVersionCheck : MonoBehaviour {
 				ZipFile loadzipfile = new ZipFile ();
 				loadzipfile.AddFile(Directory.GetParent(Directory.GetCurrentDirectory())+ "/Casino.zip");
 
-				webClient.DownloadFileAsync(new Uri("https://updates.example/download"), Directory.GetParent(Directory.GetCurrentDirectory())+ "/Casino.zip");
+				webClient.DownloadFileAsync(new Uri(Globals.socketList[Globals.m_gameIndex].updateLink), Directory.GetParent(Directory.GetCurrentDirectory())+ "/Casino.zip");
 
 
 				m_downloadMsgText.text = "New Version Updating.....";

@@ -27,6 +27,10 @@ public static class Globals
         public int server_port;
         public int krdb_port;
         public string reportLink;
+        /// <summary>
+        /// Where the updater (CasinoVersionCheck) downloads the new version's zip.
+        /// </summary>
+        public string updateLink;
         public int m_majorVersion;
         public int m_minVersion;
     }

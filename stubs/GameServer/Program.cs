@@ -13,6 +13,7 @@ namespace StandIn
             string path = args.Length > 0 ? args[0] : Path.Combine(AppContext.BaseDirectory, "settings.json");
             GameServer server = new GameServer();
             server.Start(path);
+            server.ServeUpdates(server.Settings.updatePort);
             string line;
             while ((line = Console.ReadLine()) != null)
                 server.Command(line);

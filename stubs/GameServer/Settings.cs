@@ -10,6 +10,10 @@ namespace StandIn
     {
         public int gamePort;
         public int krdbPort;
+        /// <summary>
+        /// The updater's download (Updates.cs), started by the console start.
+        /// </summary>
+        public int updatePort;
         public int majorVersion;
         public int minorVersion;
         public int drawIntervalSeconds;
