@@ -2,6 +2,7 @@ using System.Text.RegularExpressions;
 using Host.Scenes;
 using UnityEngine;
 using UnityEngine.SceneManagement;
+using UnityEngine.UI;
 using Xunit;
 
 namespace Casino.Tests;
@@ -54,9 +55,11 @@ public class ServerMessageTests : HostSession
         Server.Command("pay player1 400");
         Until(() => Shown("BalanceText") == "15500.00");
         Assert.Equal(Money("player1"), Shown("BalanceText"));
-        // Both make one history row of the draw: its balance change, and no bet.
+        // Both show in the history as balance changes without a bet (one row when in the same second).
         Click("History");
-        Assert.Equal(new[] { "+600", "0" }, new[] { Shown("HistoryElement(Clone)/BalanceChange"), Shown("HistoryElement(Clone)/TotalBet/Label") });
+        Text[] shown = GameObject.Find("Back/Panel/PanelHistoryList").GetComponentsInChildren<Text>().Where(t => t.gameObject.activeInHierarchy).ToArray();
+        Assert.Equal(600, shown.Where(t => t.name == "BalanceChange").Sum(t => double.Parse(t.text)));
+        Assert.All(shown.Where(t => t.transform.parent.name == "TotalBet"), t => Assert.Equal("0", t.text));
         Assert.True(Logged(@"-> 141 .*debit limit 20000") && Logged(@"-> 170 .*debit limit 15000") && Logged(@"-> 151 .*online amount 400"));
     }
 
@@ -125,7 +128,8 @@ public class ServerMessageTests : HostSession
         LogInToMenu();
         for (int second = 0; second < 240; second++)
             Runner.Frame(1f);
-        Until(() => Regex.Matches(Log(), @"<- 15 keep-alive").Count == 4 && Regex.Matches(Log(), @"-> 15 ").Count == 4 && Regex.Matches(Log(), @"<- 59 null request").Count == 4);
+        // 59 every 55 s; 15 after 55 s without a message (a draw's broadcast can put one off).
+        Until(() => Regex.Matches(Log(), @"<- 59 null request").Count == 4 && Regex.Matches(Log(), @"<- 15 keep-alive").Count >= 3 && Regex.Matches(Log(), @"-> 15 ").Count == Regex.Matches(Log(), @"<- 15 keep-alive").Count);
         Assert.True(Globals.isLoggedIn);
         Click("KENO");
         Until(() => Active("GamesMain/KNT1 "));
