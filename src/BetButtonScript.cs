@@ -12,9 +12,9 @@ public class BetButtonScript : MonoBehaviour, IPointerClickHandler
     void Start()
     {
         betFlag = false;
-        // Trim removes the listed letters only from both ends, leaving the digits, so "Button12"
-        // becomes "12".
-        currentButton = this.gameObject.name.Trim(new char[] { 'B', 'u', 't', 'o', 'n' });
+        // Trim removes the listed letters only from both ends, leaving the digits, so
+        // "BetButtonsButton12" becomes "12".
+        currentButton = this.gameObject.name.Trim(new char[] { 'B', 'e', 't', 'u', 'o', 'n', 's' });
     }
 
     public void OnPointerClick(PointerEventData eventData)

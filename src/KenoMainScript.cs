@@ -915,7 +915,7 @@ public class KenoMainScript : MonoBehaviour
                 {
                     tmpList.transform.Find("Rolling").GetComponentInChildren<Text>().text = Globals.listHistory[index].rolling_com;
                 }
-                if (Globals.listHistory[index].trantype == 128)
+                if (Globals.listHistory[index].trantype == 128 && Globals.listHistory[index].resultArray != null)
                 {
                     string str = string.Empty;
 

@@ -574,6 +574,11 @@ namespace StandIn
                     record.Win = record.Qty * DiceWin(int.Parse(record.MatchPattern), result.Numbers[0], SchemeOf(game));
                     continue;
                 }
+                if (game.lt_type[0] == 'K')
+                {
+                    record.Win = record.Qty * KenoWin(record.Numbers, result.Numbers, SchemeOf(game));
+                    continue;
+                }
                 if (record.Numbers != null)
                     number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
                 else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
@@ -626,6 +631,15 @@ namespace StandIn
                 default: pay = same > 0 ? 3 - same : -1; break;
             }
             return pay < 0 ? 0 : scheme.details[pay].win_amt;
+        }
+
+        // Keno: a record of n numbers of which c were drawn pays, per unit, the scheme's detail with nprizes n and nres
+        // c (KRDB.Get_Payout_Scheme's KenoPay[c - 1, n - 1]) times mrp / 10, as KenoHistoryDetailScript reads a win.
+        static double KenoWin(int[] numbers, int[] drawn, Scheme scheme)
+        {
+            string picks = numbers.Length.ToString(), caught = numbers.Count(drawn.Contains).ToString();
+            SchemeDetail pay = scheme.details.FirstOrDefault(d => d.nprizes.Trim() == picks && d.nres.Trim() == caught);
+            return pay == null ? 0 : scheme.mrp * pay.win_amt / 10;
         }
 
         static readonly string suits = "CDHS", ranks = "123456789TJQK";
