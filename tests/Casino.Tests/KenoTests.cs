@@ -93,6 +93,12 @@ public class KenoTests : HostSession, IDisposable
             AddToCart(1, Enumerable.Range(r * 10 + 1, 10).ToArray());
     }
 
+    // The spin game's draws (the server also draws every timer game on its schedule).
+    int[][] Spins()
+    {
+        return Server.Results.Where(r => r.LtCode == "KNS1").Select(r => r.Numbers).ToArray();
+    }
+
     static IEnumerable<int> Green()
     {
         Color green = new Color(67 / 255f, 255 / 255f, 84 / 255f, 1f);
@@ -194,13 +200,14 @@ public class KenoTests : HostSession, IDisposable
     }
 
     [Fact]
-    public void TimerGame_SubmitsTheCartFiveSecondsBeforeTheDraw_AndLocksTheTable()
+    public void TimerGame_SubmitsTheCartFiveSecondsBeforeTheDraw_ClosesTheWindows_AndLocksTheTable()
     {
         SecondsBeforeDraw(15);
         Enter("KNT1");
         Assert.True(Active("Main/Countdown") && !Active("Main/Play"));
         AddToCart(2, 80, 1, 40);
         AddToCart(1, 7);
+        Click("Scheme");
         Assert.Empty(Server.Tickets);
         SecondsBeforeDraw(5);
 
@@ -212,6 +219,7 @@ public class KenoTests : HostSession, IDisposable
         Until(() => Shown("Main/Balance") == "9970.00");
         Assert.Equal("9970.00", Money("player1"));
         Assert.Equal("30", Globals.listHistory[0].total_bet);
+        Assert.False(Active("SchemeWindow"));
         Assert.False(KenoMainScript.isKenoUIInteractable);
         Assert.False(GameObject.Find("BetButtonsButton1").GetComponent<Button>().interactable);
         Assert.Empty(KenoMainScript.cartList);
@@ -222,10 +230,9 @@ public class KenoTests : HostSession, IDisposable
     {
         BetOnEveryNumber();
         Click("Play");
-        Until(() => Server.Tickets.Count == 1 && KenoMainScript.animatingBallNumber > 0);
+        Until(() => Spins().Length == 1 && KenoMainScript.resulingBallNumbers.SequenceEqual(Spins()[0]));
         Assert.False(RoundOver());
-        int[] drawn = Server.Results.Last().Numbers;
-        Assert.Equal(drawn, KenoMainScript.resulingBallNumbers);
+        int[] drawn = Spins()[0];
         Assert.Equal(drawn.Select(n => KenoMainScript.mainScript.balls[n - 1]), KenoMainScript.resultingBalls.Select(b => b.GetComponent<Image>().sprite));
         // The drawn numbers turn green ball by ball, until the round ends and clears the table.
         Until(() => Green().Count() == 20, 0.1f);
@@ -306,12 +313,13 @@ public class KenoTests : HostSession, IDisposable
         Runner.Frame(1f / 30f);
         Assert.Equal(new[] { Server.Tickets[1].TranNo.ToString(), Server.Tickets[0].TranNo.ToString() }, Rows("Back/Panel/PanelHistoryList", "TransactionID"));
         Assert.Equal("160", Shown("TotalTotalBet"));
-        string[] drawn = Server.Results.Select(d => string.Join("-", d.Numbers)).ToArray();
-        Assert.Equal(Server.Results.Select(d => string.Join("-", d.Numbers.Take(11)) + "-\n" + string.Join("-", d.Numbers.Skip(11))).Reverse(),
+        string[] drawn = Spins().Select(d => string.Join("-", d)).ToArray();
+        Assert.Equal(Spins().Select(d => string.Join("-", d.Take(11)) + "-\n" + string.Join("-", d.Skip(11))).Reverse(),
             Rows("Back/Panel/PanelHistoryList", "Result"));
 
         // The win's detail lists the winning rows, each with its stake and win; together they make the ticket's win.
-        Click("HistoryElement(Clone)/TotalWin");
+        Transform latest = GameObject.Find("Back/Panel/PanelHistoryList").transform.GetChild(0);
+        Runner.Click(latest.Find("TotalWin").gameObject, UnityEngine.EventSystems.PointerEventData.InputButton.Left);
         Assert.Equal("TOTAL WIN", Shown("HistoryDetail(Clone)/Panel/Header/Title"));
         Runner.Frame(1f / 30f);
         string[] lines = Rows("HistoryDetail(Clone)/Panel/Scroll/Content", "Amount");
