@@ -81,9 +81,9 @@ public class KenoTests : HostSession, IDisposable
             && KenoMainScript.cartList.Count == 0 && !ServerData.boolAnimRunning;
     }
 
-    // Eight rows of ten numbers, one play each, cover 1-80, so some row catches 3 or more of the 20 drawn; the scheme
-    // (3 and 4 caught added to it here) pays each such row.
-    void BetOnEveryNumber()
+    // The spin game with eight rows of ten numbers, one play each, in the cart: they cover 1-80, so some row catches 3
+    // or more of the 20 drawn, and the scheme (3 and 4 caught added to it here) pays each such row.
+    void EveryNumberInTheCart()
     {
         Scheme scheme = Server.Settings.schemes["K"];
         scheme.details.Add(new SchemeDetail { win_amt = 1, nprizes = "10", nres = "3" });
@@ -228,7 +228,7 @@ public class KenoTests : HostSession, IDisposable
     [Fact]
     public void SpinGame_DrawsTwentyBalls_MarksTheNumbers_CreditsTheWin_AndClearsTheTable()
     {
-        BetOnEveryNumber();
+        EveryNumberInTheCart();
         Click("Play");
         Until(() => Spins().Length == 1 && KenoMainScript.resulingBallNumbers.SequenceEqual(Spins()[0]));
         Assert.False(RoundOver());
@@ -300,7 +300,7 @@ public class KenoTests : HostSession, IDisposable
     [Fact]
     public void History_RowDetail_Results_AutoPlay_ThenExitToTheMenu()
     {
-        BetOnEveryNumber();
+        EveryNumberInTheCart();
         Click("Auto");
         Type("AutoCount", "2");
         Click("AutoStart");
