@@ -42,8 +42,8 @@ public class KenoHistoryDetailScript : MonoBehaviour, IPointerEnterHandler, IPoi
     {
         sdt = string.Empty;
         // Joins the first 20 result numbers with '-', for example 3-17-...-80; fewer than 20
-        // throws.
-        for (int j = 0; j < 20; j++)
+        // throws, and a row still waiting for its draw gives an empty string.
+        for (int j = 0; j < 20 && Globals.listHistory[i].resultArray != null; j++)
         {
             sdt = sdt + Globals.listHistory[i].resultArray[j];
             if ((j + 1) != 20)

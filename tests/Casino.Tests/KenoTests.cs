@@ -294,6 +294,9 @@ public class KenoTests : HostSession, IDisposable
         Assert.Equal(Server.Tickets[0].TranNo.ToString(), Shown("HistoryElement(Clone)/TransactionID"));
         Assert.Equal("", Shown("HistoryElement(Clone)/Result"));
         Assert.Equal("10", Shown("TotalTotalBet"));
+        Click("HistoryElement(Clone)/TotalBet");
+        Assert.Equal("11-22", Shown("HistoryDetailElement(Clone)/Bet"));
+        Assert.Equal("10 : 0", Shown("HistoryDetailElement(Clone)/Amount"));
         Assert.DoesNotContain("Exception", errors.ToString());
     }
 
