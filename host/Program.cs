@@ -73,6 +73,7 @@ namespace Host
             Runner.RegisterScene(LoginScene.Scratch, ScratchScene.Build);
             Runner.RegisterScene(LoginScene.DoubleJP, DoubleJPScene.Build);
             Runner.RegisterScene(UpdaterScene.Name, UpdaterScene.Build);
+            Runner.RegisterScene(LoginScene.Keno, KenoScene.Build);
         }
 
         /// <summary>
