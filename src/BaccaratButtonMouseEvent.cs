@@ -247,7 +247,7 @@ public class BaccaratButtonMouseEvent : MonoBehaviour, IPointerClickHandler, IDe
     {
         if (BaccaratMainScript.drtype.Contains("F"))
         {
-            if ((Globals.timeRemaining.Seconds > 5 && Globals.timeRemaining.Minutes >= 0))
+            if ((Globals.timeRemaining.Seconds > 5 || Globals.timeRemaining.Minutes > 0))
             {
                 PlacingBets(lowerlimit, upperlimit, chip);
             }

@@ -104,7 +104,7 @@ public class BaccaratHistoryDetailScript : MonoBehaviour, IPointerEnterHandler ,
                                     intValueOfBanker1 = Globals.listHistory[i].resultArray[v];
                                     // intresultFirstTwoCardSum is not reset between bets of a row,
                                     // so a second banker bet adds to the first one's sum.
-                                    while (intValueOfBanker1 > 13)
+                                    while (intValueOfBanker1 >= 13)
                                     {
                                         intValueOfBanker1 = intValueOfBanker1 - 13;
                                     }

@@ -391,7 +391,7 @@ public class BaccaratMainScript : MonoBehaviour
                     {
                         string series = Globals.objLastBet.series[i];
 
-                        GameObject temp = GameObject.Find("BetButtons" + series);
+                        GameObject temp = GameObject.Find("BetButtons/" + series);
                         if (temp != null)
                         {
                             recordedBetButton = temp.GetComponent<BaccaratButtonMouseEvent>();
@@ -423,7 +423,7 @@ public class BaccaratMainScript : MonoBehaviour
                             if (Globals.objLastBet.nbet[i] != 0)
                             {
                                 string series = Globals.objLastBet.series[i];
-                                GameObject temp = GameObject.Find("BetButtons" + series);
+                                GameObject temp = GameObject.Find("BetButtons/" + series);
                                 if (temp != null)
                                 {
                                     recordedBetButton = temp.GetComponent<BaccaratButtonMouseEvent>();
@@ -507,6 +507,7 @@ public class BaccaratMainScript : MonoBehaviour
         set
         {
             Globals.TotalBet = value;
+            mainScript.dealButton.interactable = Globals.TotalBet > 0 && !AutoSpinControler.thisObj.window.activeSelf;
 
             // A total of zero or less empties the chip list (objects are not destroyed here) and
             // disables clear and delete. A positive total enables them only when auto-spin exists
@@ -795,8 +796,8 @@ public class BaccaratMainScript : MonoBehaviour
                         int tempnum = inputArray[0] < inputArray[2] ? inputArray[0] : inputArray[2];
                         // The rank is rebuilt as index % 13 + 1 and compared with the number after
                         // "PlayerDouble" in the bet name. Example: a pair at indexes 9 and 22
-                        // gives (9 + 1) % 13 = 10, which matches "PlayerDouble10".
-                        if ((tempnum + 1) % 13 == num)
+                        // gives 9 % 13 + 1 = 10, which matches "PlayerDouble10".
+                        if (tempnum % 13 + 1 == num)
                         {
                             iswithdouble = true;
                         }
@@ -812,7 +813,7 @@ public class BaccaratMainScript : MonoBehaviour
                         int tempnum = inputArray[1] < inputArray[3] ? inputArray[1] : inputArray[3];
                         // Same rank test as the player side, applied to the banker's first two
                         // cards at positions 1 and 3.
-                        if ((tempnum + 1) % 13 == num)
+                        if (tempnum % 13 + 1 == num)
                         {
                             iswithdouble = true;
                         }
@@ -1166,7 +1167,7 @@ public class BaccaratMainScript : MonoBehaviour
                     {
                         series = Globals.objLastBet.series[i];
 
-                        GameObject go_temp = GameObject.Find("BetButtons" + series);
+                        GameObject go_temp = GameObject.Find("BetButtons/" + series);
 
                         recordedBetButton = go_temp.GetComponent<BaccaratButtonMouseEvent>();
 
@@ -1345,7 +1346,7 @@ public class BaccaratMainScript : MonoBehaviour
                     series = fullSeries;
                 }
 
-                GameObject temp = GameObject.Find("BetButtons" + series);
+                GameObject temp = GameObject.Find("BetButtons/" + Globals.objLastBet.series[i]);
                 if (temp != null)
                 {
                     recordedBetButton = temp.GetComponent<BaccaratButtonMouseEvent>();
@@ -1372,7 +1373,7 @@ public class BaccaratMainScript : MonoBehaviour
                     {
                         string series = Globals.objLastBet.series[i];
 
-                        GameObject temp = GameObject.Find("BetButtons" + series);
+                        GameObject temp = GameObject.Find("BetButtons/" + series);
                         if (temp != null)
                         {
                             recordedBetButton = temp.GetComponent<BaccaratButtonMouseEvent>();

@@ -496,6 +496,8 @@ namespace StandIn
                         detail.slno[0]++;   // the reader takes 3, 2, 1 for a 1, 2, 3-digit bet, sent as 2, 1, 0
                     else if (type == 'I')
                         detail.slno = Wire.Pad(DiceCode(int.Parse(record.MatchPattern)), 4, ' ');
+                    else if (type == 'T')
+                        detail.slno = Wire.Pad(BaccaratCode(int.Parse(record.MatchPattern)), 4, ' ');
                     if ((type == 'R' || type == 'K') && error == 0)
                         detail.ndetl = (short)record.Numbers.Length;
                     reply.AddRange(Wire.ToBytes(detail));
@@ -574,6 +576,11 @@ namespace StandIn
                     record.Win = record.Qty * DiceWin(int.Parse(record.MatchPattern), result.Numbers[0], SchemeOf(game));
                     continue;
                 }
+                if (game.lt_type[0] == 'T')
+                {
+                    record.Win = record.Qty * BaccaratWin(int.Parse(record.MatchPattern), result, SchemeOf(game));
+                    continue;
+                }
                 if (record.Numbers != null)
                     number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
                 else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
@@ -628,6 +635,66 @@ namespace StandIn
             return pay < 0 ? 0 : scheme.details[pay].win_amt;
         }
 
+        // Baccarat: a bet is its kind's block of 52 (0 player, 1 banker, 2 tie, 3 any pair of the player's first two
+        // cards, 4 of the banker's, 5 the player's pair of a rank, 6 the banker's) plus the rank's value (0 ace to 12
+        // king). BaccaratCode names it as the history reads it (kind letter, rank at [2]); BaccaratWin pays per unit by
+        // the scheme's details in the order KRDB.Get_Payout_Scheme reads them: 8 + 9 a player or banker win, 9 a banker
+        // win on six, 7 a tie, 6 and 5 any pair, 4 and 3 a pair of the rank; a tie gives player and banker bets back.
+        static string BaccaratCode(int bet)
+        {
+            return "PBTDEFG"[bet / 52] + (bet / 52 >= 5 ? "-" + ranks[bet % 52] : "");
+        }
+
+        static double BaccaratWin(int bet, DrawResult result, Scheme scheme)
+        {
+            string[] cards = result.Records.Select(r => Wire.Text(r.slno)).ToArray();
+            int player = new[] { 0, 2, 4 }.Sum(i => cards[i][1] == ' ' ? 0 : CardPoints(cards[i].Substring(1))) % 10;
+            int banker = new[] { 1, 3, 5 }.Sum(i => cards[i][1] == ' ' ? 0 : CardPoints(cards[i].Substring(1))) % 10;
+            char winner = cards[0][0];
+            bool playerPair = cards[0][2] == cards[2][2], bankerPair = cards[1][2] == cards[3][2];
+            double[] pay = scheme.details.Select(d => d.win_amt).ToArray();
+            switch (bet / 52)
+            {
+                case 0: return winner == 'P' ? pay[8] + pay[9] : winner == 'T' ? 1 : 0;
+                case 1: return winner == 'B' ? (banker == 6 ? pay[9] : pay[8] + pay[9]) : winner == 'T' ? 1 : 0;
+                case 2: return winner == 'T' ? pay[7] : 0;
+                case 3: return playerPair ? pay[6] : 0;
+                case 4: return bankerPair ? pay[5] : 0;
+                case 5: return playerPair && ranks.IndexOf(cards[0][2]) == bet % 52 ? pay[4] : 0;
+                default: return bankerPair && ranks.IndexOf(cards[1][2]) == bet % 52 ? pay[3] : 0;
+            }
+        }
+
+        /// <summary>
+        /// A round of baccarat from a shuffled deck: two cards each, a third by the drawing rules, in the order the
+        /// client deals them (player, banker, player, banker, player's third, banker's third), "winner suit rank" with
+        /// four blanks for a card not drawn.
+        /// </summary>
+        IEnumerable<string> BaccaratRound()
+        {
+            List<string> deck = Deck().Take(6).ToList();
+            string[] cards = { deck[0], deck[1], deck[2], deck[3], null, null };
+            int player = (CardPoints(cards[0]) + CardPoints(cards[2])) % 10, banker = (CardPoints(cards[1]) + CardPoints(cards[3])) % 10;
+            if (player < 8 && banker < 8)
+            {
+                int third = -1;
+                if (player <= 5)
+                {
+                    cards[4] = deck[4];
+                    third = CardPoints(cards[4]);
+                    player = (player + third) % 10;
+                }
+                if (third < 0 ? banker <= 5 : banker <= 2 || banker == 3 && third != 8 || banker == 4 && third >= 2 && third <= 7
+                    || banker == 5 && third >= 4 && third <= 7 || banker == 6 && third >= 6 && third <= 7)
+                {
+                    cards[5] = deck[5];
+                    banker = (banker + CardPoints(cards[5])) % 10;
+                }
+            }
+            char winner = player > banker ? 'P' : banker > player ? 'B' : 'T';
+            return cards.Select(c => c == null ? "    " : winner + c + " ");
+        }
+
         static readonly string suits = "CDHS", ranks = "123456789TJQK";
 
         /// <summary>
@@ -650,14 +717,8 @@ namespace StandIn
                     slnos.AddRange(result.Numbers.Select(x => x.ToString("0000")));
                     break;
                 case 'T':
-                    {
-                        // player's cards 0-2, banker's 3-5; points are the card values mod 10
-                        string[] cards = Deck().Take(6).ToArray();
-                        int player = cards.Take(3).Sum(CardPoints) % 10, banker = cards.Skip(3).Sum(CardPoints) % 10;
-                        char winner = player > banker ? 'P' : banker > player ? 'B' : 'T';
-                        slnos.AddRange(cards.Select(c => winner + c + " "));
-                        break;
-                    }
+                    slnos.AddRange(BaccaratRound());
+                    break;
                 case 'N':
                     {
                         // the joker card, then cards dealt to Andar and Bahar in turn until one has the joker's rank
