@@ -1248,7 +1248,7 @@ public class BaccaratMainScript : MonoBehaviour
     public void Lastbet()
     {
 
-        if (!Globals.boolInteractable)
+        if (!Globals.boolInteractable && AutoSpinControler.thisObj.spin == 0)
             return;
 
         if (Globals.objLastBet.series == null)
