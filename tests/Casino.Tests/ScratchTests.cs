@@ -88,7 +88,7 @@ public class ScratchTests : HostSession
 
         // The card's number ending in the draw's last three, two or one digits wins the scheme's first, second or
         // third prize.
-        int card = int.Parse(ticket.Records[0].MatchPattern), drawn = Server.Results.Last(r => r.LtCode == "SCT1").Numbers[0];
+        int card = int.Parse(ticket.Records[0].MatchPattern), drawn = Server.Results.First(r => r.LtCode == "SCT1" && r.DrawTime == ticket.DrawTime).Numbers[0];
         int[] pays = { 1000, 100, 10 };
         int k = Array.FindIndex(new[] { 1000, 100, 10 }, m => card % m == drawn % m);
         Assert.Equal(k < 0 ? 0 : pays[k], ticket.Win);
