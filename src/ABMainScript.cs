@@ -231,11 +231,10 @@ public class ABMainScript : MonoBehaviour
                     betButtons.transform.Find(cart.cartObject).GetComponent<ABMouseEventScript>().currentBet = bet + bet;
                     
                     betButtons.transform.Find(cart.cartObject).GetComponent<ABMouseEventScript>().InstantiateOnTable();
-                    // One 'L' entry with divisor 2 is pushed per bet, so each undo step halves
-                    // every replayed button once.
-                    undostack.Push( new Undo() { cartItem = new ABCart() { cartObject = null, betamt = 2 }, operation = 'L' });
                     
                 }
+                // One 'L' entry with divisor 2, so one undo step halves every replayed button once.
+                undostack.Push( new Undo() { cartItem = new ABCart() { cartObject = null, betamt = 2 }, operation = 'L' });
             }
         }
     }
@@ -531,13 +530,13 @@ public class ABMainScript : MonoBehaviour
         StartCoroutine(ABChipScript.thisObj.updatePanel(true));
         ResultBar();
         // Outside layout 2 the win and loss chips are sorted before the move starts. CheckWin then
-        // runs a second time below for every layout, and it clears the loss list first.
+        // runs a second time below for every layout, and it clears both lists first.
         if (FileReader.m_fileReader.m_id != 2)
         {
             CheckWin(true);
-             StartCoroutine("Move");
         }
         CheckWin(true);
+        StartCoroutine("Move");
         
     }
 
@@ -549,6 +548,7 @@ public class ABMainScript : MonoBehaviour
         
         m_winTextGlow = false;
         Globals.m_looseObj.Clear();
+        Globals.m_winObj.Clear();
         // Only a round in which bets were submitted is checked. OnClickSpinHandler sets this flag.
         if (Globals.timerBetPlaced)
         {
@@ -1032,7 +1032,8 @@ public class ABMainScript : MonoBehaviour
                     Globals.TotalBet += tempcart.betamt;
 
                 }
-                foreach (ABCart cart in cartList)
+                // A copy, as InstantiateOnTable writes each button's entry back into cartList.
+                foreach (ABCart cart in cartList.ToList())
                 {
 
                     betButtons.transform.Find(cart.cartObject).GetComponent<ABMouseEventScript>().instance = null;
@@ -1538,6 +1539,8 @@ public class ABMainScript : MonoBehaviour
             totalBet += bet;
             obj.transform.Find("TotalBet").GetComponentInChildren<Text>().text = bet.ToString();
             obj.transform.Find("TotalWin").GetComponentInChildren<Text>().text = Globals.listHistory[i].total_win;
+            obj.transform.Find("TotalBet").GetComponent<ABHistoryDetailScript>().TransactionID = Convert.ToInt32(Globals.listHistory[i].trans_id);
+            obj.transform.Find("TotalWin").GetComponent<ABHistoryDetailScript>().TransactionID = Convert.ToInt32(Globals.listHistory[i].trans_id);
             try
             {
                 totalWin += Convert.ToInt32(Globals.listHistory[i].total_win);

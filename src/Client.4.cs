@@ -548,6 +548,8 @@ public partial class Client : MonoBehaviour
                 }
 
                 buffPointer = Marshal.SizeOf(resHDR);
+                // This round's first record, also when no history row is updated.
+                Globals.resultAndarBahar = objResult.ResultArray[0].ToCharArray();
                 for (int i = 0; i < Globals.listHistory.Count; i++)
                 {
                     bool boolFound = false;
@@ -571,9 +573,6 @@ public partial class Client : MonoBehaviour
                         }
                     }
 
-                    // Set on every iteration whether or not the row matches, so it holds the first
-                    // record even when no history row is updated.
-                    Globals.resultAndarBahar = objResult.ResultArray[0].ToCharArray();
                     if (boolFound)
                     {
 

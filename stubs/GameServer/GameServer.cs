@@ -496,6 +496,8 @@ namespace StandIn
                         detail.slno[0]++;   // the reader takes 3, 2, 1 for a 1, 2, 3-digit bet, sent as 2, 1, 0
                     else if (type == 'I')
                         detail.slno = Wire.Pad(DiceCode(int.Parse(record.MatchPattern)), 4, ' ');
+                    else if (type == 'N')
+                        detail.slno = Wire.Pad(CardCode(int.Parse(record.MatchPattern)), 4, ' ');
                     if ((type == 'R' || type == 'K') && error == 0)
                         detail.ndetl = (short)record.Numbers.Length;
                     reply.AddRange(Wire.ToBytes(detail));
@@ -574,6 +576,11 @@ namespace StandIn
                     record.Win = record.Qty * DiceWin(int.Parse(record.MatchPattern), result.Numbers[0], SchemeOf(game));
                     continue;
                 }
+                if (game.lt_type[0] == 'N')
+                {
+                    record.Win = record.Qty * CardWin(int.Parse(record.MatchPattern), result.Records.Select(r => Wire.Text(r.slno)).ToList(), SchemeOf(game));
+                    continue;
+                }
                 if (record.Numbers != null)
                     number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
                 else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
@@ -628,6 +635,38 @@ namespace StandIn
             return pay < 0 ? 0 : scheme.details[pay].win_amt;
         }
 
+        // Andar Bahar: a bet is 0 Andar, 52 Bahar, 104 + rank a card, 156 + suit (C, D, H, S), 208 red, 209 black,
+        // 260 A to 6, 261 8 to K; all but Andar and Bahar are on the joker, the first card. CardCode names a bet as
+        // the history detail reads it; CardWin is what it pays per unit against the cards drawn (winner, suit and
+        // rank each), from the scheme's details in the order KRDB.Get_Payout_Scheme reads them.
+        static string CardCode(int bet)
+        {
+            if (bet < 104)
+                return bet == 0 ? "A" : "B";
+            if (bet < 156)
+                return "00" + ranks[bet - 104];
+            if (bet < 208)
+                return "1" + suits[bet - 156] + "0";
+            if (bet < 260)
+                return bet == 208 ? "2H0" : "2C0";
+            return bet == 260 ? "301" : "308";
+        }
+
+        static double CardWin(int bet, List<string> cards, Scheme scheme)
+        {
+            char side = cards[0][0], suit = cards[0][1];
+            int rank = ranks.IndexOf(cards[0][2]);
+            if (bet < 104)
+                return side != (bet == 0 ? 'A' : 'B') ? 0 : cards.Count <= 3 ? scheme.details[5].win_amt : scheme.details[4].win_amt + scheme.details[5].win_amt;
+            if (bet < 156)
+                return bet - 104 == rank ? scheme.details[3].win_amt : 0;
+            if (bet < 208)
+                return suits[bet - 156] == suit ? scheme.details[2].win_amt : 0;
+            if (bet < 260)
+                return (bet == 208) == (suit == 'D' || suit == 'H') ? scheme.details[1].win_amt : 0;
+            return (bet == 260 ? rank <= 5 : rank >= 7) ? scheme.details[0].win_amt : 0;
+        }
+
         static readonly string suits = "CDHS", ranks = "123456789TJQK";
 
         /// <summary>
@@ -660,12 +699,13 @@ namespace StandIn
                     }
                 case 'N':
                     {
-                        // the joker card, then cards dealt to Andar and Bahar in turn until one has the joker's rank
+                        // the joker card, then cards dealt to Bahar and Andar in turn (as the client deals them)
+                        // until one has the joker's rank
                         List<string> deck = Deck().ToList();
                         int k = 1;
                         while (deck[k][1] != deck[0][1])
                             k++;
-                        char winner = k % 2 == 1 ? 'A' : 'B';
+                        char winner = k % 2 == 1 ? 'B' : 'A';
                         slnos.AddRange(deck.Take(k + 1).Select(c => winner + c + " "));
                         break;
                     }
