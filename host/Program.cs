@@ -70,6 +70,7 @@ namespace Host
             Runner.RegisterScene(LoginScene.Name, LoginScene.Build);
             Runner.RegisterScene(LoginScene.ThreeDice, ThreeDiceScene.Build);
             Runner.RegisterScene(LoginScene.AndarBahar, AndarBaharScene.Build);
+            Runner.RegisterScene(LoginScene.FunAB, FunAndarBaharScene.Build);
         }
 
         /// <summary>

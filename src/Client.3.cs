@@ -53,7 +53,8 @@ public partial class Client : MonoBehaviour
                     BaccaratMainScript.mainScript.Reset();
                     break;
                 case 'N'://--------andarbahar----------
-                    ABMainScript.mainScriptObj.Clear();
+                    if (ABMainScript.mainScriptObj != null)
+                        ABMainScript.mainScriptObj.Clear();
                     break;
                 case 'R'://----------roulette----------                
                     RouletteMainScript.m_roulMainScript.Reset();
@@ -711,7 +712,8 @@ public partial class Client : MonoBehaviour
                     BaccaratMainScript.mainScript.Reset();
                     break;
                 case 'N':
-                    ABMainScript.mainScriptObj.Clear();
+                    if (ABMainScript.mainScriptObj != null)
+                        ABMainScript.mainScriptObj.Clear();
                     break;
                 case 'R':
                     RouletteMainScript.m_roulMainScript.Reset();
@@ -743,7 +745,8 @@ public partial class Client : MonoBehaviour
             }
 
             Globals.boolInteractable = false;
-            AutoSpinControler.thisObj.flag = false;
+            if (AutoSpinControler.thisObj != null)
+                AutoSpinControler.thisObj.flag = false;
         }
 
         // This runs after both branches, so it runs whether or not the sale succeeded.

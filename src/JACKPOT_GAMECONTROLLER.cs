@@ -183,9 +183,9 @@ public class JACKPOT_GAMECONTROLLER : MonoBehaviour
         limitList.Clear();
         DrType = System.Text.Encoding.UTF8.GetString(Globals.GameList[Globals.CurrentGameNumber].dr_type);
         print("FISRT " + DrType);
-        // With a single level the level is forced to 1, since limit arrays are indexed by level
-        // minus one.
-        if (Globals.NumberOfLevels == 1)
+        // With a single level, or none chosen yet, the level is 1, since limit arrays are indexed
+        // by level minus one.
+        if (Globals.NumberOfLevels == 1 || Globals.currentGameLevel < 1)
         {
             Globals.currentGameLevel = 1;
         }

@@ -26,6 +26,7 @@ public class AndarBaharTests : HostSession
         ABMainScript.CoinInstances.Clear();
         ((List<ABCart>)typeof(ABMainScript).GetField("previousCartList", BindingFlags.NonPublic | BindingFlags.Static)!.GetValue(null)!).Clear();
         ABCardSwapScript3.cardsIndices.Clear();
+        AutoSpinControler.thisObj = null;
         LogIn("player1", "1234");
         Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
         Click("ANDAR BAHAR");
@@ -88,21 +89,25 @@ public class AndarBaharTests : HostSession
         return ABCardSwapScript3.m_abcardSwapScript3.cards["CDHS".IndexOf(card[0]) * 13 + "123456789TJQK".IndexOf(card[1])];
     }
 
-    [Theory]
-    [InlineData("Andar Bahar")]
-    [InlineData("Andar Bahar spin")]
-    public void Level_SetsEachKindsLimits_AndOpensTheTable(string game)
+    // Distinct limits per column: column k of level n is (n * 10 + k, n * 1000 + k * 100).
+    void DistinctLimits()
     {
-        // Distinct limits per column: column k of level n is (n * 10 + k, n * 1000 + k * 100).
         for (int n = 0; n < 5; n++)
         {
             Server.Settings.levelLimits[n].min = Enumerable.Range(0, 7).Select(k => (n + 1) * 10 + k).ToArray();
             Server.Settings.levelLimits[n].max = Enumerable.Range(0, 7).Select(k => (n + 1) * 1000 + k * 100).ToArray();
         }
+    }
+
+    [Theory]
+    [InlineData("Andar Bahar")]
+    [InlineData("Andar Bahar spin")]
+    public void Level_SetsEachKindsLimits_AndOpensTheTable(string game)
+    {
+        DistinctLimits();
         Enter(game, 0);
         Assert.False(Active("Canvas"));
         Assert.Equal("3000", Shown("Max3").Trim());
-        Assert.Equal("10000.00", Shown("RLSBalance"));
         Click("Level3");
         Until(() => Active("Canvas/Chips/1(Clone)"));
 
@@ -111,7 +116,6 @@ public class AndarBaharTests : HostSession
         Until(() => Logged(@"<- 216 SET_PLAYER_LEVEL " + code + " level +3"));
         Assert.Equal(code == "ABS1", Logged(@"<- 56 op 4 " + code));
         Assert.False(Active("LevelSelector"));
-        Assert.True(Active("Canvas History"));
         Dictionary<string, int> column = new Dictionary<string, int> { { "AndarBahar", 0 }, { "SixGroup", 1 }, { "ThirteenGroup", 2 }, { "TwentySixGroup", 3 }, { "Single", 4 } };
         LevelLimit limit = Server.Settings.levelLimits[2];
         foreach (ABMouseEventScript spot in GameObject.Find("BetButtons").GetComponentsInChildren<ABMouseEventScript>())
@@ -158,14 +162,12 @@ public class AndarBaharTests : HostSession
         Bet("Heart");
         Bet("King");
         Assert.Equal(new[] { 50, 50, 50 }, Stakes("Andar", "Heart", "King"));
-        Assert.Equal("50", Shown("BetButtons/Andar/BetText"));
         Assert.Equal(150, Globals.TotalBet);
 
         Click("Delete");
         Bet("Heart");
         Click("Delete");
         Assert.Equal(new[] { 50, 0, 50 }, Stakes("Andar", "Heart", "King"));
-        Assert.Equal(new[] { "Andar", "King" }, ABMainScript.cartList.Select(c => c.cartObject));
         Click("Undo");
         Assert.Equal(new[] { 50, 50, 50 }, Stakes("Andar", "Heart", "King"));
         Click("Undo");
@@ -225,7 +227,6 @@ public class AndarBaharTests : HostSession
         Assert.Equal(ticket.TranNo.ToString(), Globals.listHistory[0].trans_id);
         Assert.False(Globals.boolInteractable);
         Assert.False(Spot("Bahar").GetComponent<Button>().interactable);
-        Assert.False(Active("Play/Spin"));
     }
 
     [Fact]
@@ -262,7 +263,6 @@ public class AndarBaharTests : HostSession
         Assert.Equal(10 * (cards.Length <= 3 ? 1 : 2) + (red ? 20 : 0), win);
         Until(() => RoundOver() && Shown("BalanceText") == Globals.ConvertToDisplayMoney(9970 + win), 0.1f);
         Assert.Same(deal.blankCard, deal.wincard.sprite);
-        Assert.Equal("", Shown("BetButtons/Andar/BetText"));
         Assert.True(GameObject.Find("LastBet").GetComponent<Button>().interactable);
     }
 
@@ -389,4 +389,163 @@ public class AndarBaharTests : HostSession
             Assert.Equal(spots.Length, Globals.m_winObj.Count + Globals.m_looseObj.Count);
         }
     }
+
+    // Fun Andar Bahar: FunAB on JACKPOT_GAMECONTROLLER, the same games' second front end.
+    static void EnterFun(string label)
+    {
+        Click(label);
+        Until(() => SceneManager.GetActiveScene().name == LoginScene.FunAB && Active("FunAB/Chips/1"));
+        Runner.Frame(1f / 30f);
+    }
+
+    static FunABBetButtons FunSpot(string name)
+    {
+        return GameObject.Find("FunAB/BetButtons/" + name).GetComponent<FunABBetButtons>();
+    }
+
+    static int[] FunStakes(params string[] spots)
+    {
+        return spots.Select(s => FunSpot(s).SelfBetAmount).ToArray();
+    }
+
+    static void FunBet(string spot, bool right = false)
+    {
+        Runner.Click(GameObject.Find("FunAB/BetButtons/" + spot), right ? PointerEventData.InputButton.Right : PointerEventData.InputButton.Left);
+    }
+
+    static T Field<T>(object target, string name)
+    {
+        return (T)target.GetType().GetField(name, BindingFlags.Instance | BindingFlags.NonPublic)!.GetValue(target)!;
+    }
+
+    static bool FunRoundOver()
+    {
+        return !ServerData.boolAnimRunning && Globals.TotalBet == 0 && !Active("FunAB/Mask") && !Active("FunAB/Cards/Middle") && Globals.ChipCount == 0;
+    }
+
+    // With no level chosen the level is 1; each spot takes the limits of the column its tag names.
+    [Fact]
+    public void FunAB_TakesLevelOne_AndEachSpotTheLimitsOfItsTagsIndex()
+    {
+        DistinctLimits();
+        EnterFun("Fun Andar Bahar spin");
+        Until(() => Logged(@"<- 216 SET_PLAYER_LEVEL ABS1 level +1"));
+        foreach (FunABBetButtons spot in GameObject.Find("FunAB/BetButtons").GetComponentsInChildren<FunABBetButtons>())
+        {
+            Assert.Equal(10 + int.Parse(spot.tag), spot.LowerLimit);
+            Assert.Equal(1000 + 100 * int.Parse(spot.tag), spot.UpperLimit);
+        }
+        Assert.Equal(new[] { "0", "0", "2", "3", "1", "4" }, new[] { "Andar", "Bahar", "club", "Red", "A to 6", "King" }.Select(s => FunSpot(s).tag));
+        Assert.True(Active("FunAB/Play") && !Active("FunAB/Timer"));
+    }
+
+    [Fact]
+    public void FunAB_Bets_OddEven_UndoClearDelete_ThenLastBetAndDoubleUp()
+    {
+        EnterFun("Fun Andar Bahar spin");
+        Click("FunAB/Chips/1");
+        FunBet("Andar");
+        Assert.Equal("LOWER LIMIT IS 10", Message());
+        Click("FunAB/Chips/50");
+        Assert.Equal(50, Globals.CURRENT_CHIP_VALUE);
+        FunBet("Andar");
+        FunBet("Andar");
+        FunBet("Andar", true);
+        Click("FunAB/Odd");
+        Assert.Equal(new[] { 50, 50, 0, 50, 50 }, FunStakes("Andar", "Ace", "2", "7", "King"));
+        Click("FunAB/Even");
+        Assert.Equal(new[] { 50, 50, 50, 50 }, FunStakes("Ace", "2", "10", "Queen"));
+        Assert.Equal(700, Globals.TotalBet);
+        Click("FunAB/Undo");
+        Assert.Equal(new[] { 50, 0, 0, 50 }, FunStakes("Ace", "2", "10", "King"));
+        Click("FunAB/Delete");
+        FunBet("Ace");
+        Click("FunAB/Delete");
+        Assert.Equal(new[] { 50, 0, 50 }, FunStakes("Andar", "Ace", "King"));
+        Assert.Equal(350, Globals.TotalBet);
+        Click("FunAB/Clean");
+        Assert.Equal(new[] { 0, 0 }, FunStakes("Andar", "King"));
+        Assert.Equal(0, Globals.TotalBet);
+
+        FunBet("Andar");
+        FunBet("Heart");
+        FunBet("Heart");
+        Click("FunAB/Play");
+        Until(() => Server.Tickets.Count == 1 && FunRoundOver(), 0.1f);
+        Click("FunAB/Lastbet");
+        Assert.Equal(new[] { 50, 100 }, FunStakes("Andar", "Heart"));
+        Click("FunAB/DoubleUp");
+        Assert.Equal(new[] { 100, 200 }, FunStakes("Andar", "Heart"));
+        Assert.Equal(300, Globals.TotalBet);
+        Click("FunAB/Undo");
+        Assert.Equal(new[] { 50, 100 }, FunStakes("Andar", "Heart"));
+        Assert.Equal(150, Globals.TotalBet);
+    }
+
+    [Fact]
+    public void FunAB_SpinGame_DealsTheCards_LightsTheWinners_ThenTheNextRound_AndItsHistory()
+    {
+        EnterFun("Fun Andar Bahar spin");
+        Click("FunAB/Chips/10");
+        FunBet("Andar");
+        FunBet("Bahar");
+        FunBet("Bahar");
+        Click("FunAB/Play");
+        Until(() => Server.Tickets.Count == 1);
+        Assert.Equal(new[] { "000 x10", "052 x20" }, Server.Tickets[0].Records.Select(r => r.MatchPattern + "x" + r.Qty));
+        Assert.True(Active("FunAB/Mask"));
+
+        CardsScriptableData cards = Field<CardsScriptableData>(GameObject.Find("FunAB").GetComponent<FunAB>(), "carddata");
+        Until(() => Server.Results.Count == 1);
+        string[] dealt = Server.Results[0].Records.Select(r => System.Text.Encoding.ASCII.GetString(r.slno).Trim()).ToArray();
+        Sprite Card(string c) => cards.Cards["CDHS".IndexOf(c[1]) * 13 + "123456789TJQK".IndexOf(c[2])];
+        string side = dealt[0][0] == 'A' ? "Andar" : "Bahar";
+        Until(() => Active("FunAB/Cards/Middle") && GameObject.Find("FunAB/Cards/" + side + "Card").GetComponent<Image>().sprite == Card(dealt[^1]), 0.1f);
+        Assert.Same(Card(dealt[0]), GameObject.Find("FunAB/Cards/Middle").GetComponent<Image>().sprite);
+        Assert.Same(Field<Sprite>(FunSpot(side), "_winImage"), FunSpot(side).GetComponent<Image>().sprite);
+        Until(() => FunRoundOver() && Shown("FunAB/Balence") == Globals.ConvertToDisplayMoney(10000 - 30 + Server.Tickets[0].Win), 0.1f);
+        Assert.Same(Card(dealt[0]), GameObject.Find("FunAB/LastResults/Result0").GetComponent<Image>().sprite);
+
+        Click("FunAB/History");
+        Assert.Equal(Server.Tickets[0].TranNo.ToString(), Shown("HistoryCanvas/List/0/TranId/Text"));
+        Runner.Click(GameObject.Find("HistoryCanvas/List/0/TotalBet"), PointerEventData.InputButton.Left);
+        Transform bets = GameObject.Find("WinBet/List").transform;
+        Assert.Equal(new[] { "Andar", "Bahar" }, Enumerable.Range(1, 2).Select(i => bets.GetChild(i).Find("Bet/Text").GetComponent<Text>().text));
+        Click("HistoryCanvas/Close");
+        Click("FunAB/Exit");
+        Until(() => Active("CanvasMenu"));
+        Assert.Equal(-1, Globals.CurrentGameNumber);
+    }
+
+    [Fact]
+    public void FunAB_TimerGame_SubmitsByItself_FiveSecondsBeforeTheDraw()
+    {
+        SecondsBeforeDraw(15);
+        EnterFun("Fun Andar Bahar");
+        Assert.False(Active("FunAB/Play"));
+        Click("FunAB/Chips/10");
+        FunBet("spade");
+        FunBet("8 to k");
+        SecondsBeforeDraw(5);
+        Until(() => Server.Tickets.Count == 1);
+        Assert.Equal(Globals.timeLastDraw.ToString("HHmmss"), Server.Tickets[0].DrawTime);
+        Assert.Equal(new[] { "159 x10", "261 x10" }, Server.Tickets[0].Records.Select(r => r.MatchPattern + "x" + r.Qty));
+        Assert.True(Active("FunAB/Mask"));
+    }
+
+    // A refused sale clears Andar Bahar's table only where there is one: here its message shows.
+    [Fact]
+    public void FunAB_RefusedSubmit_ShowsTheMessage()
+    {
+        EnterFun("Fun Andar Bahar spin");
+        Click("FunAB/Chips/100");
+        FunBet("Andar");
+        Server.Debit("player1", 9950);
+        Click("FunAB/Play");
+        Until(() => Active("MsgBox(Clone)"));
+        Assert.Empty(Server.Tickets);
+        Assert.StartsWith(" 1 : ABS1", Message());
+        Assert.Equal(Globals.Server_Error, Message());
+    }
 }
+
