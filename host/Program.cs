@@ -75,6 +75,8 @@ namespace Host
             Runner.RegisterScene(UpdaterScene.Name, UpdaterScene.Build);
             Runner.RegisterScene(LoginScene.Keno, KenoScene.Build);
             Runner.RegisterScene(LoginScene.Baccarat, BaccaratScene.Build);
+            Runner.RegisterScene(LoginScene.AndarBahar, AndarBaharScene.Build);
+            Runner.RegisterScene(LoginScene.FunAB, FunAndarBaharScene.Build);
         }
 
         /// <summary>
