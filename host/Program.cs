@@ -69,6 +69,8 @@ namespace Host
         {
             Runner.RegisterScene(LoginScene.Name, LoginScene.Build);
             Runner.RegisterScene(LoginScene.ThreeDice, ThreeDiceScene.Build);
+            Runner.RegisterScene(LoginScene.Roulette, RouletteScene.BuildEuropean);
+            Runner.RegisterScene(LoginScene.AmericanRoulette, RouletteScene.BuildAmerican);
         }
 
         /// <summary>

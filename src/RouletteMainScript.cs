@@ -410,7 +410,7 @@ public class RouletteMainScript : MonoBehaviour
 
 					// Builds the button name from a stored row: numbers joined by "-", stopping at
 					// -1 padding. For example, row {5, 8, -1, ...} becomes "5-8", so the lookup is
-					// "BetButtons5-8".
+					// "BetButtons/5-8".
 					for (int j = 0; j < Globals.objLastBet.nballs.GetLength(1); j++) {
 						if (Globals.objLastBet.nballs [i, j] != -1) {
 							bets_nballs += Globals.objLastBet.nballs [i, j].ToString ();
@@ -420,9 +420,9 @@ public class RouletteMainScript : MonoBehaviour
 							}
 						}
 					}
-					GameObject obj = GameObject.Find ("BetButtons" + bets_nballs);
+					GameObject obj = GameObject.Find ("BetButtons/" + bets_nballs);
 					if (obj == null) {
-						obj = GameObject.Find ("TiersButtons" + bets_nballs);
+						obj = GameObject.Find ("TiersButtons/" + bets_nballs);
 					}
 					if (obj != null) {
 						recordedBetButton = obj.GetComponent<ButtonMouseEvent>();
@@ -469,9 +469,9 @@ public class RouletteMainScript : MonoBehaviour
 							}
 
 							bool normalBetFlag = true;
-							GameObject obj = GameObject.Find ("BetButtons" + bets_nballs);
+							GameObject obj = GameObject.Find ("BetButtons/" + bets_nballs);
 							if (obj == null) {
-								obj = GameObject.Find ("TiersButtons" + bets_nballs);
+								obj = GameObject.Find ("TiersButtons/" + bets_nballs);
 								normalBetFlag = false;
 							}
 
@@ -1183,10 +1183,10 @@ public class RouletteMainScript : MonoBehaviour
 							}
 						}
 
-						GameObject obj = GameObject.Find("BetButtons" + bets);
+						GameObject obj = GameObject.Find("BetButtons/" + bets);
 						if (obj == null)
 						{
-							obj = GameObject.Find("TiersButtons" + bets);
+							obj = GameObject.Find("TiersButtons/" + bets);
 						}
 						recordedBetButton = obj.GetComponent<ButtonMouseEvent>();
 						recordedChipValue = recordedBetButton.CurrentBet / lastChipVarl;
@@ -1374,10 +1374,10 @@ public class RouletteMainScript : MonoBehaviour
 						}
 					}
 				}
-				GameObject obj = GameObject.Find("BetButtons" + bets_nballs);
+				GameObject obj = GameObject.Find("BetButtons/" + bets_nballs);
 				if (obj == null)
 				{
-					obj = GameObject.Find("TiersButtons" + bets_nballs);
+					obj = GameObject.Find("TiersButtons/" + bets_nballs);
 				}
 				if (obj != null)
 				{
@@ -1456,10 +1456,10 @@ public class RouletteMainScript : MonoBehaviour
 						}
 
 						bool normalBetFlag = true;
-						GameObject obj = GameObject.Find("BetButtons" + bets_nballs);
+						GameObject obj = GameObject.Find("BetButtons/" + bets_nballs);
 						if (obj == null)
 						{
-							obj = GameObject.Find("TiersButtons" + bets_nballs);
+							obj = GameObject.Find("TiersButtons/" + bets_nballs);
 							normalBetFlag = false;
 						}
 

@@ -406,6 +406,8 @@ namespace StandIn
                         block.Error = INVALID_LOTTERY;
                     else if (block.Game.dr_type[0] == 'F' && !OpenDrawTime(Wire.Text(block.Header.dr_time), now))
                         block.Error = INVALID_DRAWTIME;
+                    else if (block.Game.dr_type[0] == 'T' && closedTables.Contains(block.Game.lt_code))
+                        block.Error = INVALID_DRAWTIME;
                     else
                         stake += block.Records.Sum(r => r.Qty) * SchemeOf(block.Game).mrp;
                 }
@@ -416,7 +418,7 @@ namespace StandIn
                 {
                     foreach (SaleBlock block in blocks)
                     {
-                        bool spin = block.Game.dr_type[0] != 'F';
+                        bool spin = block.Game.dr_type[0] == 'O';
                         block.Ticket = new Ticket
                         {
                             TranNo = ++nextTranNo,
@@ -524,6 +526,7 @@ namespace StandIn
                 while (DateTime.Now < at)
                     Thread.Sleep(1);
                 DrawTimers(at);
+                DrawTables();
             }
         }
 
@@ -569,6 +572,11 @@ namespace StandIn
             foreach (TicketRecord record in ticket.Records)
             {
                 int number;
+                if (game.lt_type[0] == 'R')
+                {
+                    record.Win = record.Qty * RouletteWin(record.Numbers, result.Numbers[0], SchemeOf(game));
+                    continue;
+                }
                 if (game.lt_type[0] == 'I')
                 {
                     record.Win = record.Qty * DiceWin(int.Parse(record.MatchPattern), result.Numbers[0], SchemeOf(game));
@@ -583,6 +591,8 @@ namespace StandIn
             ticket.Win = ticket.Records.Sum(r => r.Win);
             ticket.Drawn = true;
             FindUser(ticket.User).balance += ticket.Win;
+            if (game.lt_type[0] == 'R')
+                SendWinning(ticket);
         }
 
         // Three Dice: a bet is its kind's block of 216 (1 three of a face, 2 any three alike, 3 small, big, odd and

@@ -107,8 +107,8 @@ namespace StandIn
                 }
                 else if (op == GET_BET_STATUS)
                 {
-                    w.Write((short)0);
-                    text = "open";
+                    w.Write((short)(closedTables.Contains(game.lt_code) ? -1 : 0));
+                    text = closedTables.Contains(game.lt_code) ? "closed" : "open";
                 }
                 else if (op == GET_PLAYER_LEVEL)
                 {

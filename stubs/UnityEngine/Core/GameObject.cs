@@ -190,6 +190,23 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
         }
 
+        // Calls the named one-argument method with value on every MonoBehaviour of this object.
+        public void SendMessage(string methodName, object value)
+        {
+            bool received = false;
+            foreach (Component c in m_Components.ToArray())
+            {
+                MonoBehaviour mb = c as MonoBehaviour;
+                MethodInfo m = mb == null ? null : Messages.Find(mb.GetType(), methodName, 1);
+                if (m == null)
+                    continue;
+                received = true;
+                Messages.Call(mb, m, new object[] { value });
+            }
+            if (!received)
+                Debug.LogError("SendMessage " + methodName + " has no receiver!");
+        }
+
         // The first active object with this name; "a/b" names a child b of an object a ("/a/b": a is a root).
         public static GameObject Find(string name)
         {
