@@ -198,12 +198,12 @@ namespace Host.Scenes
             ChipScript chips = Ui.Make("ChipPanel", coinElement).AddComponent<ChipScript>();
             Transform c = chips.transform;
             chips.m_leftArrow = Ui.Button("SlideLeft", c, "<", chips.SlideToLeft);
-            chips.m_leftArrow.transform.position = new Vector3(-400f, 0f, 0f);
+            chips.m_leftArrow.transform.position = new Vector3(-340f, 0f, 0f);
             chips.coinSlider = Ui.Make("ChipSlider", c).transform;
             chips.chipContainer = Ui.Make("ChipContainer", chips.coinSlider).transform;
             chips.chipContainer.gameObject.AddComponent<AudioSource>();
             chips.m_rightArrow = Ui.Button("SlideRight", c, ">", chips.SlideToRight);
-            chips.m_rightArrow.transform.position = new Vector3(250f, 0f, 0f);
+            chips.m_rightArrow.transform.position = new Vector3(160f, 0f, 0f);
             chips.chips = new Button[ChipValues.Length];
             for (int i = 0; i < ChipValues.Length; i++)
             {
@@ -446,7 +446,7 @@ namespace Host.Scenes
             {
                 BallAnimationScript script = ballAnimation.AddComponent<BallAnimationScript>();
                 script.BallAnimator = ballAnimator;
-                script.animSoundClip = new AudioClip[4];
+                script.animSoundClip = new AudioClip[19];
                 GameObject inner = Ui.Make("inner wheel(421fr)", w);
                 Animator innerAnimator = inner.AddComponent<Animator>();
                 script.InnerWheelAnimator = innerAnimator;
