@@ -70,9 +70,9 @@ public class StartTriggerScript : MonoBehaviour
                     BallAnimScript.thisObj.NumberTriggers[ValToStop1].enabled = false;
                 }
                 this.objBallAnimaion.transform.GetChild(0).gameObject.SetActive(true);
-                // The GameObject name must parse as an integer; positions are 45 degrees apart, so
-                // name "3" turns the ball to 90 degrees.
-                this.objBallAnimaion.transform.localEulerAngles = new Vector3(0, (System.Convert.ToInt32(this.gameObject.name) - 1) * 45, 0);
+                // The GameObject is found as "StartTriggers" + its position; positions are 45 degrees
+                // apart, so "StartTriggers3" turns the ball to 90 degrees.
+                this.objBallAnimaion.transform.localEulerAngles = new Vector3(0, (System.Convert.ToInt32(this.gameObject.name.Replace("StartTriggers", string.Empty)) - 1) * 45, 0);
                 UnityEngine.Random.seed = (int)Globals.timeLastDraw.ToFileTimeUtc();
                 if (Globals.m_gameIndex == (int)GameTypeIndex.RoulleteAmerican || Globals.m_gameIndex == (int)GameTypeIndex.RoulleteItalian)
                 {

@@ -487,14 +487,12 @@ namespace Host.Scenes
             {
                 GameObject start = Ui.Make("StartTriggers" + i, w);
                 starts[i - 1] = start.AddComponent<BoxCollider>();
-                StartTriggerScript script = Ui.Make(i.ToString(), start.transform).AddComponent<StartTriggerScript>();
-                script.InnerWheelPolysurface = polySurface;
+                start.AddComponent<StartTriggerScript>().InnerWheelPolysurface = polySurface;
             }
 
             // What the clips and the physics do: while the camera zooms onto the turning wheel,
-            // each pocket trigger passes each start position (both colliders enabled, the start
-            // script active); the ball clip sounds, frees the ball and lets it run over the
-            // pockets until one takes it.
+            // each pocket trigger passes each start position (both colliders enabled and active);
+            // the ball clip sounds, frees the ball and lets it run over the pockets.
             cameraZoom.AddEvent("CameraAnimationValue", WheelTurn, () =>
             {
                 foreach (BoxCollider pocket in Wheel.Select(n => ballScript.NumberTriggers[n]))
@@ -503,10 +501,7 @@ namespace Host.Scenes
                     {
                         if (Touching(pocket, start))
                         {
-                            foreach (StartTriggerScript script in start.GetComponentsInChildren<StartTriggerScript>())
-                            {
-                                script.gameObject.SendMessage("OnTriggerEnter", pocket);
-                            }
+                            start.gameObject.SendMessage("OnTriggerEnter", pocket);
                         }
                     }
                 }

@@ -359,6 +359,7 @@ public class RouletteTests : HostSession
         Assert.Equal(new[] { "17", "RED" }, rows.Where(t => t.name == "Bet").Select(t => t.text).OrderBy(t => t));
     }
 
+    // Nine rounds: each start position the ball has left comes back for the next round.
     [Fact]
     public void AutoSpin_RepeatsTheBetForTheRounds_AndStops()
     {
@@ -366,10 +367,10 @@ public class RouletteTests : HostSession
         Click("10(Clone)");
         Click("17");
         Click("Auto");
-        Type("AutoCount", "2");
+        Type("AutoCount", "9");
         Click("AutoStart");
-        Assert.Equal(2, AutoSpinControler.thisObj.spin);
-        Until(() => Server.Tickets.Count == 2 && Shown("AutoCountDown") == "" && RoundOver(), 0.25f);
+        Assert.Equal(9, AutoSpinControler.thisObj.spin);
+        Until(() => Server.Tickets.Count == 9 && Shown("AutoCountDown") == "" && RoundOver(), 0.25f);
         Assert.All(Server.Tickets, t => Assert.Equal("17x10", string.Join(",", t.Records.Select(r => string.Join("-", r.Numbers) + "x" + r.Qty))));
         Assert.Equal(0, AutoSpinControler.thisObj.spin);
         Assert.True(AutoSpinControler.thisObj.start.interactable);
