@@ -412,9 +412,9 @@ namespace Host.Scenes
             return detail;
         }
 
-        // The wheel: the middle camera, the ball, the inner wheel with its pockets. European: each
-        // pocket's StopBall with child "Number"+N, a trigger a pocket for the ball's start with the
-        // same child, and eight start positions; American: the ball start and stop scripts.
+        // The wheel: the middle camera, the ball, the inner wheel. European: each pocket (StopBall,
+        // child "Number"+N), each pocket's start trigger (the same child; BallAnimScript's
+        // NumberTriggers) and the eight start positions; American: the ball start and stop scripts.
         static void BuildWheel(GameObject wheel, RouletteMainScript main, bool american)
         {
             Transform w = wheel.transform;
