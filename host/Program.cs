@@ -77,6 +77,8 @@ namespace Host
             Runner.RegisterScene(LoginScene.Baccarat, BaccaratScene.Build);
             Runner.RegisterScene(LoginScene.AndarBahar, AndarBaharScene.Build);
             Runner.RegisterScene(LoginScene.FunAB, FunAndarBaharScene.Build);
+            Runner.RegisterScene(LoginScene.Roulette, RouletteScene.BuildEuropean);
+            Runner.RegisterScene(LoginScene.AmericanRoulette, RouletteScene.BuildAmerican);
         }
 
         /// <summary>

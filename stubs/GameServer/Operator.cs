@@ -41,10 +41,11 @@ namespace StandIn
         /// 133 to each user's game connections for the winning tickets, one message per game and draw:
         /// crwinning_reshdr (lt_code[5], dr_date[4]@5, dr_time[6]@9, i16 ndetl@16), then per ticket crwinning_resdetl
         /// (u32 srv_trno, f64 pwtamt@4, tr_type '3' (win)@12; 16 bytes). Both are private to Client: written here.
+        /// A roulette ticket's 133 goes as it is settled, before the result (SendWinning).
         /// </summary>
         void SendWinnings(IEnumerable<Ticket> drawn)
         {
-            foreach (IGrouping<string, Ticket> group in drawn.Where(t => t.Win > 0).GroupBy(t => t.User + "/" + t.LtCode + "/" + t.DrawTime))
+            foreach (IGrouping<string, Ticket> group in drawn.Where(t => t.Win > 0 && FindGame(t.LtCode).lt_type[0] != 'R').GroupBy(t => t.User + "/" + t.LtCode + "/" + t.DrawTime))
             {
                 Ticket first = group.First();
                 byte[] payload = new byte[18 + 16 * group.Count()];

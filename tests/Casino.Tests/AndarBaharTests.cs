@@ -244,7 +244,7 @@ public class AndarBaharTests : HostSession
         Transform strip = GameObject.Find("ResultPanel").transform;
         int shown = strip.childCount;
         Until(() => strip.childCount > shown, 0.1f);
-        string[] cards = Server.Results.Last().Records.Select(r => System.Text.Encoding.ASCII.GetString(r.slno).Trim()).ToArray();
+        string[] cards = Server.Results.Last(r => r.LtCode == "ABS1").Records.Select(r => System.Text.Encoding.ASCII.GetString(r.slno).Trim()).ToArray();
         char winner = cards[0][0];
         Assert.Equal(cards.Length % 2 == 0 ? 'B' : 'A', winner);
         Assert.Same(Card(cards[0].Substring(1)), strip.GetChild(1).Find("Card").GetComponent<Image>().sprite);

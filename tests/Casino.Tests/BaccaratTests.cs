@@ -250,7 +250,7 @@ public class BaccaratTests : HostSession
         Assert.Equal(30, Server.Tickets[0].Stake);
         Until(() => Globals.m_winObj.Count + Globals.m_looseObj.Count == 3, 0.1f);
 
-        string[] cards = Server.Results.Last().Records.Select(r => System.Text.Encoding.ASCII.GetString(r.slno)).ToArray();
+        string[] cards = Server.Results.Last(r => r.LtCode == "BCS1").Records.Select(r => System.Text.Encoding.ASCII.GetString(r.slno)).ToArray();
         char winner = cards[0][0];
         Assert.Equal(winner.ToString(), Globals.winnerBaccarat);
         Assert.True(Active("Winner"));
@@ -305,7 +305,7 @@ public class BaccaratTests : HostSession
         Click("History");
         Runner.Frame(1f / 30f);
         Ticket ticket = Server.Tickets[0];
-        string[] cards = Server.Results.Last().Records.Select(r => System.Text.Encoding.ASCII.GetString(r.slno)).ToArray();
+        string[] cards = Server.Results.Last(r => r.LtCode == "BCS1").Records.Select(r => System.Text.Encoding.ASCII.GetString(r.slno)).ToArray();
         Assert.Equal(1, GameObject.Find("Back/Panel/PanelHistoryList").transform.childCount);
         Assert.Equal(ticket.TranNo.ToString(), Shown("HistoryElement(Clone)/TransactionID/Text"));
         Assert.Equal("20", Shown("HistoryElement(Clone)/TotalBet/Text"));
