@@ -69,6 +69,8 @@ namespace Host
         {
             Runner.RegisterScene(LoginScene.Name, LoginScene.Build);
             Runner.RegisterScene(LoginScene.ThreeDice, ThreeDiceScene.Build);
+            Runner.RegisterScene(LoginScene.Triple, TripleScene.BuildTriple);
+            Runner.RegisterScene(LoginScene.TrippleJP, TripleScene.BuildTrippleJP);
         }
 
         /// <summary>
@@ -167,10 +169,13 @@ namespace Host
         /// <summary>
         /// Types text into the field as a player does: the field is selected, each character goes
         /// through onValidateInput when it is set (a '\0' is dropped), and onEndEdit ends the edit.
-        /// The text replaces what the field held.
+        /// The text replaces what the field held. A text ending in a newline ("\n" typed as such)
+        /// ends the edit with Enter: onEndEdit comes in the next frame, while the key is down.
         /// </summary>
         public static void Type(InputField field, string text)
         {
+            bool enter = text.EndsWith("\n") || text.EndsWith("\\n");
+            text = enter ? text.Substring(0, text.Length - (text.EndsWith("\n") ? 1 : 2)) : text;
             field.ActivateInputField();
             field.text = string.Empty;
             foreach (char c in text)
@@ -180,6 +185,12 @@ namespace Host
                 {
                     field.text += added;
                 }
+            }
+            if (enter)
+            {
+                Runner.PressKey(KeyCode.Return);
+                Runner.After(0f, () => field.onEndEdit.Invoke(field.text));
+                return;
             }
             field.onEndEdit.Invoke(field.text);
         }

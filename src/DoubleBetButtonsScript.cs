@@ -158,14 +158,13 @@ public class DoubleBetButtonsScript : MonoBehaviour, IPointerDownHandler, IDesel
         }
     }
     /// <summary>
-    /// Only warns; a total under the minimum is kept. This reads TrippleJPMainScript, not
-    /// TripleMainScript.
+    /// Only warns; a total under the minimum is kept.
     /// </summary>
     public void OnDeselect(BaseEventData data)
     {
-        if(TrippleJPMainScript.doubleBet[currentButton] != 0)
+        if(TripleMainScript.doubleBet[currentButton] != 0)
         {
-            if (TrippleJPMainScript.doubleBet[currentButton] < Globals.m_trippleDoubleMinLimit)
+            if (TripleMainScript.doubleBet[currentButton] < Globals.m_trippleDoubleMinLimit)
             {
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
             }
@@ -235,8 +234,8 @@ public class DoubleBetButtonsScript : MonoBehaviour, IPointerDownHandler, IDesel
     }
 
     /// <summary>
-    /// The negative entry lets undo restore the cleared stake. betCount drops even when the cell
-    /// was already empty.
+    /// The negative entry lets undo restore the cleared stake. betCount drops only when the cell
+    /// held a stake.
     /// </summary>
     public void ClearBet()
     {
@@ -246,7 +245,8 @@ public class DoubleBetButtonsScript : MonoBehaviour, IPointerDownHandler, IDesel
             return;
         }
         TripleMainScript.AddToTripleUndo(new[] { tag }, new[] { currentButton }, new[] { -TripleMainScript.doubleBet[currentButton] });
-        Globals.betCount--;
+        if (TripleMainScript.doubleBet[currentButton] != 0)
+            Globals.betCount--;
         TripleMainScript.TotalBet -= TripleMainScript.doubleBet[currentButton];
         TripleMainScript.doubleBet[currentButton] = 0;
         // When the last stake is cleared, the double-up button is swapped back for the last-bet
@@ -275,9 +275,7 @@ public class DoubleBetButtonsScript : MonoBehaviour, IPointerDownHandler, IDesel
             int num = int.Parse(myInput.text);
             if (num != 0 && (TripleMainScript.Balance - Globals.TotalBet) >= num && TripleMainScript.boolSubmitVal)
             {
-                // For an empty cell the max limit is not checked, so a first typed amount can
-                // exceed it.
-                if (TripleMainScript.doubleBet[currentButton] == 0)
+                if (TripleMainScript.doubleBet[currentButton] == 0 && num <= Globals.m_trippleDoubleMaxLimit)
                 {
                     Globals.betCount++;
                 }

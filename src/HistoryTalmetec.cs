@@ -129,7 +129,7 @@ public class HistoryTalmetec : MonoBehaviour
                     objHistory.transform.Find("Panel").gameObject.SetActive(true);
                     objHistory.transform.Find("Scrollbar").gameObject.SetActive(true);
                     if (!Globals.isMobile)
-                        DestoyAllRows((loadHistoryKJFunction != null ? objHistory.transform : objHistory.transform.Find("Back")).Find("Panel").transform.Find("PanelHistoryList").transform);
+                        DestoyAllRows((loadHistoryKJFunction != null || m_ltInfo.Contains("C") ? objHistory.transform : objHistory.transform.Find("Back")).Find("Panel").transform.Find("PanelHistoryList").transform);
                     startHistoryindex = 0;
                     endHistoryindex = Globals.listHistory.Count;
                     // 'N' games load through loadHistoryKJFunction, the others through loadHistoryFunction.

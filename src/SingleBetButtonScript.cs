@@ -152,9 +152,7 @@ public class SingleBetButtonScript : MonoBehaviour, IPointerDownHandler
     private int CheckBetLimit()
     {
 
-        // This reads TrippleJPMainScript.singleBet, while every other access here uses
-        // TripleMainScript.singleBet.
-        if ((TrippleJPMainScript.singleBet[currentButton] + TripleMainScript.chipSelected) < Globals.m_trippleSingleMinLimit)
+        if ((TripleMainScript.singleBet[currentButton] + TripleMainScript.chipSelected) < Globals.m_trippleSingleMinLimit)
         {
             MessageBox.Show("Lower Limit is " + Globals.m_trippleSingleMinLimit);
             return (int)Globals.m_trippleSingleMinLimit;

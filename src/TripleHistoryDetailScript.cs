@@ -41,7 +41,7 @@ public class TripleHistoryDetailScript : MonoBehaviour {
 			// The first three characters of the result are the drawn number. With 472:
 			// ballNumber[1] is 472, [2] is 72 and [3] is 2, which are the last three, two and one
 			// digits matched by triple, double and single bets.
-			ballNumber[0] = System.Convert.ToInt32(Globals.listHistory[i].result.Substring(0,3));
+			ballNumber[0] = System.Convert.ToInt32(Globals.listHistory[i].result.PadLeft(3, '0').Substring(0,3));
 			ballNumber[1] = ballNumber[0]%1000;
 			ballNumber[2] = ballNumber[0]%100;
 			ballNumber[3] = ballNumber[0]%10;

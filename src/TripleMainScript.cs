@@ -658,7 +658,7 @@ public class TripleMainScript : MonoBehaviour {
                     MessageBox.Show("Minimum BetLimit " + Globals.m_trippleSingleMinLimit);
                     return;
                 } else if (singleBet[j] > Globals.m_trippleSingleMaxLimit) {
-                    MessageBox.Show("Minimum BetLimit " + Globals.m_trippleSingleMaxLimit);
+                    MessageBox.Show("Maximum BetLimit " + Globals.m_trippleSingleMaxLimit);
                     return;
                 } else {
                     templastbet = true;
@@ -672,7 +672,7 @@ public class TripleMainScript : MonoBehaviour {
                     MessageBox.Show("Minimum BetLimit " + Globals.m_trippleDoubleMinLimit);
                     return;
                 } else if (doubleBet[j] > Globals.m_trippleDoubleMaxLimit) {
-                    MessageBox.Show("Minimum BetLimit " + Globals.m_trippleDoubleMaxLimit);
+                    MessageBox.Show("Maximum BetLimit " + Globals.m_trippleDoubleMaxLimit);
                     return;
                 } else {
                     templastbet = true;
@@ -686,7 +686,7 @@ public class TripleMainScript : MonoBehaviour {
                     MessageBox.Show("Minimum BetLimit " + Globals.m_trippleMinLimit);
                     return;
                 } else if (trippleBet[j] > Globals.m_trippleMaxLimit) {
-                    MessageBox.Show("Minimum BetLimit " + Globals.m_trippleMaxLimit);
+                    MessageBox.Show("Maximum BetLimit " + Globals.m_trippleMaxLimit);
                     return;
                 } else {
                     templastbet = true;
@@ -714,7 +714,7 @@ public class TripleMainScript : MonoBehaviour {
                     MessageBox.Show("Minimum BetLimit " + Globals.m_trippleSingleMinLimit);
                     return;
                 } else if (singleBet[j] > Globals.m_trippleSingleMaxLimit) {
-                    MessageBox.Show("Minimum BetLimit " + Globals.m_trippleSingleMaxLimit);
+                    MessageBox.Show("Maximum BetLimit " + Globals.m_trippleSingleMaxLimit);
                     return;
                 } else {
                     templastbet = true;
@@ -728,7 +728,7 @@ public class TripleMainScript : MonoBehaviour {
                     MessageBox.Show("Minimum BetLimit " + Globals.m_trippleDoubleMinLimit);
                     return;
                 } else if (doubleBet[j] > Globals.m_trippleDoubleMaxLimit) {
-                    MessageBox.Show("Minimum BetLimit " + Globals.m_trippleDoubleMaxLimit);
+                    MessageBox.Show("Maximum BetLimit " + Globals.m_trippleDoubleMaxLimit);
                     return;
                 } else {
                     templastbet = true;
@@ -742,7 +742,7 @@ public class TripleMainScript : MonoBehaviour {
                     MessageBox.Show("Minimum BetLimit " + Globals.m_trippleMinLimit);
                     return;
                 } else if (trippleBet[j] > Globals.m_trippleMaxLimit) {
-                    MessageBox.Show("Minimum BetLimit " + Globals.m_trippleMaxLimit);
+                    MessageBox.Show("Maximum BetLimit " + Globals.m_trippleMaxLimit);
                     return;
                 } else {
                     templastbet = true;
@@ -1323,7 +1323,7 @@ public class TripleMainScript : MonoBehaviour {
         if(!Globals.isMobile)
             totalWinText.text = Globals.ConvertToDisplayMoney(Globals.TotalWin);
 
-        if (Globals.valTripleSpin != 0 || Globals.valTripleTimer != 0) {
+        if (GetWinningNumber() != -1) {
             winno = -1;
             if (drtype.Contains("F"))
                 winno = Globals.valTripleTimer;

@@ -14,6 +14,7 @@ public class TripleResultAnimScript : MonoBehaviour
         if (!Globals.isMobile)
         {
             TripleMainScript.boolAnimover = true;
+            Globals.boolInteractable = true;
             print("boolAnimover= true");
             TripleMainScript.mainScript.ShowTripleResult(false);
             TripleMainScript.mainScript.ShoWin();

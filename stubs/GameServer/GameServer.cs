@@ -574,6 +574,11 @@ namespace StandIn
                     record.Win = record.Qty * DiceWin(int.Parse(record.MatchPattern), result.Numbers[0], SchemeOf(game));
                     continue;
                 }
+                if (game.lt_type[0] == 'C' || game.lt_type[0] == 'P')
+                {
+                    record.Win = record.Qty * TripleWin(record.MatchPattern, result, SchemeOf(game), game.lt_type[0] == 'P');
+                    continue;
+                }
                 if (record.Numbers != null)
                     number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
                 else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
@@ -626,6 +631,17 @@ namespace StandIn
                 default: pay = same > 0 ? 3 - same : -1; break;
             }
             return pay < 0 ? 0 : scheme.details[pay].win_amt;
+        }
+
+        // Triple chance and Triple jackpot: a bet is "2", two filler digits and a single; "1", a filler digit and a
+        // double; or "0" and a triple. It wins on the last one, two or three digits of the draw, at its kind's pay (the
+        // scheme's details: single, double, triple), for the jackpot times the draw's records (its 1x to 4x).
+        static double TripleWin(string bet, DrawResult result, Scheme scheme, bool jackpot)
+        {
+            int digits = 3 - (bet[0] - '0'), mod = digits == 1 ? 10 : digits == 2 ? 100 : 1000;
+            if (digits < 1 || digits > 3 || int.Parse(bet.Substring(4 - digits, digits)) != result.Numbers[0] % mod)
+                return 0;
+            return scheme.details[digits - 1].win_amt * (jackpot ? result.Records.Count : 1);
         }
 
         static readonly string suits = "CDHS", ranks = "123456789TJQK";
@@ -695,6 +711,12 @@ namespace StandIn
                     break;
                 case 'X':
                     slnos.Add(random.Next(10000).ToString("0000"));
+                    break;
+                case 'P':
+                    // the jackpot (1x to 4x) is the count of records, each with the draw
+                    n = random.Next(1000);
+                    slnos.AddRange(Enumerable.Repeat("0" + n.ToString("000"), random.Next(1, 5)));
+                    result.Numbers = new int[] { n };
                     break;
                 default:
                     n = random.Next(1000);
