@@ -129,7 +129,7 @@ public class HistoryTalmetec : MonoBehaviour
                     objHistory.transform.Find("Panel").gameObject.SetActive(true);
                     objHistory.transform.Find("Scrollbar").gameObject.SetActive(true);
                     if (!Globals.isMobile)
-                        DestoyAllRows((loadHistoryKJFunction != null || m_ltInfo.Contains("C") ? objHistory.transform : objHistory.transform.Find("Back")).Find("Panel").transform.Find("PanelHistoryList").transform);
+                        DestoyAllRows((loadHistoryKJFunction != null || m_ltInfo.Contains("C") || m_ltInfo.Contains("P") ? objHistory.transform : objHistory.transform.Find("Back")).Find("Panel").transform.Find("PanelHistoryList").transform);
                     startHistoryindex = 0;
                     endHistoryindex = Globals.listHistory.Count;
                     // 'N' games load through loadHistoryKJFunction, the others through loadHistoryFunction.
@@ -197,9 +197,9 @@ public class HistoryTalmetec : MonoBehaviour
         else
         {
             string m_ltInfo = Encoding.ASCII.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_type);
-            if (!m_ltInfo.Contains("C"))
+            if (!m_ltInfo.Contains("C") && !m_ltInfo.Contains("P"))
             {
-                // For non-'C' games the list sits under "Back/Panel"; for 'C' games it sits under
+                // For games other than 'C' and 'P' the list sits under "Back/Panel"; for those under
                 // "Panel", with a separate list for mobile.
                 DestoyAllRows(objHistory.transform.Find("Back").transform.Find("Panel").transform.Find("PanelHistoryList").transform);
             }
@@ -246,7 +246,7 @@ public class HistoryTalmetec : MonoBehaviour
         else
         {
             string m_ltInfo = Encoding.ASCII.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_type);
-            if (!m_ltInfo.Contains("C"))
+            if (!m_ltInfo.Contains("C") && !m_ltInfo.Contains("P"))
             {
                 DestoyAllRows(objHistory.transform.Find("Back").transform.Find("Panel").transform.Find("PanelHistoryList").transform);
             }
@@ -292,7 +292,7 @@ public class HistoryTalmetec : MonoBehaviour
         if (Globals.listHistory.Count > 0)
         {
             string m_ltInfo = Encoding.ASCII.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_type);
-            if (!m_ltInfo.Contains("C"))
+            if (!m_ltInfo.Contains("C") && !m_ltInfo.Contains("P"))
             {
                 DestoyAllRows(objHistory.transform.Find("Back").transform.Find("Panel").transform.Find("PanelHistoryList").transform);
             }
@@ -333,7 +333,7 @@ public class HistoryTalmetec : MonoBehaviour
         if (Globals.listHistory.Count > 0)
         {
             string m_ltInfo = Encoding.ASCII.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_type);
-            if (!m_ltInfo.Contains("C"))
+            if (!m_ltInfo.Contains("C") && !m_ltInfo.Contains("P"))
             {
                 DestoyAllRows(objHistory.transform.Find("Back").transform.Find("Panel").transform.Find("PanelHistoryList").transform);
             }

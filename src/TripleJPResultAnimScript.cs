@@ -9,6 +9,7 @@ public class TripleJPResultAnimScript : MonoBehaviour {
 	public void TripleResultAnimEnd () {
 		if (!Globals.isMobile) {
 			TrippleJPMainScript.boolAnimover = true;
+			Globals.boolInteractable = true;
 			print ("boolAnimover= true");
 			TrippleJPMainScript.mainScript.ShowTripleResult (false);
 			TrippleJPMainScript.mainScript.ShoWin ();

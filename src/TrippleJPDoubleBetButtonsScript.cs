@@ -203,10 +203,11 @@ public class TrippleJPDoubleBetButtonsScript : MonoBehaviour, IPointerDownHandle
     {
         TrippleJPOnToggleClickScript.togleClick = false;
         if (AutoSpinControler.thisObj.loop) return;
-        // Undo records the negative of the cleared amount. betCount goes down even if this cell
-        // was already zero.
+        // Undo records the negative of the cleared amount. betCount goes down only if this cell
+        // held a stake.
         TrippleJPMainScript.AddToTripleUndo(new string[1] { this.tag }, new int[1] { currentButton }, new int[1] { -TrippleJPMainScript.doubleBet[currentButton] });
-        Globals.betCount--;
+        if (TrippleJPMainScript.doubleBet[currentButton] != 0)
+            Globals.betCount--;
         TrippleJPMainScript.TotalBet-=TrippleJPMainScript.doubleBet[currentButton];
         TrippleJPMainScript.doubleBet[currentButton] = 0;
         // Once the total stake reaches zero, double-up gives way to the last-bet button.
@@ -232,9 +233,7 @@ public class TrippleJPDoubleBetButtonsScript : MonoBehaviour, IPointerDownHandle
             // minimum limit is applied here.
             if (inputVal != 0 && TrippleJPMainScript.Balance - Globals.TotalBet >= inputVal && TrippleJPMainScript.boolSubmitVal)
             {
-                // The max limit is checked only when the cell already holds a stake. A first typed
-                // stake can go over it.
-                if (TrippleJPMainScript.doubleBet[currentButton] == 0)
+                if (TrippleJPMainScript.doubleBet[currentButton] == 0 && inputVal <= Globals.m_trippleDoubleMaxLimit)
                 {
                         Globals.betCount++;
                  }

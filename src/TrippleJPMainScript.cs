@@ -1426,8 +1426,7 @@ public class TrippleJPMainScript : MonoBehaviour
             GetComponent<AudioSource>().PlayOneShot(Winning);
             Winwindow.SetActive(true);
         }
-        // A zero valTrippleJP means no result is shown.
-        if (Globals.valTrippleJP != 0)
+        if (GetWinningNumber() != -1)
         {
             winno = -1;
             if (drtype.Contains("F"))

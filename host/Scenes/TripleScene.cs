@@ -84,10 +84,7 @@ namespace Host.Scenes
             {
                 Set(main, text, Ui.Label(text, t, ""));
             }
-            if (!jp)
-            {
-                Set(main, "txtplayerid", Ui.Label("PlayerId", t, ""));
-            }
+            Set(main, "txtplayerid", Ui.Label("PlayerId", t, ""));
             GameObject countdown = Ui.Make("Countdown", t);
             Set(main, "objCountdownTimer", countdown);
             Set(main, "countDownText", countdown.AddComponent<Text>());
@@ -180,7 +177,7 @@ namespace Host.Scenes
             Set(main, "triplePaneToggles", paneToggles);
 
             // The result list keeps one fixed child; a row shows the triple, double and single of a
-            // draw, a digit a Text.
+            // draw, a digit a Text, and the jackpot's multiplier.
             Ui.Label("Header", Ui.Make("ResultList", t).transform, "Results");
             GameObject row = Ui.Prefab("ResultElement");
             for (int k = 0; k < 3; k++)
@@ -190,6 +187,10 @@ namespace Host.Scenes
                 {
                     Ui.Label("Digit" + d, Ui.Make("Digit" + d, digits).transform, "");
                 }
+            }
+            if (jp)
+            {
+                Ui.Label("Multiplier", Ui.Make("Digits", Ui.Make("Jackpot", row.transform).transform).transform, "");
             }
             Set(main, "objPrefabElement", row);
 
@@ -310,10 +311,7 @@ namespace Host.Scenes
             AutoSpinControler auto = Ui.Make("AutoPlay", t).AddComponent<AutoSpinControler>();
             auto.auto = Ui.Button("Auto", auto.transform, "Auto", auto.OnClickAuto);
             Set(main, "autoButton", auto.auto);
-            if (!jp)
-            {
-                Set(main, "m_autoButton", auto.auto);
-            }
+            Set(main, "m_autoButton", auto.auto);
             auto.window = Ui.Make("AutoWindow", auto.transform);
             auto.count = Ui.Field("AutoCount", auto.window.transform, InputField.ContentType.Standard, 3);
             Set(((Component)main.GetType().GetField("wheelRotationScript").GetValue(main)), "autoInputField", auto.count);
@@ -332,6 +330,10 @@ namespace Host.Scenes
             if (jp)
             {
                 Set(main, "historyCanvas", canvasHistory.AddComponent<Canvas>());
+                GameObject winWindow = Ui.Make("WinWindow", t);
+                Ui.Button("Close", winWindow.transform, "OK", winWindow.AddComponent<CloseScript>().CloseButtonClick);
+                winWindow.SetActive(false);
+                Set(main, "Winwindow", winWindow);
             }
             Component infoScript = info.AddComponent(T(jp, typeof(InfoScript), "TrippleJPInfoScript"));
             ToggleGroup tabs = info.AddComponent<ToggleGroup>();
@@ -361,6 +363,10 @@ namespace Host.Scenes
                 Ui.Button("First", info.transform, "<<", history.homepg), Ui.Button("Last", info.transform, ">>", history.endpg) });
             Button close = Ui.Button("Close", info.transform, "Close", history.CloseButtonClick);
             close.onClick.AddListener(Handler(main, "HistoryClose"));
+            if (jp)
+            {
+                close.onClick.AddListener(info.AddComponent<CloseScript>().CloseButtonClick);
+            }
 
             GameObject payout = Ui.Make("Payout", info.transform);
             Component scheme = payout.AddComponent(T(jp, typeof(PayoutSchemeScript), "TrippleJPPayoutSchemeScript"));

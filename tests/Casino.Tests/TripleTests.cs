@@ -98,6 +98,8 @@ public class TripleTests : HostSession
     [Theory]
     [InlineData("TCT1")]
     [InlineData("TCS1")]
+    [InlineData("TJT1")]
+    [InlineData("TJS1")]
     public void Level_SetsTheTablesLimits_AndOpensTheTable(string game)
     {
         Enter(game, 0);
@@ -120,6 +122,7 @@ public class TripleTests : HostSession
 
     [Theory]
     [InlineData("TCS1")]
+    [InlineData("TJS1")]
     public void Bets_ArePlacedTypedClearedAndRemoved_OnEachTableAndPane(string game)
     {
         Enter(game, 1);
@@ -164,6 +167,7 @@ public class TripleTests : HostSession
 
     [Theory]
     [InlineData("TCS1")]
+    [InlineData("TJS1")]
     public void RowsColumnsAndLuckyPicks_AreUndoneClearedRepeatedAndDoubled(string game)
     {
         Enter(game, 1);
@@ -216,6 +220,7 @@ public class TripleTests : HostSession
 
     [Theory]
     [InlineData("TCS1")]
+    [InlineData("TJS1")]
     public void Refusals_UnderAndOverTheLimits_TheBetCountAndTheBalance(string game)
     {
         Enter(game, 1);
@@ -223,10 +228,11 @@ public class TripleTests : HostSession
         Click("SingleTable/3");
         Assert.Equal("Lower Limit is 10", Message());
         Click("Chips/Toggle7");
-        for (int i = 0; i < 14; i++)
+        int chip = Jp(game) ? TrippleJPMainScript.chipSelected : TripleMainScript.chipSelected;
+        for (int i = 0; i <= 990 / chip; i++)
             Click("SingleTable/3");
         Assert.Equal("You Reached to 1000", Message());
-        Assert.Equal(985, Bets(game, 1)[3]);
+        Assert.Equal(10 + 990 / chip * chip, Bets(game, 1)[3]);
         TypeAmount("DoubleTable/5", "InputFieldDouble", "1200\n");
         Assert.Equal("You Reached to 1000", Message());
         Assert.Equal(0, Bets(game, 2)[5]);
@@ -246,14 +252,17 @@ public class TripleTests : HostSession
         }
         Assert.Equal(0, Bets(game, 3)[6]);
 
-        // A stake over the table's maximum is not played.
-        Globals.m_trippleSingleMaxLimit = 500;
-        Click("Play");
-        Assert.Equal("Maximum BetLimit 500", Message());
-        Assert.Empty(Server.Tickets);
+        // Triple chance does not play a stake over the table's maximum.
+        if (!Jp(game))
+        {
+            Globals.m_trippleSingleMaxLimit = 5;
+            Click("Play");
+            Assert.Equal("Maximum BetLimit 5", Message());
+            Assert.Empty(Server.Tickets);
+        }
 
-        Server.Debit("player1", 9000);
-        Until(() => Shown("balanceText") == "1000.00");
+        Server.Debit("player1", 9500);
+        Until(() => Shown("balanceText") == "500.00");
         Click("TrippleTable/7");
         Assert.Equal("Low Points", Message());
         Assert.Equal(0, Bets(game, 3)[7]);
@@ -261,6 +270,7 @@ public class TripleTests : HostSession
 
     [Theory]
     [InlineData("TCS1")]
+    [InlineData("TJS1")]
     public void SpinGame_PlaySubmitsTheTicket_AndTheServerDebitsIt(string game)
     {
         Enter(game, 1);
@@ -282,6 +292,7 @@ public class TripleTests : HostSession
 
     [Theory]
     [InlineData("TCT1")]
+    [InlineData("TJT1")]
     public void TimerGame_SubmitsByItself_FiveSecondsBeforeTheDraw(string game)
     {
         // The client's clock runs ahead of the server's, so that the draw bet on is still open there.
@@ -300,6 +311,7 @@ public class TripleTests : HostSession
     // Every single holds 10: the last digit of the draw wins 10 x the single pay.
     [Theory]
     [InlineData("TCS1")]
+    [InlineData("TJS1")]
     public void SpinGame_DrawIsShown_TheWinMarkedAndCredited_ThenTheTableClears(string game)
     {
         Enter(game, 1);
@@ -324,6 +336,7 @@ public class TripleTests : HostSession
 
     [Theory]
     [InlineData("TCS1")]
+    [InlineData("TJS1")]
     public void History_ListsThePlayedRound_AndOpensItsDetail_AndThePayoutTab(string game)
     {
         Enter(game, 1);
@@ -337,7 +350,7 @@ public class TripleTests : HostSession
         Assert.False(GameObject.Find("Canvas").GetComponent<Canvas>().enabled);
         Assert.Equal(1, GameObject.Find("HistoryWindow/Panel/PanelHistoryList").transform.childCount - 1);
         Assert.Equal(Server.Tickets[0].TranNo.ToString(), Shown("HistoryElement(Clone)/TransactionID"));
-        Assert.Equal(Draw(Server.Results.Last()).ToString("000"), Shown("HistoryElement(Clone)/Result"));
+        Assert.StartsWith(Draw(Server.Results.Last()).ToString("000"), Shown("HistoryElement(Clone)/Result"));
 
         Click("HistoryElement(Clone)/TotalBet");
         Assert.Equal("TOTAL BET", Shown("HistoryDetail(Clone)/Panel/Header/Title"));
@@ -352,6 +365,7 @@ public class TripleTests : HostSession
 
     [Theory]
     [InlineData("TCS1")]
+    [InlineData("TJS1")]
     public void AutoPlay_RepeatsTheBetForTheRounds_ThenExitGoesBackToTheMenu(string game)
     {
         Enter(game, 1);
@@ -375,6 +389,8 @@ public class TripleTests : HostSession
     [Theory]
     [InlineData("TCS1", 347)]
     [InlineData("TCS1", 0)]
+    [InlineData("TJS1", 347)]
+    [InlineData("TJS1", 0)]
     public void ShoWin_MarksTheCellsOfTheDrawsDigits_AndEndsTheRound(string game, int drawn)
     {
         Enter(game, 1);
