@@ -306,6 +306,14 @@ public class TripleTests : HostSession
         Assert.Equal(Globals.timeLastDraw.ToString("HHmmss"), Server.Tickets[0].DrawTime);
         Assert.False(Globals.boolInteractable);
         Until(() => Money("player1") == "9990.00" && Shown("balanceText") == "9990.00");
+
+        // At the draw time (the server's draw of it, run now) the wheels turn, the win is paid and the table
+        // opens for the next draw.
+        DateTime draw = Globals.timeLastDraw;
+        SecondsBeforeDraw(0);
+        Until(() => Globals.timeRemaining <= TimeSpan.Zero);
+        Server.GetType().GetMethod("DrawTimers", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Server, new object[] { draw });
+        Until(() => Server.Tickets[0].Drawn && RoundOver(game) && Shown("balanceText") == Money("player1") && Globals.timeLastDraw > draw, 0.1f);
     }
 
     // Every single holds 10: the last digit of the draw wins 10 x the single pay.
@@ -361,6 +369,21 @@ public class TripleTests : HostSession
         Click("InfoWindowNew/Close");
         Assert.False(Active("InfoWindowNew"));
         Assert.True(GameObject.Find("Canvas").GetComponent<Canvas>().enabled);
+
+        // A page a row: the pages show each round's row alone.
+        Click("LastBet");
+        Click("Play");
+        Until(() => Server.Tickets.Count == 2 && RoundOver(game), 0.1f);
+        History.m_history.recordesOn1Page = 1;
+        Click("History");
+        Runner.Frame(1f / 30f);
+        foreach (string page in new[] { "First", "Next" })
+        {
+            Click(page);
+            Runner.Frame(1f / 30f);
+            Assert.Equal(1, GameObject.Find("HistoryWindow/Panel/PanelHistoryList").transform.childCount - 1);
+            Assert.Equal(Server.Tickets[page == "First" ? 0 : 1].TranNo.ToString(), Shown("HistoryElement(Clone)/TransactionID"));
+        }
     }
 
     [Theory]
