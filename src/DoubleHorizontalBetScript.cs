@@ -49,7 +49,7 @@ public class DoubleHorizontalBetScript : MonoBehaviour, IPointerDownHandler
             {
                 bCount = 0;
                
-                // Counts empty cells that will become new bets. Any filled cell at or over the max
+                // Counts empty cells that will become new bets. Any filled cell over the max
                 // after adding the chip aborts before anything changes.
                 for (int i = index; i < 100; i += 10)
                 {
@@ -59,7 +59,7 @@ public class DoubleHorizontalBetScript : MonoBehaviour, IPointerDownHandler
                     }
                     else
                     {
-                        if((TripleMainScript.doubleBet[i] + TripleMainScript.chipSelected) >= Globals.m_trippleDoubleMaxLimit)
+                        if((TripleMainScript.doubleBet[i] + newBet) > Globals.m_trippleDoubleMaxLimit)
                         {
                             MessageBox.Show("Upper Limit riched At " + i);
                             return;

@@ -45,7 +45,7 @@ public class DoubleVerticalBetScript : MonoBehaviour, IPointerDownHandler
                 {
                     bCount = 0;
 
-                    // Empty cells add to the count of new bets. A filled cell that would reach the
+                    // Empty cells add to the count of new bets. A filled cell that would go over the
                     // max stops the whole row before any change.
                     for (int i = index * 10; i < ((index * 10) + 10); i++)
                     {
@@ -55,7 +55,7 @@ public class DoubleVerticalBetScript : MonoBehaviour, IPointerDownHandler
                         }
                         else
                         {
-                            if ((TripleMainScript.doubleBet[i] + TripleMainScript.chipSelected) >= Globals.m_trippleDoubleMaxLimit)
+                            if ((TripleMainScript.doubleBet[i] + newBet) > Globals.m_trippleDoubleMaxLimit)
                             {
                                 MessageBox.Show("Upper Limit riched At " + i);
                                 return;

@@ -44,7 +44,7 @@ public class TrippleHorizontalBetScript : MonoBehaviour, IPointerDownHandler
             {
                 bCount = 0;
 
-                // Counts empty cells, which will take new bet slots. Any occupied cell reaching
+                // Counts empty cells, which will take new bet slots. Any occupied cell going over
                 // the max with one more chip aborts the whole column.
                 for (int i = TrippleBetButtonScript.paneSelected + index; i < TrippleBetButtonScript.paneSelected + 100; i += 10)
                 {
@@ -54,7 +54,7 @@ public class TrippleHorizontalBetScript : MonoBehaviour, IPointerDownHandler
                         bCount++;
 
                     }
-                    else if ((TripleMainScript.trippleBet[i] + TripleMainScript.chipSelected >= Globals.m_trippleMaxLimit))
+                    else if ((TripleMainScript.trippleBet[i] + amount > Globals.m_trippleMaxLimit))
                     {
                         MessageBox.Show("Upper Limit riched At " + i);
                         return;

@@ -42,14 +42,14 @@ public class TrippleJPDoubleHorizontalBetScript : MonoBehaviour, IPointerDownHan
             if (TrippleJPMainScript.Balance >= chip*10)
             {
                 bCount = 0;
-                // Only empty cells add to the bet count, and any cell that would reach the maximum
+                // Only empty cells add to the bet count, and any cell that would go over the maximum
                 // stops the whole row before anything changes.
                 for (var i = index; i < 100; i += 10)
                     if (TrippleJPMainScript.doubleBet[i] == 0)
                     {
                         bCount++;
                     }
-                    else if (TrippleJPMainScript.doubleBet[i] + TrippleJPMainScript.chipSelected >= Globals.m_trippleDoubleMaxLimit)
+                    else if (TrippleJPMainScript.doubleBet[i] + chip > Globals.m_trippleDoubleMaxLimit)
                     {
                         MessageBox.Show("Upper Limit riched At " + i);
                         return;

@@ -35,14 +35,14 @@ public class TrippleJPDoubleVerticalBetScript : MonoBehaviour, IPointerDownHandl
                 if (TrippleJPMainScript.Balance >= chip*10)
                 {
                     bCount = 0;
-                    // Only empty cells add to the bet count, and any cell that would reach the
+                    // Only empty cells add to the bet count, and any cell that would go over the
                     // maximum ends the click before anything changes.
                     for (var i = index*10; i < index*10 + 10; i++)
                         if (TrippleJPMainScript.doubleBet[i] == 0)
                         {
                             bCount++;
                         }
-                        else if (TrippleJPMainScript.doubleBet[i] + TrippleJPMainScript.chipSelected >= Globals.m_trippleDoubleMaxLimit)
+                        else if (TrippleJPMainScript.doubleBet[i] + chip > Globals.m_trippleDoubleMaxLimit)
                         {
                             MessageBox.Show("Upper Limit riched At " + i);
                             return;

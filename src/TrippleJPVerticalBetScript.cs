@@ -49,7 +49,7 @@ public class TrippleJPVerticalBetScript : MonoBehaviour, IPointerDownHandler {
                         {
                             bCount++;
                         }
-                        else if (TrippleJPMainScript.trippleBet[i] + TrippleJPMainScript.chipSelected >= Globals.m_trippleMaxLimit)
+                        else if (TrippleJPMainScript.trippleBet[i] + bet > Globals.m_trippleMaxLimit)
                         {
                             MessageBox.Show("Upper Limit riched At " + i);
                             return;

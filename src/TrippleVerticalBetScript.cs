@@ -42,7 +42,7 @@ public class TrippleVerticalBetScript : MonoBehaviour,IPointerDownHandler {
                     for (int i =  ((index * 10) + TrippleBetButtonScript.paneSelected); i < (TrippleBetButtonScript.paneSelected + (index * 10) + 10) ; i++) {
 						if (TripleMainScript.trippleBet [i] == 0) {
 							bCount++;
-						}else if (TripleMainScript.trippleBet[i] + TripleMainScript.chipSelected >= Globals.m_trippleMaxLimit) {
+						}else if (TripleMainScript.trippleBet[i] + bet > Globals.m_trippleMaxLimit) {
 							MessageBox.Show("Upper Limit riched At " + (i));
 							return;
 						}

@@ -268,6 +268,29 @@ public class TripleTests : HostSession
         Assert.Equal(0, Bets(game, 3)[7]);
     }
 
+    // A row or column stakes each of its ten cells up to the table's maximum, and none if one would go over it, also
+    // when the stake is raised to the minimum.
+    [Theory]
+    [InlineData("TCS1")]
+    [InlineData("TJS1")]
+    public void RowAndColumnBets_GoUpToTheMaximum_AndNoFurther(string game)
+    {
+        Enter(game, 1);
+        TypeAmount("DoubleTable/3", "InputFieldDouble", "990\n");
+        Click("DoubleRows/Button3");
+        Assert.Equal(new[] { 1000, 10 }, new[] { Bets(game, 2)[3], Bets(game, 2)[13] });
+        Click("DoubleColumns/Button0");
+        Click("DoubleRows/Button3");
+        Assert.Equal("Upper Limit riched At 3", Message());
+        Assert.Equal(new[] { 1000, 10 }, new[] { Bets(game, 2)[3], Bets(game, 2)[13] });
+
+        Click("Chips/Toggle0");
+        TypeAmount("TrippleTable/5", "InputFieldTriple", "991\n");
+        Click("TrippleColumns/Button0");
+        Assert.Equal("Upper Limit riched At 5", Message());
+        Assert.Equal(new Dictionary<int, int> { { 5, 991 } }, Staked(game, 3));
+    }
+
     [Theory]
     [InlineData("TCS1")]
     [InlineData("TJS1")]
