@@ -52,7 +52,8 @@ namespace StandIn
         /// The drawn numbers a bet number is matched against (none for card and scratch games).
         /// </summary>
         public int[] Numbers;        /// <summary>
-        /// A jackpot game's multiplier less one: the broadcast repeats the first record this many times more.
+        /// A jackpot game's multiplier (1x to 4x) less one: the broadcast repeats the first record this many times more,
+        /// as the client counts it.
         /// </summary>
         public int Jackpot;
     }
@@ -619,6 +620,11 @@ namespace StandIn
                     record.Win = record.Qty * CardWin(int.Parse(record.MatchPattern), result.Records.Select(r => Wire.Text(r.slno)).ToList(), SchemeOf(game));
                     continue;
                 }
+                if (game.lt_type[0] == 'C' || game.lt_type[0] == 'P')
+                {
+                    record.Win = record.Qty * TripleWin(record.MatchPattern, result, SchemeOf(game), game.lt_type[0] == 'P');
+                    continue;
+                }
                 if (record.Numbers != null)
                     number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
                 else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
@@ -798,6 +804,17 @@ namespace StandIn
             return (bet == 260 ? rank <= 5 : rank >= 7) ? scheme.details[0].win_amt : 0;
         }
 
+        // Triple chance and Triple jackpot: a bet is "2", two filler digits and a single; "1", a filler digit and a
+        // double; or "0" and a triple. It wins on the last one, two or three digits of the draw, at its kind's pay (the
+        // scheme's details: single, double, triple), for the jackpot times the draw's records (its 1x to 4x).
+        static double TripleWin(string bet, DrawResult result, Scheme scheme, bool jackpot)
+        {
+            int digits = 3 - (bet[0] - '0'), mod = digits == 1 ? 10 : digits == 2 ? 100 : 1000;
+            if (digits < 1 || digits > 3 || int.Parse(bet.Substring(4 - digits, digits)) != result.Numbers[0] % mod)
+                return 0;
+            return scheme.details[digits - 1].win_amt * (jackpot ? result.Jackpot + 1 : 1);
+        }
+
         static readonly string suits = "CDHS", ranks = "123456789TJQK";
 
         /// <summary>
@@ -863,6 +880,12 @@ namespace StandIn
                     n = random.Next(10000);
                     slnos.Add(n.ToString("0000"));
                     result.Numbers = new int[] { n };
+                    break;
+                case 'P':
+                    n = random.Next(1000);
+                    slnos.Add("0" + n.ToString("000"));
+                    result.Numbers = new int[] { n };
+                    result.Jackpot = random.Next(4);
                     break;
                 default:
                     n = random.Next(1000);
