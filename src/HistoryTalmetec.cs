@@ -59,6 +59,10 @@ public class HistoryTalmetec : MonoBehaviour
                     loadHistoryFunction = new LoadHistory(ThreeDiceMainScript.mainScript.LoadHistory);
                     break;
             }
+            case 'M': {
+                    loadHistoryFunction = new LoadHistory(MatkaMainScript.mainScript.LoadHistory);
+                    break;
+            }
             case 'R': {
                     loadHistoryFunction = new LoadHistory(TopLeftCamera.topLeftCameraObject.LoadHistory);
                  

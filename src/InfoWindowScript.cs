@@ -112,6 +112,7 @@ public class InfoWindowScript : MonoBehaviour {
 		{
 			gameObject.SetActive(false);
 		}
-		SingleJPMainScript.mainScript.Sphere.SetActive(true);
+		if (SingleJPMainScript.mainScript != null)
+			SingleJPMainScript.mainScript.Sphere.SetActive(true);
 	}
 }

@@ -17,7 +17,7 @@ public class MatkaChipToggleScript : MonoBehaviour ,IPointerDownHandler, IPointe
 		if (GetComponent<Toggle>().interactable)
 		{
 			// The chip value comes from the GameObject name. A toggle with any other name leaves
-			// ChipSelected unchanged. Toggle0 to Toggle8 map to 1, 2, 5, 10, 20, 30, 40, 50, 75.
+			// ChipSelected unchanged. Toggle0 to Toggle9 map to 1, 2, 5, 10, 20, 30, 40, 50, 75, 100.
 			switch (gameObject.name)
 			{
 			case "Toggle0":MatkaMainScript.ChipSelected = 1;
@@ -37,6 +37,8 @@ public class MatkaChipToggleScript : MonoBehaviour ,IPointerDownHandler, IPointe
 			case "Toggle7":MatkaMainScript.ChipSelected = 50;
 				break;
 			case "Toggle8":MatkaMainScript.ChipSelected = 75;
+				break;
+			case "Toggle9":MatkaMainScript.ChipSelected = 100;
 				break;
 			}
 		}

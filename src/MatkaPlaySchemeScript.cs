@@ -15,13 +15,13 @@ public class MatkaPlaySchemeScript : MonoBehaviour
     {
         ResetChips();
 
-        // This assumes chips holds at least ten prefabs in the same order as m_chipON_OFF.
+        // This assumes chips holds at least ten prefabs in the same order as matka_chipON_OFF.
         for (int i = 0; i < 10; i++)
         {
             var toggle = Instantiate<Toggle>(chips[i]);
             toggle.transform.SetParent(chipContainer, false);
             toggle.transform.localPosition = chipPosition;
-            toggle.isOn = Globals.m_chipON_OFF[i];
+            toggle.isOn = Globals.matka_chipON_OFF[i];
             chipPosition = new Vector2(chipPosition.x + 80, 0);
 
             // A chip worth more than the first limit of the current level is forced off. This

@@ -38,9 +38,9 @@ public class MatkaVerticalBet : MonoBehaviour, IPointerDownHandler
             if (MatkaMainScript.ChipSelected > 0)
             {
                 // The minimum-limit check may raise the stake to a button's minimum. The balance
-                // check below only compares against one button's amount, not ten times it.
+                // must cover that stake on each of the ten buttons.
                 var chipSelected = CheckBetLimit();
-                if (Globals.UserMoney >= chipSelected)
+                if (Globals.UserMoney >= chipSelected * columnLength)
                 {
                     // Every button in the column is checked before any is changed, so a single
                     // over-limit button rejects the whole column.

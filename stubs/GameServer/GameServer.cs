@@ -597,6 +597,11 @@ namespace StandIn
                     record.Win = record.Qty * KenoWin(record.Numbers, result.Numbers, SchemeOf(game));
                     continue;
                 }
+                if (game.lt_type[0] == 'M')
+                {
+                    record.Win = record.Qty * MatkaWin(record.MatchPattern, result.Numbers[0].ToString("000"), SchemeOf(game));
+                    continue;
+                }
                 if (record.Numbers != null)
                     number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
                 else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
@@ -682,6 +687,19 @@ namespace StandIn
             return pay == null ? 0 : scheme.mrp * pay.win_amt / 10;
         }
 
+        // Matka: a patti is three digits rising, 0 counting as ten (190, 100, 000). "3d00" bets on the last digit d of
+        // the patti's digit sum (Akda), "2ppp" on a single patti, "1ppp" a double, "0ppp" a triple; they pay the
+        // scheme's details 0 to 3 (KRDB.Get_Payout_Scheme: MTK_AkdaPay, MTK_SPPay, MTK_DPPay, MTK_TriplePay).
+        static readonly string[] pattis = Enumerable.Range(1, 10).SelectMany(a => Enumerable.Range(a, 11 - a)
+            .SelectMany(b => Enumerable.Range(b, 11 - b).Select(c => "" + a % 10 + b % 10 + c % 10))).ToArray();
+
+        static double MatkaWin(string bet, string patti, Scheme scheme)
+        {
+            if (bet[0] == '3')
+                return patti.Sum(c => c - '0') % 10 == bet[1] - '0' ? scheme.details[0].win_amt : 0;
+            return bet.Substring(1, 3) == patti ? scheme.details[3 - (bet[0] - '0')].win_amt : 0;
+        }
+
         static readonly string suits = "CDHS", ranks = "123456789TJQK";
 
         /// <summary>
@@ -746,6 +764,11 @@ namespace StandIn
                 case 'A':
                     n = random.Next(10);
                     slnos.Add(n + "   ");
+                    result.Numbers = new int[] { n };
+                    break;
+                case 'M':
+                    n = int.Parse(pattis[random.Next(pattis.Length)]);
+                    slnos.Add("0" + n.ToString("000"));
                     result.Numbers = new int[] { n };
                     break;
                 case 'X':

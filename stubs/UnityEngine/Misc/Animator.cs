@@ -28,6 +28,7 @@ namespace UnityEngine
         {
             m_State.integers[name] = value;
             Raise(name);
+            Raise(name + "=" + value);
         }
 
         public void SetFloat(string name, float value)
@@ -41,7 +42,8 @@ namespace UnityEngine
             Raise(stateName);
         }
 
-        // When SetTrigger, Play, SetBool(true) or SetInteger uses this name, call runs after seconds (if the object is active).
+        // When SetTrigger, Play, SetBool(true) or SetInteger uses this name (SetInteger also "name=value"), call runs after seconds
+        // (if the object is active).
         public void AddEvent(string triggerOrStateOrBool, float seconds, Action call)
         {
             List<AnimatorEvent> list;
