@@ -171,7 +171,10 @@ public class MatkaTests : HostSession, IDisposable
         Assert.Equal(new[] { 0, 10, 0 }, Stakes("111", "222", "999"));
         Click("Undo");
         Assert.Equal(new[] { 10, 0, 0 }, Stakes("123", "222", "6"));
-        Assert.Equal("20.00", Shown("TotalBetText"));
+        Click("Undo");
+        Assert.Equal(new[] { 10, 0 }, Stakes("5", "123"));
+        Assert.Equal("10.00", Shown("TotalBetText"));
+        Click("Undo");
 
         Click("Clear");
         Assert.Equal(new[] { 0, 0 }, Stakes("5", "123"));
@@ -251,6 +254,15 @@ public class MatkaTests : HostSession, IDisposable
         Assert.Equal("3500 x10", string.Join(",", Server.Tickets[0].Records.Select(r => r.MatchPattern + " x" + r.Qty)));
         Assert.False(Globals.boolInteractable);
         Assert.False(MatkaMainScript.mainScript.homeButton.interactable);
+
+        // The draw the ticket is on (the client's clock is ahead: the stand-in draws it now).
+        Until(() => Globals.listHistory.Count == 1);
+        Server.DrawTimers(DateTime.Today + TimeSpan.ParseExact(Server.Tickets[0].DrawTime, "hhmmss", null));
+        Until(() => Active("WinResultCanvas"));
+        string patti = System.Text.Encoding.ASCII.GetString(Server.Results.Last(r => r.LtCode == "MKT1").Records[0].slno).Substring(1, 3);
+        Until(() => RoundOver() && Globals.listHistory[0].result == patti, 0.1f);
+        Assert.Equal(patti, Shown("ResultPanel/ResultElement(Clone)/Result"));
+        Assert.True(Server.Tickets[0].Drawn);
     }
 
     // Every cell holds 10: the drawn patti's cell and the digit cell of its sum's last digit win.
@@ -318,6 +330,8 @@ public class MatkaTests : HostSession, IDisposable
 
         Click("Info");
         Assert.True(MatkaMainScript.mainScript.canvasInfo.enabled);
+        Click("PayoutToggle");
+        Assert.True(Active("InfoWindow/Payout") && !Active("InfoWindow/HowToPlay"));
         Click("InfoWindow/Close");
         Assert.False(MatkaMainScript.mainScript.canvasInfo.enabled);
         Assert.True(MatkaMainScript.mainScript.canvasMain.enabled);
