@@ -238,6 +238,21 @@ public class MatkaTests : HostSession, IDisposable
         Until(() => Shown("BalanceText") == Money("player1"));
     }
 
+    // A sale the server refuses clears the table and records nothing.
+    [Fact]
+    public void RefusedSale_ClearsTheTable()
+    {
+        Enter("MKS1");
+        Click("Toggle3");
+        Click("5");
+        Server.FindUser("player1").balance = 5;
+        Click("Spin");
+        Until(() => Logged("refused: error") && Globals.TotalBet == 0);
+        Assert.Empty(Server.Tickets);
+        Assert.Equal(0, Cell("5").Bet);
+        Assert.Empty(Globals.listHistory);
+    }
+
     [Fact]
     public void TimerGame_CountsDown_AndSubmitsByItself_FiveSecondsBeforeTheDraw()
     {
