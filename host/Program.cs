@@ -81,6 +81,7 @@ namespace Host
             Runner.RegisterScene(LoginScene.AmericanRoulette, RouletteScene.BuildAmerican);
             Runner.RegisterScene(LoginScene.Triple, TripleScene.BuildTriple);
             Runner.RegisterScene(LoginScene.TrippleJP, TripleScene.BuildTrippleJP);
+            Runner.RegisterScene(LoginScene.Matka, MatkaScene.Build);
         }
 
         /// <summary>
