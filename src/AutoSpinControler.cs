@@ -72,6 +72,8 @@ public class AutoSpinControler : MonoBehaviour
 		VirtualKeybourdScript.currentGameObject = gameObject;
 
 		bet = 0;
+		playObj = clearObj = lastbetObj = null;
+		LastBetAvailableObj = null;
 
 		// The first character of the game's lt_type picks which game script supplies the callbacks
 		// and buttons. A code with no case leaves them all null.
