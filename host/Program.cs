@@ -69,6 +69,8 @@ namespace Host
         {
             Runner.RegisterScene(LoginScene.Name, LoginScene.Build);
             Runner.RegisterScene(LoginScene.ThreeDice, ThreeDiceScene.Build);
+            Runner.RegisterScene(LoginScene.SingleTargetJP, SingleTargetScene.BuildJackpot);
+            Runner.RegisterScene(LoginScene.SingleTarget, SingleTargetScene.Build);
         }
 
         /// <summary>

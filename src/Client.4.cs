@@ -1383,41 +1383,6 @@ public partial class Client : MonoBehaviour
                             Globals.RestartBroadcastReseiver(true);
                             STRotateWheelScript.objRatatewheescript.play();
                     }
-                    else if (lttype[0] == 'A')
-                    {
-                        if (drtype[0] == 'F')
-                        {
-                            TimeSpan closeGameTime = Globals.timeLastDraw.TimeOfDay;
-                            if (closeGameTime.CompareTo(Convert.ToDateTime(strResDate).TimeOfDay) == 0)
-                            {
-
-                                if (STRotateWheelScript.objRatatewheescript != null)
-                                {
-                                        string tmrSt = Encoding.UTF8.GetString(strResponse.slno);
-                                        tmrSt = tmrSt.Substring(0, 1);
-                                        Globals.valSTTimer = Convert.ToInt32(tmrSt);
-
-                                        print(Globals.valSTTimer + "single target Result");
-                                        /* ============================================ Start With Animation ============================================= */
-                                        STRotateWheelScript.objRatatewheescript.play();
-                                        Globals.RestartBroadcastReseiver(true);
-                                }
-                            }
-                            else
-                            {
-                                boolHandle = true;
-                            }
-                        }
-                        if (drtype[0] == 'O')
-                        {
-                                Globals.valSTSpin = Convert.ToInt32(Encoding.UTF8.GetString(strResponse.slno));
-
-                                print(Globals.valSTSpin + "single target Result");
-                                /* ============================================ Start With Animation ============================================= */
-                                Globals.RestartBroadcastReseiver(true);
-                                STRotateWheelScript.objRatatewheescript.play();
-                        }
-                    }
                 }
 
             }

@@ -480,7 +480,7 @@ public partial class Client : MonoBehaviour
 
             String pwt_type = Convert.ToChar(detlobj.tr_type).ToString();
 
-            if (ret_ltcode.CompareTo(curr_ltcode) == 0)
+            if (ret_ltcode.CompareTo(curr_ltcode) != 0)
                 continue;
 
             if (Globals.CurrentGameNumber != -1)

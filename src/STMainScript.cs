@@ -613,6 +613,7 @@ public class STMainScript : MonoBehaviour
 
 		m_blink = false;
 		m_timerOff = m_timeron = 0;
+		Globals.boolInteractable = true;
 		Globals.RestartBroadcastReseiver (false);
 		yield return new WaitForSeconds (1.0f);
 		for (int i = 0; i < STBetButtons.m_singleBUtScript.Length; i++) 

@@ -291,8 +291,8 @@ public class SingleJPMainScript : MonoBehaviour
 
 	/// <summary>
 	/// Even picks buttons at even indices and Odd picks odd ones. Each button records its own undo
-	/// entry, one per number, and Undone pops five of them for one Odd or Even action, so there
-	/// must be exactly five buttons of each parity.
+	/// entry, one per number that took the chip, and Undone pops the entries of one Odd or Even
+	/// action, at most five.
 	/// </summary>
 	public void PlaceBetOddOrEven(string type)
 	{
@@ -473,14 +473,18 @@ public class SingleJPMainScript : MonoBehaviour
 							Globals.betCount--;
 						break;
 
-					// Odd and Even bets are undone five numbers at a time. The first entry is the
-					// one already popped, and four more are popped from the stack. Each must hold
-					// a single number at index 0.
+					// Odd and Even bets are undone a press at a time: the first entry is the one
+					// already popped, and up to four more of the same press follow it. Each holds a
+					// single number at index 0.
 					case "Odd":
 						for (int j = 0; j < 5; j++)
 						{
 							if (j > 0)
 							{
+								// The press's own entries come off in falling cell order; a cell that
+								// refused the chip pushed none.
+								if (Globals.tripleUndoStack.Count == 0 || Globals.tripleUndoStack.Peek().prevButtonTag[0] != "Odd" || Globals.tripleUndoStack.Peek().prevButtonIndices[0] >= undo.prevButtonIndices[0])
+									break;
 								undo = Globals.tripleUndoStack.Pop();
 							}
 							if (singleBet[undo.prevButtonIndices[0]] == 0)
@@ -501,6 +505,10 @@ public class SingleJPMainScript : MonoBehaviour
 						{
 							if (j > 0)
 							{
+								// The press's own entries come off in falling cell order; a cell that
+								// refused the chip pushed none.
+								if (Globals.tripleUndoStack.Count == 0 || Globals.tripleUndoStack.Peek().prevButtonTag[0] != "Even" || Globals.tripleUndoStack.Peek().prevButtonIndices[0] >= undo.prevButtonIndices[0])
+									break;
 								undo = Globals.tripleUndoStack.Pop();
 							}
 							if (singleBet[undo.prevButtonIndices[0]] == 0)
@@ -901,7 +909,8 @@ public class SingleJPMainScript : MonoBehaviour
 
 
 		// The broadcast receiver is restarted before the one-second pause, so it is running while
-		// the win display winds down.
+		// the win display winds down; bets open again after Countdown closed them.
+		Globals.boolInteractable = true;
 		Globals.RestartBroadcastReseiver(false);
 		yield return new WaitForSeconds(1.0f);
 

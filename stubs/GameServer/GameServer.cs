@@ -58,7 +58,7 @@ namespace StandIn
     {
         const ushort WELCOME = 1, LOGIN = 3, CHG_PW = 6, NONE_REQUEST = 15, SALETRAN = 128, SET_LIMIT_BYSVR = 141,
             SET_ONLN_AMT = 151, IMMD_BALANCE_AMT = 152, SET_LIMIT_BYSVR4S = 170, SET_PLAYER_LEVEL = 216,
-            BROADCAST_RESULT = 220, WEB_TRAN_TYPE = 225;
+            BROADCAST_RESULT = 220, WEB_TRAN_TYPE = 225, AUTO_CRWINNING = 133;
         const int INVALID_USER = -4, INVALID_PASSWORD = -5, OPERATION_FAIL = -1, INVALID_DRAWTIME = -4,
             INVALID_LOTTERY = -5, OUTLET_DRAMT_EXCEED = -7;
 
@@ -448,6 +448,7 @@ namespace StandIn
                     result = Draw(FindGame(spin.LtCode), spin.Date, spin.DrawTime);
                     Settle(spin, result);
                 }
+                SendWinning(spin, result);
                 SendGame(conn, BROADCAST_RESULT, 0, ResultPayload(FindGame(spin.LtCode), result), "spin result " + spin.LtCode + " " + ResultText(result) + ", ticket " + spin.TranNo + " wins " + spin.Win);
                 SendBalance(user);
             }
@@ -529,13 +530,14 @@ namespace StandIn
 
         /// <summary>
         /// Draws every timer game at this draw time, credits the winning tickets, broadcasts the results (220) to the
-        /// logged-in clients and sends the new balance (152) to the users credited.
+        /// logged-in clients and sends the new balance (152) to the users credited. Tests call it to draw at once.
         /// </summary>
-        void DrawTimers(DateTime at)
+        public void DrawTimers(DateTime at)
         {
             string drawTime = at.ToString("HHmmss");
             List<KeyValuePair<Game, DrawResult>> drawn = new List<KeyValuePair<Game, DrawResult>>();
             HashSet<User> credited = new HashSet<User>();
+            List<KeyValuePair<Ticket, DrawResult>> winners = new List<KeyValuePair<Ticket, DrawResult>>();
             List<string> settled = new List<string>();
             List<Conn> clients;
             lock (sync)
@@ -549,17 +551,44 @@ namespace StandIn
                         Settle(ticket, result);
                         settled.Add("ticket " + ticket.TranNo + " wins " + ticket.Win);
                         if (ticket.Win > 0)
+                        {
                             credited.Add(FindUser(ticket.User));
+                            winners.Add(new KeyValuePair<Ticket, DrawResult>(ticket, result));
+                        }
                     }
                 }
                 clients = conns.Where(c => c.User != null && c.Name.StartsWith("game")).ToList();
             }
             Log("server", "draw " + drawTime + ": " + string.Join(", ", drawn.Select(d => d.Key.lt_code + " " + ResultText(d.Value))) + (settled.Count > 0 ? "; " + string.Join(", ", settled) : ""));
+            foreach (KeyValuePair<Ticket, DrawResult> won in winners)
+                SendWinning(won.Key, won.Value);
             foreach (Conn conn in clients)
                 foreach (KeyValuePair<Game, DrawResult> d in drawn)
                     SendGame(conn, BROADCAST_RESULT, 0, ResultPayload(d.Key, d.Value), "result " + d.Key.lt_code + " " + drawTime + " " + ResultText(d.Value));
             foreach (User user in credited)
                 SendBalance(user);
+        }
+
+        /// <summary>
+        /// 133 (crwinning_reshdr, then one crwinning_resdetl: the ticket, its win, '3') to the ticket's user, for the
+        /// single target games, whose client takes the round's win from it. It goes before the result: the client
+        /// reads nothing more from the result until its wheel has stopped and shown the win.
+        /// </summary>
+        void SendWinning(Ticket ticket, DrawResult result)
+        {
+            Game game = FindGame(ticket.LtCode);
+            if (ticket.Win <= 0 || (game.lt_type[0] != 'O' && game.lt_type[0] != 'A'))
+                return;
+            byte[] payload = new byte[18 + 16];
+            Code5(game).CopyTo(payload, 0);
+            DateBytes(result.Date).CopyTo(payload, 5);
+            Encoding.ASCII.GetBytes(result.DrawTime).CopyTo(payload, 9);
+            BitConverter.GetBytes((short)1).CopyTo(payload, 16);
+            BitConverter.GetBytes((uint)ticket.TranNo).CopyTo(payload, 18);
+            BitConverter.GetBytes(ticket.Win).CopyTo(payload, 22);
+            payload[30] = (byte)'3';
+            foreach (Conn conn in GameConns(FindUser(ticket.User)))
+                SendGame(conn, AUTO_CRWINNING, 0, payload, "winning ticket " + ticket.TranNo + " " + ticket.Win);
         }
 
         void Settle(Ticket ticket, DrawResult result)
@@ -578,7 +607,7 @@ namespace StandIn
                     number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
                 else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
                     number = -1;
-                record.Win = number >= 0 && result.Numbers.Contains(number) ? record.Qty * pay : 0;
+                record.Win = number >= 0 && result.Numbers.Contains(number) ? record.Qty * pay * (game.lt_type[0] == 'O' ? result.Records.Count : 1) : 0;
             }
             ticket.Win = ticket.Records.Sum(r => r.Win);
             ticket.Drawn = true;
@@ -637,7 +666,7 @@ namespace StandIn
         {
             DrawResult result = new DrawResult { LtCode = game.lt_code, Date = date, DrawTime = drawTime, Numbers = new int[0] };
             List<string> slnos = new List<string>();
-            int n;
+            int n, jackpot = 0;
             switch (game.lt_type[0])
             {
                 case 'R':
@@ -689,8 +718,13 @@ namespace StandIn
                     break;
                 case 'O':
                 case 'A':
+                    // Single target: a number 0-9. The jackpot game ('O') also draws a multiplier
+                    // 1..scheme.jackpot, sent as that many records (the client counts them) with the
+                    // multiplier less one as prize_no.
                     n = random.Next(10);
-                    slnos.Add(n + "   ");
+                    jackpot = game.lt_type[0] == 'O' ? random.Next(Math.Max(1, SchemeOf(game).jackpot)) : 0;
+                    for (int j = 0; j <= jackpot; j++)
+                        slnos.Add(n + "   ");
                     result.Numbers = new int[] { n };
                     break;
                 case 'X':
@@ -707,7 +741,7 @@ namespace StandIn
                 {
                     draw_time = Encoding.ASCII.GetBytes(drawTime),
                     slno = Encoding.ASCII.GetBytes(slno),
-                    prize_no = Encoding.ASCII.GetBytes(" 0"),
+                    prize_no = Encoding.ASCII.GetBytes(string.Format("{0,2}", jackpot)),
                     res_no = Encoding.ASCII.GetBytes("0000"),
                     t_no = Encoding.ASCII.GetBytes("0000")
                 });
