@@ -71,6 +71,7 @@ namespace Host
             Runner.RegisterScene(LoginScene.ThreeDice, ThreeDiceScene.Build);
             Runner.RegisterScene(LoginScene.SingleTargetJP, SingleTargetScene.BuildJackpot);
             Runner.RegisterScene(LoginScene.SingleTarget, SingleTargetScene.Build);
+            Runner.RegisterScene(LoginScene.FunTarget, FunTargetScene.Build);
         }
 
         /// <summary>

@@ -11,70 +11,8 @@ namespace Casino.Tests;
 
 // Single target jackpot (SJT1 timer, SJS1 spin: SingleJPMainScript) and Single target (STT1, STS1: STMainScript)
 // from the menu, on the host's scenes.
-public class SingleTargetTests : HostSession
+public class SingleTargetTests : SingleTargetSession
 {
-    public SingleTargetTests()
-    {
-        Globals.ClearAllGlobalsVar();
-        Globals.boolInteractable = true;
-        ServerData.boolAnimRunning = false;
-        Globals.tripleUndoStack.Clear();
-        SingleJPMainScript.isLastBetPresent = STMainScript.isLastBetPresent = false;
-        Array.Clear(SingleJPMainScript.singleBet);
-        Array.Clear(STMainScript.singleBet);
-        LogIn("player1", "1234");
-        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
-    }
-
-    static bool Jackpot(string game) => game[1] == 'J';
-
-    // The game's scene at the level (0: the selector left open).
-    static void Enter(string game, int level = 1)
-    {
-        Click(Jackpot(game) ? "SINGLE TARGET JACKPOT" : "SINGLE TARGET");
-        Until(() => Active("GamesMain"));
-        Click(game);
-        Until(() => Active("LevelSelector"));
-        if (level > 0)
-        {
-            Click("Level" + level);
-            Until(() => Active("Canvas/Cells/0"));
-            Runner.Frame(1f / 30f);
-        }
-    }
-
-    void SecondsBeforeDraw(int seconds)
-    {
-        int interval = Server.Settings.drawIntervalSeconds;
-        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
-        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
-    }
-
-    static int[] Bets(string game) => (Jackpot(game) ? SingleJPMainScript.singleBet : STMainScript.singleBet).ToArray();
-
-    static string Message() => Shown("MsgBox(Clone)/Panel/Message");
-
-    static void RightClick(string name) => Runner.Click(Program.Find(name), PointerEventData.InputButton.Right);
-
-    // A typed amount ends with Enter, in the frame the field ends its edit.
-    static void TypeAmount(string cell, string amount)
-    {
-        InputField field = GameObject.Find("Cells/" + cell + "/InputFieldSingle").GetComponent<InputField>();
-        Runner.PressKey(KeyCode.Return);
-        Runner.After(0f, () => Program.Type(field, amount));
-        Runner.Frame(1f / 30f);
-    }
-
-    // The round is over: the table cleared and open again.
-    static bool RoundOver(string game) => Globals.boolInteractable && !ServerData.boolAnimRunning && Globals.TotalBet == 0 && Bets(game).Sum() == 0 && Globals.m_winObj.Count == 0;
-
-    static void BetAll(int chip)
-    {
-        Click("Chips/Toggle" + chip switch { 1 => "00", 2 => "0", 5 => "1", _ => "2" });
-        for (int i = 0; i < 10; i++)
-            Click("Cells/" + i);
-    }
-
     [Theory]
     [InlineData("SJT1")]
     [InlineData("SJS1")]
@@ -280,5 +218,226 @@ public class SingleTargetTests : HostSession
         Enter(game, 0);
         Click("Back");
         Until(() => Active("CanvasMenu"));
+    }
+}
+
+// What the single target games' tests share: a fresh start, logged in, and the client's clock.
+public abstract class SingleTargetSession : HostSession, IDisposable
+{
+    // A round cut short leaves bets closed or the receiver stopped for the next class.
+    public new void Dispose()
+    {
+        base.Dispose();
+        Globals.boolInteractable = true;
+        ServerData.boolAnimRunning = false;
+    }
+
+    protected SingleTargetSession()
+    {
+        Globals.ClearAllGlobalsVar();
+        Globals.boolInteractable = true;
+        ServerData.boolAnimRunning = false;
+        Globals.tripleUndoStack.Clear();
+        SingleJPMainScript.isLastBetPresent = STMainScript.isLastBetPresent = false;
+        Array.Clear(SingleJPMainScript.singleBet);
+        Array.Clear(STMainScript.singleBet);
+        LogIn("player1", "1234");
+        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
+    }
+
+    protected static bool Jackpot(string game) => game[1] == 'J';
+
+    // The game's scene at the level (0: the selector left open).
+    protected static void Enter(string game, int level = 1)
+    {
+        Click(Jackpot(game) ? "SINGLE TARGET JACKPOT" : "SINGLE TARGET");
+        Until(() => Active("GamesMain"));
+        Click(game);
+        Until(() => Active("LevelSelector"));
+        if (level > 0)
+        {
+            Click("Level" + level);
+            Until(() => Active("Canvas/Cells/0"));
+            Runner.Frame(1f / 30f);
+        }
+    }
+
+    protected void SecondsBeforeDraw(int seconds)
+    {
+        int interval = Server.Settings.drawIntervalSeconds;
+        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
+        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
+    }
+
+    protected static int[] Bets(string game) => (Jackpot(game) ? SingleJPMainScript.singleBet : STMainScript.singleBet).ToArray();
+
+    protected static string Message() => Shown("MsgBox(Clone)/Panel/Message");
+
+    protected static void RightClick(string name) => Runner.Click(Program.Find(name), PointerEventData.InputButton.Right);
+
+    // A typed amount ends with Enter, in the frame the field ends its edit.
+    protected static void TypeAmount(string cell, string amount)
+    {
+        InputField field = GameObject.Find("Cells/" + cell + "/InputFieldSingle").GetComponent<InputField>();
+        Runner.PressKey(KeyCode.Return);
+        Runner.After(0f, () => Program.Type(field, amount));
+        Runner.Frame(1f / 30f);
+    }
+
+    // The round is over: the table cleared and open again.
+    protected static bool RoundOver(string game) => Globals.boolInteractable && !ServerData.boolAnimRunning && Globals.TotalBet == 0 && Bets(game).Sum() == 0 && Globals.m_winObj.Count == 0;
+
+    protected static void BetAll(int chip)
+    {
+        Click("Chips/Toggle" + chip switch { 1 => "00", 2 => "0", 5 => "1", _ => "2" });
+        for (int i = 0; i < 10; i++)
+            Click("Cells/" + i);
+    }
+}
+
+// Fun target: the 'O' games' second button (SingleJP on JACKPOT_GAMECONTROLLER). With one level its LevelSelect
+// takes level 1.
+public class FunTargetTests : SingleTargetSession
+{
+    public FunTargetTests()
+    {
+        Server.Settings.levelLimits.RemoveRange(1, Server.Settings.levelLimits.Count - 1);
+        Globals.ButtonStack.Clear();
+    }
+
+    static void EnterFun(string game)
+    {
+        Click("SINGLE TARGET JACKPOT");
+        Until(() => Active("GamesMain"));
+        Click(game == "SJS1" ? "Fun target spin" : "Fun target");
+        Until(() => Active("Table/BetBoxes/0"));
+        Runner.Frame(1f / 30f);
+    }
+
+    static int[] Boxes() => Enumerable.Range(0, 10).Select(i => GameObject.Find("BetBoxes/" + i).GetComponent<BetButtons>().SelfBetAmount).ToArray();
+
+    static bool Ready() => !Active("Table/Mask") && !Active("WinObject") && Globals.TotalBet == 0 && !ServerData.boolAnimRunning;
+
+    [Fact]
+    public void Level_One_SetsEveryBoxsLimits()
+    {
+        EnterFun("SJS1");
+        Assert.Equal("Min :- 10        Max :- 1000", Shown("MinMax"));
+        Assert.All(GameObject.Find("BetBoxes").GetComponentsInChildren<BetButtons>(), b => Assert.Equal((10, 1000), (b.LowerLimit, b.UpperLimit)));
+        Assert.True(Active("Table/Play") && !Active("Table/Timer"));
+    }
+
+    [Fact]
+    public void Bets_ArePlacedTakenOffOddEvenUndoneRepeatedDoubledAndCleared_WithinTheLimits()
+    {
+        EnterFun("SJS1");
+        Click("Chips/Chip10");
+        Click("BetBoxes/3");
+        Click("BetBoxes/3");
+        RightClick("BetBoxes/3");
+        Click("Even");
+        Assert.Equal(new[] { 10, 0, 10, 10, 10, 0, 10, 0, 10, 0 }, Boxes());
+        Click("Odd");
+        Click("Undo");
+        Assert.Equal(new[] { 10, 0, 10, 10, 10, 0, 10, 0, 10, 0 }, Boxes());
+        Click("Undo");
+        Assert.Equal(10, Boxes().Sum());
+        Assert.Equal("10.00", Shown("Table/TotalBet"));
+
+        Click("Chips/Chip5");
+        Click("BetBoxes/0");
+        Assert.Equal("LOWER LIMIT IS 10", Message());
+        Click("Chips/Chip1000");
+        Click("BetBoxes/3");
+        Assert.Equal("UPPER LIMIT REACH1000", Message());
+        Click("Clean");
+        Assert.Equal(0, Boxes().Sum());
+
+        // Play stores the bets as the last bet; Lastbet puts them back, DoubleUp doubles them.
+        Click("Chips/Chip10");
+        Click("BetBoxes/1");
+        Click("Play");
+        Until(() => Server.Tickets.Count == 1 && Ready(), 0.1f);
+        Assert.Equal("1 x10", string.Join(",", Server.Tickets[0].Records.Select(r => r.MatchPattern.Trim() + " x" + r.Qty)));
+        Click("Lastbet");
+        Click("DoubleUp");
+        Assert.Equal(20, Boxes()[1]);
+        Assert.Equal("20.00", Shown("Table/TotalBet"));
+
+        Server.Debit("player1", Server.FindUser("player1").balance - 5);
+        Until(() => Shown("Table/Balence") == "5.00");
+        Click("BetBoxes/2");
+        Assert.Equal("LOW BALENCE", Message());
+    }
+
+    [Fact]
+    public void SpinGame_TurnsTheWheels_ShowsTheWin_ThenTheNextRound()
+    {
+        EnterFun("SJS1");
+        Click("Chips/Chip10");
+        for (int i = 0; i < 10; i++)
+            Click("BetBoxes/" + i);
+        Click("Play");
+        Until(() => Active("WinObject"), 0.1f);
+
+        Ticket ticket = Server.Tickets.Single();
+        DrawResult result = Server.Results.Last();
+        Assert.Equal(Enumerable.Range(0, 10).Select(i => i + " x10"), ticket.Records.Select(r => r.MatchPattern.Trim() + " x" + r.Qty));
+        Assert.Equal(90 * result.Records.Count, ticket.Win);
+        Assert.Equal(Globals.ConvertToDisplayMoney(ticket.Win), Shown("Table/WinText"));
+        Assert.Equal("TranID : " + ticket.TranNo, Shown("TranIdText"));
+        Assert.Equal(-(360 * 10 + 36 * (10 - result.Numbers[0])) % 360, ((int)Math.Round(GameObject.Find("Table/Wheel").transform.eulerAngles.z) - 360) % 360);
+
+        Until(() => Ready() && Shown("Table/Balence") == Money("player1"), 0.1f);
+        Assert.Equal(Globals.ConvertToDisplayMoney(10000 - 100 + ticket.Win), Money("player1"));
+        Assert.Equal(result.Numbers[0].ToString(), Shown("Last10Result/Result9").Trim());
+        Assert.Equal(0, Boxes().Sum());
+    }
+
+    [Fact]
+    public void TimerGame_SubmitsAtFiveSeconds_AndPlaysTheDraw()
+    {
+        Server.DrawTimers(DateTime.Today.AddSeconds((int)DateTime.Now.TimeOfDay.TotalSeconds / 30 * 30 - 30));
+        SecondsBeforeDraw(15);
+        EnterFun("SJT1");
+        Assert.True(Active("Table/Timer"));
+        Click("Chips/Chip10");
+        Click("BetBoxes/7");
+        SecondsBeforeDraw(5);
+        Until(() => Server.Tickets.Count == 1);
+        Assert.Equal(Globals.timeLastDraw.ToString("HHmmss"), Server.Tickets[0].DrawTime);
+        Assert.True(Active("Table/Mask"));
+
+        Server.DrawTimers(DateTime.Today.Add(Globals.timeLastDraw.TimeOfDay));
+        Until(() => Server.Tickets[0].Drawn && Ready() && Shown("Table/Balence") == Money("player1"), 0.1f);
+        Assert.Equal(Server.Results.Last(r => r.LtCode == "SJT1").Numbers[0].ToString(), Shown("Last10Result/Result9").Trim());
+    }
+
+    [Fact]
+    public void History_ListsTheTickets_AndATicketsBets_ThenExitGoesBackToTheMenu()
+    {
+        EnterFun("SJS1");
+        Click("History");
+        Assert.Equal("No History", Message());
+        Click("Chips/Chip10");
+        for (int i = 0; i < 10; i++)
+            Click("BetBoxes/" + i);
+        Click("Play");
+        Until(() => Server.Tickets.Count == 1 && Ready(), 0.1f);
+
+        Click("History");
+        Runner.Frame(1f / 30f);
+        Assert.Equal("Fun Target Spin", Shown("GameName"));
+        Assert.Equal(Server.Tickets[0].TranNo.ToString(), Shown("Rows/0/Ticket/Text"));
+        Click("Rows/0/Win");
+        Runner.Frame(1f / 30f);
+        Assert.Equal("10 : " + Server.Tickets[0].Win, Shown("BetRow(Clone)/Points/Text"));
+        Click("BetPanel/Close");
+        Click("HistoryCanvas/Close");
+        Assert.False(Active("HistoryCanvas"));
+
+        Click("Exit");
+        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
+        Assert.Equal(-1, Globals.CurrentGameNumber);
     }
 }
