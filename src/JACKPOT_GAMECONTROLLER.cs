@@ -263,6 +263,8 @@ public class JACKPOT_GAMECONTROLLER : MonoBehaviour
 
         Globals.ACTION_SHOW_RESULT(true);
 
+        // Bets open again after Timer closed them, before the receiver takes the balance.
+        Globals.boolInteractable = true;
         Globals.RestartBroadcastReseiver(false);
         Globals.GetLastDraw();
         TimerStart();

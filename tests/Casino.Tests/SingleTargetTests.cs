@@ -113,7 +113,7 @@ public class SingleTargetTests : SingleTargetSession
 
         Ticket ticket = Server.Tickets[0];
         Assert.Equal(Enumerable.Range(0, 10).Select(i => i + " x10"), ticket.Records.Select(r => r.MatchPattern.Trim() + " x" + r.Qty));
-        DrawResult result = Server.Results.Last();
+        DrawResult result = Server.Results.Last(r => r.LtCode == game);
         int multiplier = Jackpot(game) ? result.Records.Count : 1;
         Assert.Equal(90 * multiplier, ticket.Win);
         Assert.Equal(ticket.Win, Globals.TotalWin);
@@ -186,7 +186,7 @@ public class SingleTargetTests : SingleTargetSession
         Click("First");
         Runner.Frame(1f / 30f);
         Assert.Equal(Server.Tickets[0].TranNo.ToString(), Shown("HistoryElement(Clone)/TransactionID"));
-        DrawResult first = Server.Results[Server.Results.Count - 2];
+        DrawResult first = Server.Results.First(r => r.LtCode == game);
         Assert.StartsWith(first.Numbers[0].ToString(), Shown("HistoryElement(Clone)/Result/Result Panel/Text"));
 
         Click("HistoryElement(Clone)/TotalWin");
@@ -381,7 +381,7 @@ public class FunTargetTests : SingleTargetSession
         Until(() => Active("WinObject"), 0.1f);
 
         Ticket ticket = Server.Tickets.Single();
-        DrawResult result = Server.Results.Last();
+        DrawResult result = Server.Results.Last(r => r.LtCode == "SJS1");
         Assert.Equal(Enumerable.Range(0, 10).Select(i => i + " x10"), ticket.Records.Select(r => r.MatchPattern.Trim() + " x" + r.Qty));
         Assert.Equal(90 * result.Records.Count, ticket.Win);
         Assert.Equal(Globals.ConvertToDisplayMoney(ticket.Win), Shown("Table/WinText"));
@@ -402,7 +402,8 @@ public class FunTargetTests : SingleTargetSession
         EnterFun("SJT1");
         Assert.True(Active("Table/Timer"));
         Click("Chips/Chip10");
-        Click("BetBoxes/7");
+        for (int i = 0; i < 10; i++)
+            Click("BetBoxes/" + i);
         SecondsBeforeDraw(5);
         Until(() => Server.Tickets.Count == 1);
         Assert.Equal(Globals.timeLastDraw.ToString("HHmmss"), Server.Tickets[0].DrawTime);
@@ -410,6 +411,7 @@ public class FunTargetTests : SingleTargetSession
 
         Server.DrawTimers(DateTime.Today.Add(Globals.timeLastDraw.TimeOfDay));
         Until(() => Server.Tickets[0].Drawn && Ready() && Shown("Table/Balence") == Money("player1"), 0.1f);
+        Assert.Equal(Globals.ConvertToDisplayMoney(10000 - 100 + Server.Tickets[0].Win), Money("player1"));
         Assert.Equal(Server.Results.Last(r => r.LtCode == "SJT1").Numbers[0].ToString(), Shown("Last10Result/Result9").Trim());
     }
 
