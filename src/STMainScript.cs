@@ -563,7 +563,7 @@ public class STMainScript : MonoBehaviour
 
 				} else if (singleBet [index] > Globals.SingleUpperLimitValue) {
 					TotalBet = 0;
-					MessageBox.Show ("Minimum BetLimit " + Globals.SingleUpperLimitValue);
+					MessageBox.Show ("Maximum BetLimit " + Globals.SingleUpperLimitValue);
 				}
 			}
 		}

@@ -81,6 +81,20 @@ public class SingleTargetTests : SingleTargetSession
         Assert.Equal(0, Bets(game)[1]);
     }
 
+    // A first typed amount skips the cell's upper limit; Play refuses it and sends nothing.
+    [Theory]
+    [InlineData("SJS1")]
+    [InlineData("STS1")]
+    public void Play_RefusesAStakeOverTheMaximum(string game)
+    {
+        Enter(game);
+        TypeAmount("2", "2000");
+        Assert.Equal(2000, Bets(game)[2]);
+        Click("Play");
+        Assert.Equal("Maximum BetLimit 1000", Message());
+        Assert.Empty(Server.Tickets);
+    }
+
     // Odd and Even put a chip on each of the five cells of the parity; Undo takes off what the press put on, even
     // when a cell at its limit refused it.
     [Fact]
