@@ -52,6 +52,10 @@ namespace StandIn
         /// The drawn numbers a bet number is matched against (none for card and scratch games).
         /// </summary>
         public int[] Numbers;
+        /// <summary>
+        /// A jackpot game's multiplier less one: the broadcast repeats the first record this many times more.
+        /// </summary>
+        public int Jackpot;
     }
 
     public partial class GameServer
@@ -607,7 +611,7 @@ namespace StandIn
                     number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
                 else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
                     number = -1;
-                record.Win = number >= 0 && result.Numbers.Contains(number) ? record.Qty * pay * (game.lt_type[0] == 'O' ? result.Records.Count : 1) : 0;
+                record.Win = number >= 0 && result.Numbers.Contains(number) ? record.Qty * pay * (result.Jackpot + 1) : 0;
             }
             ticket.Win = ticket.Records.Sum(r => r.Win);
             ticket.Drawn = true;
@@ -666,7 +670,7 @@ namespace StandIn
         {
             DrawResult result = new DrawResult { LtCode = game.lt_code, Date = date, DrawTime = drawTime, Numbers = new int[0] };
             List<string> slnos = new List<string>();
-            int n, jackpot = 0;
+            int n;
             switch (game.lt_type[0])
             {
                 case 'R':
@@ -718,14 +722,11 @@ namespace StandIn
                     break;
                 case 'O':
                 case 'A':
-                    // Single target: a number 0-9. The jackpot game ('O') also draws a multiplier
-                    // 1..scheme.jackpot, sent as that many records (the client counts them) with the
-                    // multiplier less one as prize_no.
                     n = random.Next(10);
-                    jackpot = game.lt_type[0] == 'O' ? random.Next(Math.Max(1, SchemeOf(game).jackpot)) : 0;
-                    for (int j = 0; j <= jackpot; j++)
-                        slnos.Add(n + "   ");
+                    slnos.Add(n + "   ");
                     result.Numbers = new int[] { n };
+                    if (game.lt_type[0] == 'O')
+                        result.Jackpot = random.Next(4);
                     break;
                 case 'X':
                     slnos.Add(random.Next(10000).ToString("0000"));
@@ -741,7 +742,7 @@ namespace StandIn
                 {
                     draw_time = Encoding.ASCII.GetBytes(drawTime),
                     slno = Encoding.ASCII.GetBytes(slno),
-                    prize_no = Encoding.ASCII.GetBytes(string.Format("{0,2}", jackpot)),
+                    prize_no = Encoding.ASCII.GetBytes(" " + result.Jackpot),
                     res_no = Encoding.ASCII.GetBytes("0000"),
                     t_no = Encoding.ASCII.GetBytes("0000")
                 });
@@ -776,9 +777,9 @@ namespace StandIn
                 lt_code = Code5(game),
                 lt_type = (byte)game.lt_type[0],
                 dr_time = Encoding.ASCII.GetBytes(result.DrawTime),
-                ndetl = (short)result.Records.Count
+                ndetl = (short)(result.Records.Count + result.Jackpot)
             }));
-            foreach (Globals.krdb_getResults r in result.Records)
+            foreach (Globals.krdb_getResults r in result.Records.Concat(Enumerable.Repeat(result.Records[0], result.Jackpot)))
                 payload.AddRange(Wire.ToBytes(new Client.ser_drresult_dtls { slno = r.slno, prize_no = r.prize_no, res_no = r.res_no, t_no = r.t_no }));
             return payload.ToArray();
         }

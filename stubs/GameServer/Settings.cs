@@ -73,10 +73,6 @@ namespace StandIn
         /// What a winning record pays per unit of its quantity.
         /// </summary>
         public double pay;
-        /// <summary>
-        /// The largest jackpot multiplier a draw of the jackpot game ('O') takes (0: none).
-        /// </summary>
-        public int jackpot;
         public List<SchemeDetail> details;
     }
 

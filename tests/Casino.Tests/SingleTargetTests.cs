@@ -128,7 +128,7 @@ public class SingleTargetTests : SingleTargetSession
         Ticket ticket = Server.Tickets[0];
         Assert.Equal(Enumerable.Range(0, 10).Select(i => i + " x10"), ticket.Records.Select(r => r.MatchPattern.Trim() + " x" + r.Qty));
         DrawResult result = Server.Results.Last(r => r.LtCode == game);
-        int multiplier = Jackpot(game) ? result.Records.Count : 1;
+        int multiplier = result.Jackpot + 1;
         Assert.Equal(90 * multiplier, ticket.Win);
         Assert.Equal(ticket.Win, Globals.TotalWin);
         Until(() => Active("Cells/" + result.Numbers[0] + "/Win"), 0.1f);
@@ -397,7 +397,7 @@ public class FunTargetTests : SingleTargetSession
         Ticket ticket = Server.Tickets.Single();
         DrawResult result = Server.Results.Last(r => r.LtCode == "SJS1");
         Assert.Equal(Enumerable.Range(0, 10).Select(i => i + " x10"), ticket.Records.Select(r => r.MatchPattern.Trim() + " x" + r.Qty));
-        Assert.Equal(90 * result.Records.Count, ticket.Win);
+        Assert.Equal(90 * (result.Jackpot + 1), ticket.Win);
         Assert.Equal(Globals.ConvertToDisplayMoney(ticket.Win), Shown("Table/WinText"));
         Assert.Equal("TranID : " + ticket.TranNo, Shown("TranIdText"));
         Assert.Equal(-(360 * 10 + 36 * (10 - result.Numbers[0])) % 360, ((int)Math.Round(GameObject.Find("Table/Wheel").transform.eulerAngles.z) - 360) % 360);
