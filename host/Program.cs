@@ -82,6 +82,9 @@ namespace Host
             Runner.RegisterScene(LoginScene.Triple, TripleScene.BuildTriple);
             Runner.RegisterScene(LoginScene.TrippleJP, TripleScene.BuildTrippleJP);
             Runner.RegisterScene(LoginScene.Matka, MatkaScene.Build);
+            Runner.RegisterScene(LoginScene.SingleTargetJP, SingleTargetScene.BuildJackpot);
+            Runner.RegisterScene(LoginScene.SingleTarget, SingleTargetScene.Build);
+            Runner.RegisterScene(LoginScene.FunTarget, FunTargetScene.Build);
         }
 
         /// <summary>

@@ -563,7 +563,7 @@ public class STMainScript : MonoBehaviour
 
 				} else if (singleBet [index] > Globals.SingleUpperLimitValue) {
 					TotalBet = 0;
-					MessageBox.Show ("Minimum BetLimit " + Globals.SingleUpperLimitValue);
+					MessageBox.Show ("Maximum BetLimit " + Globals.SingleUpperLimitValue);
 				}
 			}
 		}
@@ -613,6 +613,7 @@ public class STMainScript : MonoBehaviour
 
 		m_blink = false;
 		m_timerOff = m_timeron = 0;
+		Globals.boolInteractable = true;
 		Globals.RestartBroadcastReseiver (false);
 		yield return new WaitForSeconds (1.0f);
 		for (int i = 0; i < STBetButtons.m_singleBUtScript.Length; i++) 

@@ -51,7 +51,8 @@ namespace StandIn
         /// <summary>
         /// The drawn numbers a bet number is matched against (none for card and scratch games).
         /// </summary>
-        public int[] Numbers;        /// <summary>
+        public int[] Numbers;
+        /// <summary>
         /// A jackpot game's multiplier (1x to 4x) less one: the broadcast repeats the first record this many times more,
         /// as the client counts it.
         /// </summary>
@@ -455,8 +456,9 @@ namespace StandIn
                     result = Draw(FindGame(spin.LtCode), spin.Date, spin.DrawTime);
                     Settle(spin, result);
                 }
+                SendWinnings(new[] { spin }, true);
                 SendGame(conn, BROADCAST_RESULT, 0, ResultPayload(FindGame(spin.LtCode), result), "spin result " + spin.LtCode + " " + ResultText(result) + ", ticket " + spin.TranNo + " wins " + spin.Win);
-                SendWinnings(new[] { spin });
+                SendWinnings(new[] { spin }, false);
                 SendBalance(user);
             }
         }
@@ -542,7 +544,7 @@ namespace StandIn
 
         /// <summary>
         /// Draws every timer game at this draw time, credits the winning tickets, broadcasts the results (220) to the
-        /// logged-in clients and sends the new balance (152) to the users credited.
+        /// logged-in clients and sends the new balance (152) to the users credited. Tests call it to draw at once.
         /// </summary>
         public void DrawTimers(DateTime at)
         {
@@ -563,17 +565,20 @@ namespace StandIn
                         Settle(ticket, result);
                         settled.Add("ticket " + ticket.TranNo + " wins " + ticket.Win);
                         if (ticket.Win > 0)
+                        {
                             credited.Add(FindUser(ticket.User));
-                        won.Add(ticket);
+                            won.Add(ticket);
+                        }
                     }
                 }
                 clients = conns.Where(c => c.User != null && c.Name.StartsWith("game")).ToList();
             }
             Log("server", "draw " + drawTime + ": " + string.Join(", ", drawn.Select(d => d.Key.lt_code + " " + ResultText(d.Value))) + (settled.Count > 0 ? "; " + string.Join(", ", settled) : ""));
+            SendWinnings(won, true);
             foreach (Conn conn in clients)
                 foreach (KeyValuePair<Game, DrawResult> d in drawn)
                     SendGame(conn, BROADCAST_RESULT, 0, ResultPayload(d.Key, d.Value), "result " + d.Key.lt_code + " " + drawTime + " " + ResultText(d.Value));
-            SendWinnings(won);
+            SendWinnings(won, false);
             foreach (User user in credited)
                 SendBalance(user);
         }
@@ -634,13 +639,11 @@ namespace StandIn
                     number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
                 else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
                     number = -1;
-                record.Win = number >= 0 && result.Numbers.Contains(number) ? record.Qty * pay : 0;
+                record.Win = number >= 0 && result.Numbers.Contains(number) ? record.Qty * pay * (result.Jackpot + 1) : 0;
             }
             ticket.Win = ticket.Records.Sum(r => r.Win);
             ticket.Drawn = true;
             FindUser(ticket.User).balance += ticket.Win;
-            if (game.lt_type[0] == 'R')
-                SendWinning(ticket);
         }
 
         // Three Dice: a bet is its kind's block of 216 (1 three of a face, 2 any three alike, 3 small, big, odd and
@@ -893,6 +896,8 @@ namespace StandIn
                     n = random.Next(10);
                     slnos.Add(n + "   ");
                     result.Numbers = new int[] { n };
+                    if (game.lt_type[0] == 'O')
+                        result.Jackpot = random.Next(4);
                     break;
                 case 'M':
                     n = int.Parse(pattis[random.Next(pattis.Length)]);

@@ -10,7 +10,7 @@ namespace StandIn
 {
     public partial class GameServer
     {
-        const ushort BROADCAST_BET_STARTSTOP = 222, AUTO_CRWINNING = 133;
+        const ushort BROADCAST_BET_STARTSTOP = 222;
 
         readonly HashSet<string> closedTables = new HashSet<string>();
 
@@ -39,12 +39,14 @@ namespace StandIn
             DateTime now = DateTime.Now;
             DrawResult result;
             HashSet<User> credited = new HashSet<User>();
+            List<Ticket> drawn;
             List<Conn> clients;
             lock (sync)
             {
                 closedTables.Add(game.lt_code);
                 result = Draw(game, now.Date, now.ToString("HHmmss"));
-                foreach (Ticket ticket in tickets.Where(t => !t.Drawn && t.LtCode == game.lt_code))
+                drawn = tickets.Where(t => !t.Drawn && t.LtCode == game.lt_code).ToList();
+                foreach (Ticket ticket in drawn)
                 {
                     Settle(ticket, result);
                     if (ticket.Win > 0)
@@ -54,6 +56,7 @@ namespace StandIn
             }
             BroadcastBetStatus(game, -1);
             Log("server", "table " + game.lt_code + " closed, draw " + ResultText(result));
+            SendWinnings(drawn, true);
             foreach (Conn conn in clients)
                 SendGame(conn, BROADCAST_RESULT, 0, ResultPayload(game, result), "result " + game.lt_code + " " + ResultText(result));
             foreach (User user in credited)
@@ -87,28 +90,6 @@ namespace StandIn
                 clients = conns.Where(c => c.User != null && c.Name.StartsWith("game")).ToList();
             foreach (Conn conn in clients)
                 SendGame(conn, BROADCAST_BET_STARTSTOP, 0, payload.ToArray(), game.lt_code + (status == 0 ? " bets open" : " bets closed"));
-        }
-
-        /// <summary>
-        /// 133: a roulette ticket's win (the c.r. winning record, type '3') to the user's game connections.
-        /// </summary>
-        void SendWinning(Ticket ticket)
-        {
-            if (ticket.Win <= 0)
-                return;
-            MemoryStream payload = new MemoryStream();
-            BinaryWriter w = new BinaryWriter(payload);
-            w.Write(Code5(FindGame(ticket.LtCode)));
-            w.Write(DateBytes(ticket.Date));
-            w.Write(Wire.Pad(ticket.DrawTime, 6, ' '));
-            w.Write((byte)0);
-            w.Write((short)1);
-            w.Write((uint)ticket.TranNo);
-            w.Write(ticket.Win);
-            w.Write((byte)'3');
-            w.Write(new byte[3]);
-            foreach (Conn conn in GameConns(FindUser(ticket.User)))
-                SendGame(conn, AUTO_CRWINNING, ticket.TranNo, payload.ToArray(), "ticket " + ticket.TranNo + " won " + ticket.Win);
         }
 
         // Roulette: a bet on n numbers pays, per unit, the scheme's detail for n when it holds the number drawn. The
