@@ -178,6 +178,8 @@ public class DoubleJPTests : HostSession
         Assert.Equal(n.ToString("00"), Shown("ResultElement(Clone)/Pair"));
         Assert.Equal(draw.Jackpot + 1 + "x", Shown("ResultElement(Clone)/Jackpot"));
         Assert.Equal(10 * Globals.FSinglePay * (draw.Jackpot + 1), Server.Tickets[0].Win);
+        Assert.True(Active("WinPopup"));
+        Assert.Equal(Globals.ConvertToDisplayMoney(Server.Tickets[0].Win), Shown("Canvas/TotalWin"));
         Until(() => RoundOver() && Globals.UserMoney == 10000 - 100 + Server.Tickets[0].Win, 0.2f);
         Assert.True(Active("LastBet"));
     }
