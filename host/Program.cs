@@ -69,6 +69,7 @@ namespace Host
         {
             Runner.RegisterScene(LoginScene.Name, LoginScene.Build);
             Runner.RegisterScene(LoginScene.ThreeDice, ThreeDiceScene.Build);
+            Runner.RegisterScene(LoginScene.Derby, DerbyScene.Build);
         }
 
         /// <summary>

@@ -200,9 +200,6 @@ public class DerbyMainScript : MonoBehaviour
         NextButton.SetActive(!Globals.isMobile);
         BoxButton.SetActive(!Globals.isMobile);
 
-        //Get the latest result and asssign in global var
-        Globals.valDerbyAnimtationRun = Convert.ToInt32(Encoding.ASCII.GetString(Globals.DrawResultList[Globals.DrawResultList.Count - 1].slno));
-
         //Add the latest draw result to the top of the previous results
         AddResult();
 

@@ -48,9 +48,9 @@ public class DerbyRowScript : MonoBehaviour
     {
         for (int i = 0; i < DerbyMainScript.cartList.Count; i++)
         {
-            // Rows are matched on bet contents only, so the index into rows and cartList must stay
-            // aligned for both removals to hit the same entry.
-            if (DerbyMainScript.cartList[i].myBets.SequenceEqual(bets))
+            // Rows are matched on bets and play option, as AddRow merges them, so the index into
+            // rows and cartList must stay aligned for both removals to hit the same entry.
+            if (DerbyMainScript.cartList[i].myBets.SequenceEqual(bets) && DerbyMainScript.cartList[i].myplayOption == playOption)
             {
                 DerbyMainScript.TotalQuantity -= DerbyMainScript.cartList[i].myQuantity;
                 DerbyMainScript.rows.RemoveAt(i);

@@ -25,16 +25,14 @@ public class DerbyTableScript : MonoBehaviour
         {
             for (int i = 0; i < DerbyMainScript.cartList.Count; i++)
             {
-                // Only an entry with the same bets and the same play option is merged; the
-                // quantity field is parsed again for the running total, so it must hold an
-                // integer.
+                // Only an entry with the same bets and the same play option is merged; UpdateRow
+                // adds the quantity's change to the running total.
                 if (cart.myBets.SequenceEqual(DerbyMainScript.cartList[i].myBets))
                 {
                     if (cart.myplayOption == DerbyMainScript.cartList[i].myplayOption)
                     {
                         var tempCart = DerbyMainScript.cartList[i];
                         tempCart.myQuantity += int.Parse(DerbyMainScript.mainScript.quantityInputField.text);
-                        DerbyMainScript.TotalQuantity += int.Parse(DerbyMainScript.mainScript.quantityInputField.text);
                         DerbyMainScript.cartList[i] = tempCart;
                         UpdateRow(i);
 

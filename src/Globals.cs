@@ -350,7 +350,11 @@ public static class Globals
     /// The draw before timeLastDraw, the start of the round.
     /// </summary>
     static DateTime timePreviousDraw;
-    public static TimeSpan timeRemaining;
+    /// <summary>
+    /// The time left to timeLastDraw as the last countdown saw it; a spin game runs no countdown,
+    /// so it starts as no draw pending (not as 0, which the games read as the last seconds).
+    /// </summary>
+    public static TimeSpan timeRemaining = TimeSpan.MaxValue;
     public static List<string> listTimeSelected = new List<string>();
 
     public static string resultdrawtime = string.Empty;

@@ -496,6 +496,8 @@ namespace StandIn
                         detail.slno[0]++;   // the reader takes 3, 2, 1 for a 1, 2, 3-digit bet, sent as 2, 1, 0
                     else if (type == 'I')
                         detail.slno = Wire.Pad(DiceCode(int.Parse(record.MatchPattern)), 4, ' ');
+                    else if (type == 'D' && char.IsDigit(record.MatchPattern[0]))
+                        detail.slno[0]++;   // the history reads a Derby bet's kind as 1-8, sent as 0-7
                     if ((type == 'R' || type == 'K') && error == 0)
                         detail.ndetl = (short)record.Numbers.Length;
                     reply.AddRange(Wire.ToBytes(detail));
@@ -574,6 +576,11 @@ namespace StandIn
                     record.Win = record.Qty * DiceWin(int.Parse(record.MatchPattern), result.Numbers[0], SchemeOf(game));
                     continue;
                 }
+                if (game.lt_type[0] == 'D')
+                {
+                    record.Win = record.Qty * DerbyWin(record.MatchPattern, result.Numbers[0], SchemeOf(game));
+                    continue;
+                }
                 if (record.Numbers != null)
                     number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
                 else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
@@ -626,6 +633,24 @@ namespace StandIn
                 default: pay = same > 0 ? 3 - same : -1; break;
             }
             return pay < 0 ? 0 : scheme.details[pay].win_amt;
+        }
+
+        // Derby: a bet is its kind, then a horse digit (0-8 horses 1-9, 9 horse Z) for each of the three places, random
+        // where the kind leaves a place open. The kinds: 0 the three in order, 1 the three in any order, 2 first and
+        // second, 3 second and third, 4 first and third, 5 first, 6 second, 7 third; a kind pays its scheme detail (in
+        // that order) per unit when the places it names are drawn.
+        static readonly string[] derbyPlaces = { "012", "", "01", "12", "02", "0", "1", "2" };
+
+        static double DerbyWin(string bet, int drawn, Scheme scheme)
+        {
+            string places = drawn.ToString("000");
+            int kind = bet.Length == 4 ? bet[0] - '0' : -1;
+            if (kind < 0 || kind >= derbyPlaces.Length || kind >= scheme.details.Count)
+                return 0;
+            bool won = kind == 1
+                ? bet.Substring(1).OrderBy(c => c).SequenceEqual(places.OrderBy(c => c))
+                : derbyPlaces[kind].All(p => bet[1 + p - '0'] == places[p - '0']);
+            return won ? scheme.details[kind].win_amt : 0;
         }
 
         static readonly string suits = "CDHS", ranks = "123456789TJQK";

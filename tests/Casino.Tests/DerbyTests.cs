@@ -1,0 +1,271 @@
+using Host;
+using Host.Scenes;
+using StandIn;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using Xunit;
+
+namespace Casino.Tests;
+
+// Derby from the menu: DBT1 is the timer game, DBS1 the spin game (the server's settings).
+public class DerbyTests : HostSession
+{
+    // A fresh start leaves no game state behind (Globals and the Derby scripts' lists are static).
+    public DerbyTests()
+    {
+        Globals.ClearAllGlobalsVar();
+        Globals.boolInteractable = true;
+        Globals.timeRemaining = TimeSpan.MaxValue;
+        Globals.m_savedLsit.Clear();
+        Globals.m_derbyLastBet = false;
+        ServerData.boolAnimRunning = false;
+        DerbyMainScript.cartList.Clear();
+        DerbyMainScript.rows.Clear();
+        DerbyMainScript.mainBet.Clear();
+        DerbyMainScript.eventFlag = true;
+        LogIn("player1", "1234");
+        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
+        Click("DERBY");
+        Until(() => Active("GamesMain"));
+    }
+
+    static void Enter(string game)
+    {
+        Click(game);
+        Until(() => SceneManager.GetActiveScene().name == LoginScene.Derby && Active("Canvas/FirstUI"));
+        Runner.Frame(1f / 30f);
+    }
+
+    // Moves the client's clock forward to at most `seconds` before a draw of the server's schedule.
+    void SecondsBeforeDraw(int seconds)
+    {
+        int interval = Server.Settings.drawIntervalSeconds;
+        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
+        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
+    }
+
+    // Picks the horses (1-9, 0 for Z; none for a place left open) and adds them to the cart.
+    static void AddToCart(int first, int second, int third, int quantity)
+    {
+        foreach ((string place, int horse) in new[] { ("First", first), ("Second", second), ("Third", third) })
+            if (horse >= 0)
+                Click(place + (horse == 0 ? "Z" : horse.ToString()));
+        Type("FirstUI/Quantity", quantity.ToString());
+        Click("AddToCart");
+        Runner.Frame(1f / 30f);
+    }
+
+    static string[] Cart()
+    {
+        return GameObject.Find("Cart/Viewport/Content").GetComponentsInChildren<DerbyRowScript>().Select(r => r.playOption + " " + string.Concat(r.bets) + " x" + r.quantity).ToArray();
+    }
+
+    static int TogglesOn()
+    {
+        return GameObject.Find("FirstUI").GetComponentsInChildren<Toggle>().Count(t => t.isOn);
+    }
+
+    static void Cell(string path, string text)
+    {
+        Program.Type(GameObject.Find(path).GetComponent<InputField>(), text);
+    }
+
+    static string[] Bets(Ticket ticket)
+    {
+        return ticket.Records.Select(r => r.MatchPattern + " x" + r.Qty).ToArray();
+    }
+
+    [Fact]
+    public void MainPick_AddsMergesAndRemovesRows_TheTotalsFollow_ClearAllEmptiesTheCart()
+    {
+        Enter("DBS1");
+        AddToCart(3, 5, -1, 4);
+        AddToCart(3, -1, 7, 2);
+        AddToCart(3, 5, -1, 1);
+        Assert.Equal(new[] { "Front Pair 35 x5", "Split Pair 37 x2" }, Cart());
+        Assert.Equal("7", Shown("TotalQuantity"));
+        Assert.Equal(7, Globals.TotalBet);
+        Assert.Equal(0, TogglesOn());
+
+        // The same horses under another option make their own row; removing one row leaves the other.
+        AddToCart(3, -1, 5, 1);
+        Assert.Equal(3, DerbyMainScript.cartList.Count);
+        GameObject frontPair = GameObject.Find("Cart/Viewport/Content").GetComponentsInChildren<DerbyRowScript>().First(r => r.playOption == "Front Pair").gameObject;
+        Runner.Click(frontPair.transform.Find("Remove").gameObject, UnityEngine.EventSystems.PointerEventData.InputButton.Left);
+        Runner.Frame(1f / 30f);
+        Assert.Equal(new[] { "Split Pair 37 x2", "Split Pair 35 x1" }, Cart());
+        Assert.Equal(new[] { "Split Pair", "Split Pair" }, DerbyMainScript.cartList.Select(c => c.myplayOption));
+        Assert.Equal("3", Shown("TotalQuantity"));
+
+        // Lucky pick sets up to three places of distinct horses.
+        Click("LuckyPick");
+        Assert.Equal(TogglesOn(), DerbyMainScript.mainBet.Count);
+        Assert.Equal(DerbyMainScript.mainBet.Count, DerbyMainScript.mainBet.Distinct().Count());
+
+        Click("ClearAll");
+        Runner.Frame(1f / 30f);
+        Assert.Empty(Cart());
+        Assert.Empty(DerbyMainScript.cartList);
+        Assert.Equal(0, TogglesOn());
+        Assert.Equal("0", Shown("TotalQuantity"));
+    }
+
+    // The places picked, in any order, give the play option by their weights (1, 3, 5) and the bets in place order; a
+    // horse taken for one place is locked in the others.
+    [Fact]
+    public void PlayOption_FollowsThePlacesPicked()
+    {
+        Enter("DBS1");
+        Click("First2");
+        Assert.False(GameObject.Find("Second2").GetComponent<Toggle>().interactable || GameObject.Find("Third2").GetComponent<Toggle>().interactable);
+        Click("First2");
+        Assert.True(GameObject.Find("Second2").GetComponent<Toggle>().interactable && GameObject.Find("Third2").GetComponent<Toggle>().interactable);
+        foreach ((int first, int second, int third, string option) in new[] {
+            (2, -1, -1, "First Position"), (-1, 2, -1, "Second Position"), (-1, -1, 2, "Third Position"),
+            (2, 4, -1, "Front Pair"), (2, -1, 4, "Split Pair"), (-1, 2, 4, "Back Pair"), (2, 4, 0, "Sequence") })
+        {
+            foreach ((string place, int horse) in new[] { ("Second", second), ("Third", third), ("First", first) })
+                if (horse >= 0)
+                    Click(place + (horse == 0 ? "Z" : horse.ToString()));
+            Type("FirstUI/Quantity", "1");
+            Click("AddToCart");
+            Runner.Frame(1f / 30f);
+            Assert.Equal(option, DerbyMainScript.cartList.Last().myplayOption);
+            Assert.Equal(new[] { first, second, third }.Where(h => h >= 0), DerbyMainScript.cartList.Last().myBets);
+        }
+
+        // Without a pick or a quantity nothing is added.
+        Type("FirstUI/Quantity", "1");
+        Click("AddToCart");
+        Assert.Equal("Place your Bets Please!", Shown("MsgBox(Clone)/Panel/Message"));
+        Type("FirstUI/Quantity", "");
+        Click("AddToCart");
+        Assert.Equal("Please enter the quantity!", Shown("MsgBox(Clone)/Panel/Message"));
+        Assert.Equal(7, DerbyMainScript.cartList.Count);
+    }
+
+    [Fact]
+    public void NextAndBoxSchemes_CellsFillsAndLuckyPickSetTheTotal_InvalidInputIsFiltered()
+    {
+        Enter("DBS1");
+        Click("Next");
+        Runner.Frame(1f / 30f);
+        Assert.False(Active("Canvas/FirstUI"));
+        Assert.Equal(BettingScheme._1st2ndPosition, DerbyMainScript.CurrentScheme);
+        Assert.Equal("12-", GameObject.Find("Pairs/Labels/00").GetComponent<Text>().text);
+        Cell("Pairs/Cells/00", "3");
+        Cell("Pairs/Vertical/Row1", "2");
+        Cell("Pairs/Horizontal/Column0", "x05");
+        Assert.Equal("5", GameObject.Find("Pairs/Cells/09").GetComponent<InputField>().text);
+        Assert.Equal(10 * 5 + 8 * 2, DerbyMainScript.TotalQuantity);
+
+        // Page down goes to second and third: its own cells, the total kept.
+        Runner.PressKey(KeyCode.PageDown);
+        Runner.Frame(1f / 30f);
+        Assert.Equal(BettingScheme._2nd3rdPosition, DerbyMainScript.CurrentScheme);
+        Assert.Equal("-12", GameObject.Find("Pairs/Labels/00").GetComponent<Text>().text);
+        Assert.Equal("", GameObject.Find("Pairs/Cells/00").GetComponent<InputField>().text);
+        Cell("Pairs/Cells/01", "4");
+        Assert.Equal(70, Globals.TotalBet);
+
+        // The box schemes start afresh; lucky pick fills as many boxes as its button says.
+        Click("BoxScheme");
+        Runner.Frame(1f / 30f);
+        Assert.Equal(0, DerbyMainScript.TotalQuantity);
+        Type("LuckyPickQuantity", "2");
+        Click("LuckyPicks/10");
+        Assert.Equal(10, DerbyPlayModeScript.boxInputs.Count(b => b == "2"));
+        Assert.Equal(20, DerbyMainScript.TotalQuantity);
+        Runner.PressKey(KeyCode.PageDown);
+        Runner.Frame(1f / 30f);
+        Assert.Equal(BettingScheme.BoxCombinations, DerbyMainScript.CurrentScheme);
+        Runner.Frame(1f / 30f);
+        InputField amount = GameObject.Find("BoxCombinationCells/1").GetComponent<InputField>();
+        Cell("BoxCombinationCells/0", "1z1a2");
+        Assert.Equal("1Z2", GameObject.Find("BoxCombinationCells/0").GetComponent<InputField>().text);
+        Assert.True(amount.interactable);
+        Cell("BoxCombinationCells/1", "0-3");
+        Assert.Equal("3", amount.text);
+        Assert.Equal(new[] { "1Z2", "3" }, DerbyPlayModeScript.boxCombinationInputs.Take(2));
+
+        Click("Main");
+        Assert.True(Active("Canvas/FirstUI"));
+        Assert.False(Active("Canvas/PlayMode"));
+        Assert.Equal(BettingScheme.MainScheme, DerbyMainScript.CurrentScheme);
+        Assert.Equal("0", Shown("TotalQuantity"));
+    }
+
+    [Fact]
+    public void SchemeAndAdvanceWindows_OpenAndClose()
+    {
+        Enter("DBS1");
+        Click("Scheme");
+        Assert.Equal(Server.Settings.schemes["D"].details.Select(d => d.win_amt.ToString()), Enumerable.Range(0, 8).Select(i => Shown("SchemeWindow/Pay" + i)));
+        Assert.False(DerbyMainScript.eventFlag);
+        Click("SchemeWindow/Close");
+        Assert.False(Active("SchemeWindow"));
+        Click("Advance");
+        Assert.True(Active("AdvanceWindow"));
+        Runner.PressKey(KeyCode.Escape);
+        Runner.Frame(1f / 30f);
+        Assert.False(Active("AdvanceWindow"));
+        Assert.True(DerbyMainScript.eventFlag);
+    }
+
+    // Every first place (ten rows) and every box (120 cells through the row fills): exactly one of each wins.
+    [Theory]
+    [InlineData(false)]
+    [InlineData(true)]
+    public void SpinGame_SendsTheCartOrTheSchemeCells_TheServerRecordsDebitsAndCredits(bool boxes)
+    {
+        Enter("DBS1");
+        if (boxes)
+        {
+            Click("Box");
+            Runner.Frame(1f / 30f);
+            for (int row = 0; row < 12; row++)
+                Cell("Boxes/Vertical/Row" + row, "1");
+        }
+        else
+            for (int horse = 0; horse < 10; horse++)
+                AddToCart(horse, -1, -1, 1);
+        int stake = boxes ? 120 : 10;
+        Assert.Equal(stake, Globals.TotalBet);
+        Click("Play");
+        Until(() => Server.Tickets.Count == 1 && Globals.listHistory.Count == 1);
+
+        Ticket ticket = Server.Tickets[0];
+        Assert.Equal(stake, ticket.Records.Count);
+        Assert.All(ticket.Records, r => Assert.Equal(boxes ? '1' : '5', r.MatchPattern[0]));
+        if (boxes)
+            Assert.Equal(120, ticket.Records.Select(r => string.Concat(r.MatchPattern.Skip(1).OrderBy(c => c))).Distinct().Count());
+        else
+            Assert.Equal("0123456789", string.Concat(ticket.Records.Select(r => r.MatchPattern[1]).OrderBy(c => c)));
+        Assert.Equal(Server.Settings.schemes["D"].details[boxes ? 1 : 5].win_amt, ticket.Win);
+        Assert.Equal(Globals.ConvertToDisplayMoney(10000 - stake + ticket.Win), Money("player1"));
+        Assert.Equal(ticket.TranNo.ToString(), Globals.listHistory[0].trans_id);
+    }
+
+    [Fact]
+    public void TimerGame_SubmitsByItself_FiveSecondsBeforeTheDraw_AndLocksThePick()
+    {
+        SecondsBeforeDraw(15);
+        Enter("DBT1");
+        Assert.True(Active("Countdown"));
+        Assert.False(Active("Canvas/Play"));
+        AddToCart(4, -1, -1, 3);
+        Assert.Empty(Server.Tickets);
+        SecondsBeforeDraw(5);
+
+        Until(() => Server.Tickets.Count == 1);
+        Ticket ticket = Server.Tickets[0];
+        Assert.Equal(Globals.timeLastDraw.ToString("HHmmss"), ticket.DrawTime);
+        Assert.Equal("53", ticket.Records.Single().MatchPattern.Substring(0, 2));
+        Assert.Equal(3, ticket.Records.Single().Qty);
+        Until(() => Globals.listHistory.Count == 1 && Shown("Balance") == Money("player1"));
+        Assert.Equal("9997.00", Money("player1"));
+        Assert.False(Globals.boolInteractable);
+        Assert.False(GameObject.Find("First4").GetComponent<Toggle>().interactable);
+    }
+}
