@@ -268,4 +268,66 @@ public class DerbyTests : HostSession
         Assert.False(Globals.boolInteractable);
         Assert.False(GameObject.Find("First4").GetComponent<Toggle>().interactable);
     }
+
+    // Runs frames of a thirtieth of a second until the condition holds, for at most `seconds` of game time.
+    static void Run(Func<bool> condition, float seconds)
+    {
+        for (int frame = 0; frame < seconds * 30 && !condition(); frame++)
+            Runner.Frame(1f / 30f);
+        Assert.True(condition());
+    }
+
+    // e and f: the race, the replay, Derby again; then the last bet comes back and doubles.
+    [Fact]
+    public void SpinResult_TheRaceRunsToTheFinishInTheDrawnOrder_TheReplayPlays_ThenTheLastBetComesBackAndDoubles()
+    {
+        Enter("DBS1");
+        for (int horse = 1; horse <= 9; horse++)
+            AddToCart(horse, -1, -1, 1);
+        Click("Play");
+        Until(() => SceneManager.GetActiveScene().name == DerbyRaceScene.Name);
+        Runner.Frame(1f / 30f);
+        string drawn = Globals.valDerbySpin.ToString("000");
+        string[] placed = drawn.Select(d => "Horse Jockey " + (d - '0' + 1)).ToArray();
+        ResultManager results = GameObject.Find("ResultCanvas").GetComponent<ResultManager>();
+        Assert.Equal(drawn.Select(d => results.jerseyImages[d - '0'].sprite), new[] { results.topJersy1.sprite, results.topJersy2.sprite, results.topJersy3.sprite });
+
+        // Each horse's time at the finish line, from the frames either side of it.
+        Dictionary<string, double> finished = new Dictionary<string, double>();
+        Dictionary<string, float> last = new Dictionary<string, float>();
+        Run(() =>
+        {
+            foreach (PathFollowing horse in GameObject.Find("Track").GetComponentsInChildren<PathFollowing>())
+            {
+                float z = horse.transform.position.z;
+                if (z >= 5341f && !finished.ContainsKey(horse.name))
+                    finished[horse.name] = Time.time - Time.deltaTime * (z - 5341f) / (z - last[horse.name]);
+                last[horse.name] = z;
+            }
+            return Active("ReplayUI");
+        }, 90f);
+        Assert.Equal(10, finished.Count);
+        Assert.Equal(placed, finished.OrderBy(f => f.Value).Select(f => f.Key).Take(3));
+        Assert.Equal(placed, results.winningPositions);
+        Assert.True(Active("FinalCamera"));
+
+        GameObject firstThrough = results.transform.Find("ReplayUI/ReplayPosition1").gameObject;
+        Run(() => Active("ResultPanel"), 60f);
+        Assert.True(firstThrough.activeSelf);
+        Assert.Equal(Globals.DerbyDrawTime, Shown("ResultPanel/Time"));
+        Run(() => SceneManager.GetActiveScene().name == LoginScene.Derby, 10f);
+        Runner.Frame(1f / 30f);
+        Assert.Equal(1f, Time.timeScale);
+        Until(() => Shown("Balance") == Money("player1"));
+        Assert.Equal(Globals.ConvertToDisplayMoney(10000 - 9 + 8), Money("player1"));
+        Assert.Equal(Globals.DrawResultList.Count, GameObject.Find("Results").transform.childCount - 2);
+
+        Click("LastBet");
+        Runner.Frame(1f / 30f);
+        Assert.Equal(Enumerable.Range(1, 9).Select(h => "First Position " + h + " x1"), Cart());
+        Assert.True(Active("DoubleUp"));
+        Click("DoubleUp");
+        Assert.All(DerbyMainScript.cartList, c => Assert.Equal(2, c.myQuantity));
+        Assert.Equal("18", Shown("TotalQuantity"));
+    }
 }

@@ -8,7 +8,10 @@ namespace UnityEngine
         static readonly Stopwatch s_Clock = Stopwatch.StartNew();
         static float s_LevelLoadTime;
 
-        public static float time { get; private set; }
+        // Kept as a double, as the engine keeps it: a frame at a tiny timeScale still moves time on.
+        static double s_Time;
+
+        public static float time { get { return (float)s_Time; } }
         public static float deltaTime { get; private set; }
         public static float smoothDeltaTime { get; private set; }
         public static float timeScale { get; set; } = 1f;
@@ -19,7 +22,7 @@ namespace UnityEngine
         internal static void Advance(float unscaled)
         {
             deltaTime = unscaled * timeScale;
-            time += deltaTime;
+            s_Time += (double)unscaled * timeScale;
             smoothDeltaTime = smoothDeltaTime == 0f ? deltaTime : smoothDeltaTime * 0.8f + deltaTime * 0.2f;
         }
 
@@ -30,7 +33,8 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            time = deltaTime = smoothDeltaTime = s_LevelLoadTime = 0f;
+            s_Time = 0;
+            deltaTime = smoothDeltaTime = s_LevelLoadTime = 0f;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
         }
