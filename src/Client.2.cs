@@ -931,7 +931,7 @@ public partial class Client : MonoBehaviour {
 																{
 																		det1.ndetl++;
 																		char[] sixzoczchar = DerbyPlayModeScript._1st2nd3rdPositionText[i].GetComponent<Text>().text.Replace("-", string.Empty).ToCharArray();
-																		string temp = "2" + UnityEngine.Random.Range(0, 9) + Globals.DerbyZCConvert(sixzoczchar[0]) + Globals.DerbyZCConvert(sixzoczchar[1]);
+																		string temp = "3" + UnityEngine.Random.Range(0, 9) + Globals.DerbyZCConvert(sixzoczchar[0]) + Globals.DerbyZCConvert(sixzoczchar[1]);
 																		det2.match_pattern = System.Text.Encoding.ASCII.GetBytes(temp);
 																		det2.slno = System.Text.Encoding.ASCII.GetBytes("    ");
 																		det2.qty = Convert.ToInt32(DerbyPlayModeScript._2nd_3rdPositionInputs[i]);
@@ -951,7 +951,7 @@ public partial class Client : MonoBehaviour {
 																{
 																		det1.ndetl++;
 																		char[] sixzoczchar = DerbyPlayModeScript._1st2nd3rdPositionText[i].GetComponent<Text>().text.Replace("-", string.Empty).ToCharArray();
-																		string temp = "2" + Globals.DerbyZCConvert(sixzoczchar[0]) + UnityEngine.Random.Range(0, 9) + Globals.DerbyZCConvert(sixzoczchar[1]);
+																		string temp = "4" + Globals.DerbyZCConvert(sixzoczchar[0]) + UnityEngine.Random.Range(0, 9) + Globals.DerbyZCConvert(sixzoczchar[1]);
 																		det2.match_pattern = System.Text.Encoding.ASCII.GetBytes(temp);
 																		det2.slno = System.Text.Encoding.ASCII.GetBytes("    ");
 																		det2.qty = Convert.ToInt32(DerbyPlayModeScript._1st_3rdPositionInputs[i]);

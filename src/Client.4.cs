@@ -1682,7 +1682,8 @@ public partial class Client : MonoBehaviour
                     }
                     else
                     {
-                        tmppartieshist.result = resS.ToString();
+                        // D keeps the result's text ("0" and the three places), as its history reads it.
+                        tmppartieshist.result = lttype.Contains('D') ? resSNo : resS.ToString();
                     }
                     // total_win is written as 0 here. The closing balance below is computed from
                     // that value.

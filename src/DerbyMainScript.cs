@@ -1058,9 +1058,9 @@ public class DerbyMainScript : MonoBehaviour
 
             if (Globals.listHistory[i].trantype == 128)
             {
-                // A result containing "-2" gets an empty cell. Otherwise characters 1 to 3 are
-                // converted, and character 0 is skipped.
-                if (!Globals.listHistory[i].result.Contains("-2"))
+                // A result still waiting ("-1", "-2") gets an empty cell. Otherwise characters 1 to
+                // 3 are converted, and character 0 is skipped.
+                if (!Globals.listHistory[i].result.StartsWith("-"))
                 {
                     char[] chars = Globals.listHistory[i].result.ToCharArray();
 

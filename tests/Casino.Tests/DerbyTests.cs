@@ -2,6 +2,7 @@ using Host;
 using Host.Scenes;
 using StandIn;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
@@ -92,7 +93,7 @@ public class DerbyTests : HostSession
         AddToCart(3, -1, 5, 1);
         Assert.Equal(3, DerbyMainScript.cartList.Count);
         GameObject frontPair = GameObject.Find("Cart/Viewport/Content").GetComponentsInChildren<DerbyRowScript>().First(r => r.playOption == "Front Pair").gameObject;
-        Runner.Click(frontPair.transform.Find("Remove").gameObject, UnityEngine.EventSystems.PointerEventData.InputButton.Left);
+        Runner.Click(frontPair.transform.Find("Remove").gameObject, PointerEventData.InputButton.Left);
         Runner.Frame(1f / 30f);
         Assert.Equal(new[] { "Split Pair 37 x2", "Split Pair 35 x1" }, Cart());
         Assert.Equal(new[] { "Split Pair", "Split Pair" }, DerbyMainScript.cartList.Select(c => c.myplayOption));
@@ -159,6 +160,14 @@ public class DerbyTests : HostSession
         Cell("Pairs/Horizontal/Column0", "x05");
         Assert.Equal("5", GameObject.Find("Pairs/Cells/09").GetComponent<InputField>().text);
         Assert.Equal(10 * 5 + 8 * 2, DerbyMainScript.TotalQuantity);
+        // The arrow keys go from cell to cell (DerbyNavigation).
+        EventSystem.current.SetSelectedGameObject(GameObject.Find("Pairs/Cells/00"));
+        foreach (KeyCode key in new[] { KeyCode.RightArrow, KeyCode.DownArrow })
+        {
+            Runner.PressKey(key);
+            Runner.Frame(1f / 30f);
+        }
+        Assert.Equal("10", EventSystem.current.currentSelectedGameObject.name);
 
         // Page down goes to second and third: its own cells, the total kept.
         Runner.PressKey(KeyCode.PageDown);
@@ -213,38 +222,56 @@ public class DerbyTests : HostSession
         Assert.True(DerbyMainScript.eventFlag);
     }
 
-    // Every first place (ten rows) and every box (120 cells through the row fills): exactly one of each wins.
+    // Every first place (ten rows) and every box (120 cells through the row fills): exactly one of each wins. The
+    // pairs of the Next schemes go as their kinds: first and second 2, second and third 3, first and third 4.
     [Theory]
-    [InlineData(false)]
-    [InlineData(true)]
-    public void SpinGame_SendsTheCartOrTheSchemeCells_TheServerRecordsDebitsAndCredits(bool boxes)
+    [InlineData("first")]
+    [InlineData("boxes")]
+    [InlineData("pairs")]
+    public void SpinGame_SendsTheCartOrTheSchemeCells_TheServerRecordsDebitsAndCredits(string bets)
     {
         Enter("DBS1");
-        if (boxes)
+        if (bets == "boxes")
         {
             Click("Box");
             Runner.Frame(1f / 30f);
             for (int row = 0; row < 12; row++)
                 Cell("Boxes/Vertical/Row" + row, "1");
         }
+        else if (bets == "pairs")
+        {
+            Click("Next");
+            Runner.Frame(1f / 30f);
+            for (int scheme = 0; scheme < 3; scheme++)
+            {
+                Cell("Pairs/Cells/00", "1");
+                Runner.PressKey(KeyCode.PageDown);
+                Runner.Frame(1f / 30f);
+            }
+        }
         else
             for (int horse = 0; horse < 10; horse++)
                 AddToCart(horse, -1, -1, 1);
-        int stake = boxes ? 120 : 10;
+        int stake = new Dictionary<string, int> { { "first", 10 }, { "boxes", 120 }, { "pairs", 3 } }[bets];
         Assert.Equal(stake, Globals.TotalBet);
         Click("Play");
         Until(() => Server.Tickets.Count == 1 && Globals.listHistory.Count == 1);
 
         Ticket ticket = Server.Tickets[0];
         Assert.Equal(stake, ticket.Records.Count);
-        Assert.All(ticket.Records, r => Assert.Equal(boxes ? '1' : '5', r.MatchPattern[0]));
-        if (boxes)
+        Assert.Equal(Globals.ConvertToDisplayMoney(10000 - stake + ticket.Win), Money("player1"));
+        Assert.Equal(ticket.TranNo.ToString(), Globals.listHistory[0].trans_id);
+        if (bets == "pairs")
+        {
+            Assert.Equal(new[] { "2 01", "3 01", "4 01" }, ticket.Records.Select(r => r.MatchPattern[0] + " " + string.Concat(new[] { "12", "23", "13" }[r.MatchPattern[0] - '2'].Select(p => r.MatchPattern[p - '0']))));
+            return;
+        }
+        Assert.All(ticket.Records, r => Assert.Equal(bets == "boxes" ? '1' : '5', r.MatchPattern[0]));
+        if (bets == "boxes")
             Assert.Equal(120, ticket.Records.Select(r => string.Concat(r.MatchPattern.Skip(1).OrderBy(c => c))).Distinct().Count());
         else
             Assert.Equal("0123456789", string.Concat(ticket.Records.Select(r => r.MatchPattern[1]).OrderBy(c => c)));
-        Assert.Equal(Server.Settings.schemes["D"].details[boxes ? 1 : 5].win_amt, ticket.Win);
-        Assert.Equal(Globals.ConvertToDisplayMoney(10000 - stake + ticket.Win), Money("player1"));
-        Assert.Equal(ticket.TranNo.ToString(), Globals.listHistory[0].trans_id);
+        Assert.Equal(Server.Settings.schemes["D"].details[bets == "boxes" ? 1 : 5].win_amt, ticket.Win);
     }
 
     [Fact]
@@ -329,5 +356,47 @@ public class DerbyTests : HostSession
         Click("DoubleUp");
         Assert.All(DerbyMainScript.cartList, c => Assert.Equal(2, c.myQuantity));
         Assert.Equal("18", Shown("TotalQuantity"));
+    }
+
+    // g: the history shows a row waiting for its draw, then its result and its detail; Exit goes back to the menu.
+    [Fact]
+    public void History_ShowsAWaitingRow_ThenTheResultAndTheDetail_ThenExitGoesBackToTheMenu()
+    {
+        Enter("DBS1");
+        for (int horse = 1; horse <= 9; horse++)
+            AddToCart(horse, -1, -1, 1);
+        Click("Play");
+        // The sale's reply comes a frame before the draw's broadcast: the row waits for its result.
+        Until(() => Globals.listHistory.Count == 1);
+        Assert.Equal("-1", Globals.listHistory[0].result);
+        Click("History");
+        Assert.Equal(Server.Tickets[0].TranNo.ToString(), Shown("HistoryElement(Clone)/TransactionID"));
+        Assert.Equal("", Shown("HistoryElement(Clone)/Result"));
+        Assert.Equal("9", Shown("TotalTotalBet"));
+
+        Until(() => SceneManager.GetActiveScene().name == DerbyRaceScene.Name);
+        Run(() => SceneManager.GetActiveScene().name == LoginScene.Derby, 120f);
+        Runner.Frame(1f / 30f);
+        string drawn = Globals.valDerbySpin.ToString("000");
+        Click("History");
+        Assert.Equal(string.Concat(drawn.Select(d => (char)(d + 1))), Shown("HistoryElement(Clone)/Result"));
+
+        Click("HistoryElement(Clone)/TotalBet");
+        Assert.Equal("TOTAL BET", Shown("HistoryDetail(Clone)/Panel/Header/Title"));
+        Image[] bets = GameObject.Find("HistoryDetail(Clone)/Panel/Scroll/Content").GetComponentsInChildren<Image>();
+        Assert.Equal(Enumerable.Range(1, 9).Select(h => h + "--"), bets.Select(b => b.GetComponentInChildren<Text>().text).OrderBy(t => t));
+        Assert.Equal(new[] { (drawn[0] - '0' + 1) + "--" }, bets.Where(b => b.color == Color.red).Select(b => b.GetComponentInChildren<Text>().text));
+        Click("HistoryDetail(Clone)/Close");
+        Click("HistoryElement(Clone)/TotalWin");
+        Assert.Equal(new[] { (drawn[0] - '0' + 1) + "--" }, GameObject.Find("HistoryDetail(Clone)/Panel/Scroll/Content").GetComponentsInChildren<Image>().Select(b => b.GetComponentInChildren<Text>().text));
+        Click("HistoryDetail(Clone)/Close");
+        Click("HistoryWindow/Close");
+
+        Click("Exit");
+        Until(() => Active("CanvasMenu"));
+        Assert.Equal(LoginScene.Name, SceneManager.GetActiveScene().name);
+        Assert.Equal(-1, Globals.CurrentGameNumber);
+        Assert.Empty(Globals.listHistory);
+        Assert.Empty(Globals.m_savedLsit);
     }
 }
