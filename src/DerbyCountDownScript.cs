@@ -21,8 +21,9 @@ public class DerbyCountDownScript : MonoBehaviour
     {
         while (true)
         {
-            yield return new WaitForEndOfFrame();
+            // Read before the wait, so the time left is fresh for the main script's first Update.
             countDownText.text = Globals.GetRemainingTime();
+            yield return new WaitForEndOfFrame();
             // 6-15 seconds left starts the warning beeps once; the flag blocks restarts each
             // frame.
             if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 15 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15)

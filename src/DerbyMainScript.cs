@@ -570,10 +570,10 @@ public class DerbyMainScript : MonoBehaviour
     {
         if (secondToggles[toggleIndex].isOn)
         {
-            // With fewer than two entries the second pick is appended. Otherwise it goes before
-            // the last entry, which is taken to be the third pick, keeping the order first,
-            // second, third.
-            if (mainBet.Count < 2)
+            // With fewer than two entries and no third pick the second pick is appended. Otherwise
+            // it goes before the last entry, the third pick, keeping the order first, second,
+            // third.
+            if (mainBet.Count < 2 && !thirdToggleGroup.ActiveToggles().Any())
             {
                 mainBet.Add(toggleIndex == 9 ? 0 : toggleIndex + 1);
             }

@@ -126,7 +126,7 @@ public class DerbyTests : HostSession
             (2, -1, -1, "First Position"), (-1, 2, -1, "Second Position"), (-1, -1, 2, "Third Position"),
             (2, 4, -1, "Front Pair"), (2, -1, 4, "Split Pair"), (-1, 2, 4, "Back Pair"), (2, 4, 0, "Sequence") })
         {
-            foreach ((string place, int horse) in new[] { ("Second", second), ("Third", third), ("First", first) })
+            foreach ((string place, int horse) in new[] { ("Third", third), ("Second", second), ("First", first) })
                 if (horse >= 0)
                     Click(place + (horse == 0 ? "Z" : horse.ToString()));
             Type("FirstUI/Quantity", "1");
@@ -277,8 +277,11 @@ public class DerbyTests : HostSession
     [Fact]
     public void TimerGame_SubmitsByItself_FiveSecondsBeforeTheDraw_AndLocksThePick()
     {
+        // A countdown that ran out (the round before a race) leaves no time; the next round starts open all the same.
+        Globals.timeRemaining = TimeSpan.Zero;
         SecondsBeforeDraw(15);
         Enter("DBT1");
+        Assert.True(GameObject.Find("First4").GetComponent<Toggle>().interactable && GameObject.Find("History").GetComponent<Button>().interactable);
         Assert.True(Active("Countdown"));
         Assert.False(Active("Canvas/Play"));
         AddToCart(4, -1, -1, 3);
@@ -304,6 +307,44 @@ public class DerbyTests : HostSession
         Assert.True(condition());
     }
 
+    // Runs the race until the replay shows; each horse's time at the finish line, from the frames either side of it.
+    static Dictionary<string, double> RaceToTheReplay()
+    {
+        Dictionary<string, double> finished = new Dictionary<string, double>();
+        Dictionary<string, float> last = new Dictionary<string, float>();
+        Run(() =>
+        {
+            foreach (PathFollowing horse in GameObject.Find("Track").GetComponentsInChildren<PathFollowing>())
+            {
+                float z = horse.transform.position.z;
+                if (z >= 5341f && !finished.ContainsKey(horse.name))
+                    finished[horse.name] = Time.time - Time.deltaTime * (z - 5341f) / (z - last[horse.name]);
+                last[horse.name] = z;
+            }
+            return Active("ReplayUI");
+        }, 90f);
+        return finished;
+    }
+
+    // Whichever horses are drawn (some of them the fastest the seeded times give), they finish first, second and
+    // third, and the finish (EndTrigger) hands them to ResultManager.
+    [Fact]
+    public void Race_TheDrawnHorsesFinishFirstSecondAndThird()
+    {
+        Enter("DBS1");
+        foreach (int drawn in new[] { 12, 345, 876 })
+        {
+            Globals.valDerbyAnimtationRun = drawn;
+            SceneManager.LoadScene(DerbyRaceScene.Name);
+            Runner.Frame(1f / 30f);
+            Dictionary<string, double> finished = RaceToTheReplay();
+            string[] placed = drawn.ToString("000").Select(d => "Horse Jockey " + (d - '0' + 1)).ToArray();
+            Assert.Equal(placed, finished.OrderBy(f => f.Value).Select(f => f.Key).Take(3));
+            Assert.Equal(placed, GameObject.Find("ResultCanvas").GetComponent<ResultManager>().winningPositions);
+            Run(() => SceneManager.GetActiveScene().name == LoginScene.Derby, 60f);
+        }
+    }
+
     // e and f: the race, the replay, Derby again; then the last bet comes back and doubles.
     [Fact]
     public void SpinResult_TheRaceRunsToTheFinishInTheDrawnOrder_TheReplayPlays_ThenTheLastBetComesBackAndDoubles()
@@ -319,20 +360,7 @@ public class DerbyTests : HostSession
         ResultManager results = GameObject.Find("ResultCanvas").GetComponent<ResultManager>();
         Assert.Equal(drawn.Select(d => results.jerseyImages[d - '0'].sprite), new[] { results.topJersy1.sprite, results.topJersy2.sprite, results.topJersy3.sprite });
 
-        // Each horse's time at the finish line, from the frames either side of it.
-        Dictionary<string, double> finished = new Dictionary<string, double>();
-        Dictionary<string, float> last = new Dictionary<string, float>();
-        Run(() =>
-        {
-            foreach (PathFollowing horse in GameObject.Find("Track").GetComponentsInChildren<PathFollowing>())
-            {
-                float z = horse.transform.position.z;
-                if (z >= 5341f && !finished.ContainsKey(horse.name))
-                    finished[horse.name] = Time.time - Time.deltaTime * (z - 5341f) / (z - last[horse.name]);
-                last[horse.name] = z;
-            }
-            return Active("ReplayUI");
-        }, 90f);
+        Dictionary<string, double> finished = RaceToTheReplay();
         Assert.Equal(10, finished.Count);
         Assert.Equal(placed, finished.OrderBy(f => f.Value).Select(f => f.Key).Take(3));
         Assert.Equal(placed, results.winningPositions);
