@@ -85,6 +85,8 @@ namespace Host
             Runner.RegisterScene(LoginScene.SingleTargetJP, SingleTargetScene.BuildJackpot);
             Runner.RegisterScene(LoginScene.SingleTarget, SingleTargetScene.Build);
             Runner.RegisterScene(LoginScene.FunTarget, FunTargetScene.Build);
+            Runner.RegisterScene(LoginScene.Derby, DerbyScene.Build);
+            Runner.RegisterScene(DerbyRaceScene.Name, DerbyRaceScene.Build);
         }
 
         /// <summary>

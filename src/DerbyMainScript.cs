@@ -200,9 +200,6 @@ public class DerbyMainScript : MonoBehaviour
         NextButton.SetActive(!Globals.isMobile);
         BoxButton.SetActive(!Globals.isMobile);
 
-        //Get the latest result and asssign in global var
-        Globals.valDerbyAnimtationRun = Convert.ToInt32(Encoding.ASCII.GetString(Globals.DrawResultList[Globals.DrawResultList.Count - 1].slno));
-
         //Add the latest draw result to the top of the previous results
         AddResult();
 
@@ -573,10 +570,10 @@ public class DerbyMainScript : MonoBehaviour
     {
         if (secondToggles[toggleIndex].isOn)
         {
-            // With fewer than two entries the second pick is appended. Otherwise it goes before
-            // the last entry, which is taken to be the third pick, keeping the order first,
-            // second, third.
-            if (mainBet.Count < 2)
+            // With fewer than two entries and no third pick the second pick is appended. Otherwise
+            // it goes before the last entry, the third pick, keeping the order first, second,
+            // third.
+            if (mainBet.Count < 2 && !thirdToggleGroup.ActiveToggles().Any())
             {
                 mainBet.Add(toggleIndex == 9 ? 0 : toggleIndex + 1);
             }
@@ -1061,9 +1058,9 @@ public class DerbyMainScript : MonoBehaviour
 
             if (Globals.listHistory[i].trantype == 128)
             {
-                // A result containing "-2" gets an empty cell. Otherwise characters 1 to 3 are
-                // converted, and character 0 is skipped.
-                if (!Globals.listHistory[i].result.Contains("-2"))
+                // A result still waiting ("-1", "-2") gets an empty cell. Otherwise characters 1 to
+                // 3 are converted, and character 0 is skipped.
+                if (!Globals.listHistory[i].result.StartsWith("-"))
                 {
                     char[] chars = Globals.listHistory[i].result.ToCharArray();
 

@@ -510,6 +510,8 @@ namespace StandIn
                         detail.slno = Wire.Pad(BaccaratCode(int.Parse(record.MatchPattern)), 4, ' ');
                     else if (type == 'N')
                         detail.slno = Wire.Pad(CardCode(int.Parse(record.MatchPattern)), 4, ' ');
+                    else if (type == 'D' && char.IsDigit(record.MatchPattern[0]))
+                        detail.slno[0]++;   // the history reads a Derby bet's kind as 1-8, sent as 0-7
                     if ((type == 'R' || type == 'K') && error == 0)
                         detail.ndetl = (short)record.Numbers.Length;
                     reply.AddRange(Wire.ToBytes(detail));
@@ -633,6 +635,11 @@ namespace StandIn
                 if (game.lt_type[0] == 'M')
                 {
                     record.Win = record.Qty * MatkaWin(record.MatchPattern, result.Numbers[0].ToString("000"), SchemeOf(game));
+                    continue;
+                }
+                if (game.lt_type[0] == 'D')
+                {
+                    record.Win = record.Qty * DerbyWin(record.MatchPattern, result.Numbers[0], SchemeOf(game));
                     continue;
                 }
                 if (record.Numbers != null)
@@ -834,6 +841,24 @@ namespace StandIn
             if (bet[0] == '3')
                 return patti.Sum(c => c - '0') % 10 == bet[1] - '0' ? scheme.details[0].win_amt : 0;
             return bet.Substring(1, 3) == patti ? scheme.details[3 - (bet[0] - '0')].win_amt : 0;
+        }
+
+        // Derby: a bet is its kind, then a horse digit (0-8 horses 1-9, 9 horse Z) for each of the three places, random
+        // where the kind leaves a place open. The kinds: 0 the three in order, 1 the three in any order, 2 first and
+        // second, 3 second and third, 4 first and third, 5 first, 6 second, 7 third; a kind pays its scheme detail (in
+        // that order) per unit when the places it names are drawn.
+        static readonly string[] derbyPlaces = { "012", "", "01", "12", "02", "0", "1", "2" };
+
+        static double DerbyWin(string bet, int drawn, Scheme scheme)
+        {
+            string places = drawn.ToString("000");
+            int kind = bet.Length == 4 ? bet[0] - '0' : -1;
+            if (kind < 0 || kind >= derbyPlaces.Length || kind >= scheme.details.Count)
+                return 0;
+            bool won = kind == 1
+                ? bet.Substring(1).OrderBy(c => c).SequenceEqual(places.OrderBy(c => c))
+                : derbyPlaces[kind].All(p => bet[1 + p - '0'] == places[p - '0']);
+            return won ? scheme.details[kind].win_amt : 0;
         }
 
         static readonly string suits = "CDHS", ranks = "123456789TJQK";
