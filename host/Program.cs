@@ -74,6 +74,7 @@ namespace Host
             Runner.RegisterScene(LoginScene.DoubleJP, DoubleJPScene.Build);
             Runner.RegisterScene(UpdaterScene.Name, UpdaterScene.Build);
             Runner.RegisterScene(LoginScene.Keno, KenoScene.Build);
+            Runner.RegisterScene(LoginScene.ElsalixRoulette, ElsalixRouletteScene.Build);
         }
 
         /// <summary>

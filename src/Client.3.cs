@@ -56,8 +56,10 @@ public partial class Client : MonoBehaviour
                     ABMainScript.mainScriptObj.Clear();
                     break;
                 case 'R'://----------roulette----------                
-                    RouletteMainScript.m_roulMainScript.Reset();
-                    KERMainScript.kERMainScript.ClearBet();
+                    if (RouletteMainScript.m_roulMainScript != null)
+                        RouletteMainScript.m_roulMainScript.Reset();
+                    if (KERMainScript.kERMainScript != null)
+                        KERMainScript.kERMainScript.ClearBet();
                     break;
                 case 'C'://----------Triple Chance----------
                     TripleMainScript.mainScript.ClearBets();
@@ -714,8 +716,10 @@ public partial class Client : MonoBehaviour
                     ABMainScript.mainScriptObj.Clear();
                     break;
                 case 'R':
-                    RouletteMainScript.m_roulMainScript.Reset();
-                    KERMainScript.kERMainScript.ClearBet();
+                    if (RouletteMainScript.m_roulMainScript != null)
+                        RouletteMainScript.m_roulMainScript.Reset();
+                    if (KERMainScript.kERMainScript != null)
+                        KERMainScript.kERMainScript.ClearBet();
                     break;
                 case 'C':
                     TripleMainScript.mainScript.ClearBets();
@@ -743,7 +747,8 @@ public partial class Client : MonoBehaviour
             }
 
             Globals.boolInteractable = false;
-            AutoSpinControler.thisObj.flag = false;
+            if (AutoSpinControler.thisObj != null)
+                AutoSpinControler.thisObj.flag = false;
         }
 
         // This runs after both branches, so it runs whether or not the sale succeeded.

@@ -102,12 +102,12 @@ public class KERBetClick : MonoBehaviour, IPointerClickHandler, IPointerEnterHan
         {
             if (CheckBalence() == true)
             {
+                // Chipvalue may return LowerLimit instead of the chip, so the first bet jumps
+                // straight to the minimum. For example, with a minimum of 10 and a chip of 2,
+                // the first click adds 10.
+                temp = Chipvalue();
                 if (CheckUpperLimit() == true)
                 {
-                    // Chipvalue may return LowerLimit instead of the chip, so the first bet jumps
-                    // straight to the minimum. For example, with a minimum of 10 and a chip of 2,
-                    // the first click adds 10.
-                    temp = Chipvalue();
                     if (KERMainScript.DeleteFlagIsOn)
                     {
                         DeletChip();
@@ -297,7 +297,7 @@ public class KERBetClick : MonoBehaviour, IPointerClickHandler, IPointerEnterHan
     public bool CheckUpperLimit()
     {
         // The bound is inclusive, so reaching exactly UpperLimit is allowed.
-        if (Amount + KERMainScript.chipSelected <= UpperLimit)
+        if (Amount + temp <= UpperLimit)
         {
             return true;
         }

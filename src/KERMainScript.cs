@@ -128,12 +128,17 @@ public class KERMainScript : MonoBehaviour
             }
         }
 
-        // A spin sale that failed clears the table in Client; betting opens again here.
-        if (Globals.ecount != 0 && drtype.Contains("O"))
+        // A sale that failed clears the table in Client, which leaves its message to this scene;
+        // a spin game's betting opens again here.
+        if (Globals.ecount != 0)
         {
             Globals.ecount = 0;
-            Globals.boolInteractable = true;
-            ClearBet();
+            MessageBox.Show(Globals.Server_Error);
+            if (drtype.Contains("O"))
+            {
+                Globals.boolInteractable = true;
+                ClearBet();
+            }
         }
 
         if (drtype.Contains("F") && !Globals.boolAnimRunnig)
@@ -196,6 +201,8 @@ public class KERMainScript : MonoBehaviour
             LastTotalBet = Globals.TotalBet;
             DeleteToggle.isOn = false;
             Globals.boolInteractable = false;
+            // Client adds the refused bets' lines to this message in this scene.
+            Globals.Server_Error = string.Empty;
             try
             {
                 Client.clientObj.Submit_Data(gameObject);

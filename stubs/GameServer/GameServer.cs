@@ -598,7 +598,12 @@ namespace StandIn
                     continue;
                 }
                 if (record.Numbers != null)
-                    number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
+                {
+                    // Roulette: a bet on n numbers pays the scheme's detail for n, in KRDB.Get_Payout_Scheme's order.
+                    int k = Array.IndexOf(SchemeOf(game).details.Count == 8 ? new[] { 18, 12, 6, 5, 4, 3, 2, 1 } : new[] { 18, 12, 6, 4, 3, 2, 1 }, record.Numbers.Length);
+                    number = k >= 0 && record.Numbers.Contains(result.Numbers[0]) ? result.Numbers[0] : -1;
+                    pay = k >= 0 ? SchemeOf(game).details[k].win_amt : 0;
+                }
                 else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
                     number = -1;
                 record.Win = number >= 0 && result.Numbers.Contains(number) ? record.Qty * pay : 0;
@@ -696,7 +701,7 @@ namespace StandIn
             {
                 case 'R':
                     n = random.Next(game.totalno);
-                    slnos.Add(n.ToString("0000"));
+                    slnos.Add(n.ToString("00") + "  ");   // two digits, as KERResults matches them
                     result.Numbers = new int[] { n };
                     break;
                 case 'K':
