@@ -220,7 +220,8 @@ public class ElsalixRouletteTests : HostSession
         Assert.Equal(result.Numbers[0].ToString(), Shown("ResultList/Slot1"));
         Assert.Equal("360.00", Shown("Win"));
         Assert.Equal(360, Server.Tickets[0].Win);
-        Until(() => RoundOver() && Shown("Balance") == "9990.00", 0.1f);
+        Until(() => RoundOver() && Shown("Balance") == Money("player1"), 0.1f);
+        Assert.Equal("9990.00", Money("player1"));
         Assert.Equal("", Shown("HandID"));
 
         Click("Repeat");
