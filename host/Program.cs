@@ -87,6 +87,7 @@ namespace Host
             Runner.RegisterScene(LoginScene.FunTarget, FunTargetScene.Build);
             Runner.RegisterScene(LoginScene.Derby, DerbyScene.Build);
             Runner.RegisterScene(DerbyRaceScene.Name, DerbyRaceScene.Build);
+            Runner.RegisterScene(LoginScene.ElsalixRoulette, ElsalixRouletteScene.Build);
         }
 
         /// <summary>

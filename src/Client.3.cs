@@ -57,8 +57,10 @@ public partial class Client : MonoBehaviour
                         ABMainScript.mainScriptObj.Clear();
                     break;
                 case 'R'://----------roulette----------                
-                    RouletteMainScript.m_roulMainScript.Reset();
-                    KERMainScript.kERMainScript.ClearBet();
+                    if (RouletteMainScript.m_roulMainScript != null)
+                        RouletteMainScript.m_roulMainScript.Reset();
+                    if (KERMainScript.kERMainScript != null)
+                        KERMainScript.kERMainScript.ClearBet();
                     break;
                 case 'C'://----------Triple Chance----------
                     TripleMainScript.mainScript.ClearBets();
@@ -716,8 +718,10 @@ public partial class Client : MonoBehaviour
                         ABMainScript.mainScriptObj.Clear();
                     break;
                 case 'R':
-                    RouletteMainScript.m_roulMainScript.Reset();
-                    KERMainScript.kERMainScript.ClearBet();
+                    if (RouletteMainScript.m_roulMainScript != null)
+                        RouletteMainScript.m_roulMainScript.Reset();
+                    if (KERMainScript.kERMainScript != null)
+                        KERMainScript.kERMainScript.ClearBet();
                     break;
                 case 'C':
                     TripleMainScript.mainScript.ClearBets();

@@ -875,7 +875,7 @@ namespace StandIn
             {
                 case 'R':
                     n = random.Next(game.totalno);
-                    slnos.Add(n.ToString("0000"));
+                    slnos.Add(n.ToString("00") + "  ");   // two digits, as KERResults matches them
                     result.Numbers = new int[] { n };
                     break;
                 case 'K':
