@@ -7,7 +7,8 @@ namespace Host.Scenes
     /// <summary>
     /// "Derby" (MenuScript.strLevelDerby): the betting canvas with the main pick (first, second and
     /// third toggles, quantity, lucky pick, cart), the Next and Box schemes of the play mode, the
-    /// scheme and advance windows, the last results, the auto play window and the history window.
+    /// scheme and advance windows, the last results and the history window (no auto play: AutoSpinControler has no
+    /// Derby case and no Derby script reads it).
     /// </summary>
     public static class DerbyScene
     {
@@ -26,7 +27,7 @@ namespace Host.Scenes
         {
             Ui.Make("EventSystem", null).AddComponent<EventSystem>();
 
-            // The main script starts first (the table, play mode, history and auto play read it),
+            // The main script starts first (the table, play mode and history read it),
             // the table before the first row is added.
             GameObject canvas = Ui.Make("Canvas", null);
             canvas.AddComponent<Canvas>();
@@ -93,15 +94,6 @@ namespace Host.Scenes
             Ui.Button("Advance", top, "Advance", main.AdvanceGameButtonClick);
             Ui.Button("Exit", top, "Exit", main.ExitToLobby);
             BuildHistory(main, top);
-
-            AutoSpinControler auto = Ui.Make("AutoPlay", t).AddComponent<AutoSpinControler>();
-            auto.auto = Ui.Button("Auto", top, "Auto", auto.OnClickAuto);
-            auto.window = Ui.Make("AutoWindow", auto.transform);
-            auto.count = Ui.Field("AutoCount", auto.window.transform, InputField.ContentType.Standard, 3);
-            auto.start = Ui.Button("AutoStart", auto.window.transform, "Start");
-            auto.stop = Ui.Button("AutoStop", auto.window.transform, "Stop");
-            auto.countDown = Ui.Label("AutoCountDown", auto.transform, "").gameObject;
-            auto.window.SetActive(false);
         }
 
         // The main pick: a column of ten toggles (a group) for each place, the quantity, add to
