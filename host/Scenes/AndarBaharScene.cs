@@ -180,14 +180,9 @@ namespace Host.Scenes
             winAnim.Wintxtcount = Ui.Label("WinCount", win.transform, "");
             winAnim.winanimator.AddEvent("start", WinPauseSeconds, winAnim.Pause);
 
-            AutoSpinControler auto = Ui.Make("AutoPlay", t).AddComponent<AutoSpinControler>();
-            main.autoButton = auto.auto = Ui.Button("Auto", auto.transform, "Auto", auto.OnClickAuto);
-            auto.window = Ui.Make("AutoWindow", auto.transform);
-            auto.count = main.autoInputField = Ui.Field("AutoCount", auto.window.transform, InputField.ContentType.Standard, 3);
-            auto.start = Ui.Button("AutoStart", auto.window.transform, "Start");
-            auto.stop = Ui.Button("AutoStop", auto.window.transform, "Stop");
-            auto.countDown = Ui.Label("AutoCountDown", auto.transform, "").gameObject;
-            auto.window.SetActive(false);
+            AutoSpinControler auto = Ui.AutoPlay(t);
+            main.autoButton = auto.auto;
+            main.autoInputField = auto.count;
 
             cards.doubleBet = main.m_doubleUp;
             BuildHistory(canvasHistory, main);

@@ -33,14 +33,7 @@ namespace Host.Scenes
             GameObject cartWindow = CartWindow(t);
             GameObject schemeWindow = SchemeWindow(t);
 
-            AutoSpinControler auto = Ui.Make("AutoPlay", t).AddComponent<AutoSpinControler>();
-            auto.auto = Ui.Button("Auto", auto.transform, "Auto", auto.OnClickAuto);
-            auto.window = Ui.Make("AutoWindow", auto.transform);
-            auto.count = Ui.Field("AutoCount", auto.window.transform, InputField.ContentType.Standard, 3);
-            auto.start = Ui.Button("AutoStart", auto.window.transform, "Start");
-            auto.stop = Ui.Button("AutoStop", auto.window.transform, "Stop");
-            auto.countDown = Ui.Label("AutoCountDown", auto.transform, "").gameObject;
-            auto.window.SetActive(false);
+            AutoSpinControler auto = Ui.AutoPlay(t);
 
             main.AddComponent<AudioSource>();
             KenoMainScript keno = main.AddComponent<KenoMainScript>();

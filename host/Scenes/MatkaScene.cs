@@ -161,14 +161,7 @@ namespace Host.Scenes
 
             BuildResult(t, main);
 
-            AutoSpinControler auto = Ui.Make("AutoPlay", t).AddComponent<AutoSpinControler>();
-            auto.auto = Ui.Button("Auto", auto.transform, "Auto", auto.OnClickAuto);
-            auto.window = Ui.Make("AutoWindow", auto.transform);
-            auto.count = Ui.Field("AutoCount", auto.window.transform, InputField.ContentType.Standard, 3);
-            auto.start = Ui.Button("AutoStart", auto.window.transform, "Start");
-            auto.stop = Ui.Button("AutoStop", auto.window.transform, "Stop");
-            auto.countDown = Ui.Label("AutoCountDown", auto.transform, "").gameObject;
-            auto.window.SetActive(false);
+            Ui.AutoPlay(t);
             return main;
         }
 

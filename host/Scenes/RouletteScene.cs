@@ -335,15 +335,10 @@ namespace Host.Scenes
 
         static AutoSpinControler BuildAuto(Transform t, RouletteMainScript main)
         {
-            AutoSpinControler auto = Ui.Make("AutoPlay", t).AddComponent<AutoSpinControler>();
-            main.m_autoButton = auto.auto = Ui.Button("Auto", auto.transform, "Auto", auto.OnClickAuto);
-            auto.window = Ui.Make("AutoWindow", auto.transform);
-            auto.count = main.autoInputField = Ui.Field("AutoCount", auto.window.transform, InputField.ContentType.Standard, 3);
-            auto.start = Ui.Button("AutoStart", auto.window.transform, "Start");
-            auto.stop = Ui.Button("AutoStop", auto.window.transform, "Stop");
+            AutoSpinControler auto = Ui.AutoPlay(t);
+            main.m_autoButton = auto.auto;
+            main.autoInputField = auto.count;
             Ui.Button("AutoClose", auto.window.transform, "Close", auto.OnClickClose);
-            auto.countDown = Ui.Label("AutoCountDown", auto.transform, "").gameObject;
-            auto.window.SetActive(false);
             return auto;
         }
 

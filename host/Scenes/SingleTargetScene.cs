@@ -348,14 +348,7 @@ namespace Host.Scenes
         static void AutoAndHistory(Table table)
         {
             Transform t = table.Canvas.transform;
-            table.Auto = Ui.Make("AutoPlay", t).AddComponent<AutoSpinControler>();
-            table.Auto.auto = Ui.Button("Auto", table.Auto.transform, "Auto", table.Auto.OnClickAuto);
-            table.Auto.window = Ui.Make("AutoWindow", table.Auto.transform);
-            table.Auto.count = Ui.Field("AutoCount", table.Auto.window.transform, InputField.ContentType.Standard, 3);
-            table.Auto.start = Ui.Button("AutoStart", table.Auto.window.transform, "Start");
-            table.Auto.stop = Ui.Button("AutoStop", table.Auto.window.transform, "Stop");
-            table.Auto.countDown = Ui.Label("AutoCountDown", table.Auto.transform, "").gameObject;
-            table.Auto.window.SetActive(false);
+            table.Auto = Ui.AutoPlay(t);
 
             // The history canvas: the window's list holds the row template under Back/Panel.
             table.HistoryScript = table.CanvasHistory.AddComponent<HistoryTalmetec>();

@@ -174,14 +174,9 @@ namespace Host.Scenes
             }
             Ui.Label("Sum", main.objResultElement.transform, "");
 
-            AutoSpinControler auto = Ui.Make("AutoPlay", t).AddComponent<AutoSpinControler>();
-            main.autoButton = auto.auto = Ui.Button("Auto", auto.transform, "Auto", auto.OnClickAuto);
-            auto.window = Ui.Make("AutoWindow", auto.transform);
-            auto.count = main.autoInputfield = Ui.Field("AutoCount", auto.window.transform, InputField.ContentType.Standard, 3);
-            auto.start = Ui.Button("AutoStart", auto.window.transform, "Start");
-            auto.stop = Ui.Button("AutoStop", auto.window.transform, "Stop");
-            auto.countDown = Ui.Label("AutoCountDown", auto.transform, "").gameObject;
-            auto.window.SetActive(false);
+            AutoSpinControler auto = Ui.AutoPlay(t);
+            main.autoButton = auto.auto;
+            main.autoInputfield = auto.count;
 
             BuildHistory(canvasHistory, main);
         }

@@ -308,17 +308,10 @@ namespace Host.Scenes
 
         static void BuildAuto(bool jp, Transform t, Component main)
         {
-            AutoSpinControler auto = Ui.Make("AutoPlay", t).AddComponent<AutoSpinControler>();
-            auto.auto = Ui.Button("Auto", auto.transform, "Auto", auto.OnClickAuto);
+            AutoSpinControler auto = Ui.AutoPlay(t);
             Set(main, "autoButton", auto.auto);
             Set(main, "m_autoButton", auto.auto);
-            auto.window = Ui.Make("AutoWindow", auto.transform);
-            auto.count = Ui.Field("AutoCount", auto.window.transform, InputField.ContentType.Standard, 3);
             Set(((Component)main.GetType().GetField("wheelRotationScript").GetValue(main)), "autoInputField", auto.count);
-            auto.start = Ui.Button("AutoStart", auto.window.transform, "Start");
-            auto.stop = Ui.Button("AutoStop", auto.window.transform, "Stop");
-            auto.countDown = Ui.Label("AutoCountDown", auto.transform, "").gameObject;
-            auto.window.SetActive(false);
         }
 
         // InfoWindowNew: the history, payout and rules tabs; History lives on "Canvas History",

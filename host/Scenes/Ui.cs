@@ -93,6 +93,23 @@ namespace Host.Scenes
         }
 
         /// <summary>
+        /// The auto play window (AutoSpinControler): the Auto button, the window with the count field and the Start and
+        /// Stop buttons, and the count-down label.
+        /// </summary>
+        public static AutoSpinControler AutoPlay(Transform parent)
+        {
+            AutoSpinControler auto = Make("AutoPlay", parent).AddComponent<AutoSpinControler>();
+            auto.auto = Button("Auto", auto.transform, "Auto", auto.OnClickAuto);
+            auto.window = Make("AutoWindow", auto.transform);
+            auto.count = Field("AutoCount", auto.window.transform, InputField.ContentType.Standard, 3);
+            auto.start = Button("AutoStart", auto.window.transform, "Start");
+            auto.stop = Button("AutoStop", auto.window.transform, "Stop");
+            auto.countDown = Label("AutoCountDown", auto.transform, "").gameObject;
+            auto.window.SetActive(false);
+            return auto;
+        }
+
+        /// <summary>
         /// The root of a prefab: an active object under one inactive holder that outlives scene
         /// loads, as an asset does. Instantiate copies it as an active object.
         /// </summary>

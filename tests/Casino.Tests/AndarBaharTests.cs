@@ -45,13 +45,6 @@ public class AndarBaharTests : HostSession
         }
     }
 
-    void SecondsBeforeDraw(int seconds)
-    {
-        int interval = Server.Settings.drawIntervalSeconds;
-        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
-        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
-    }
-
     static ABMouseEventScript Spot(string name)
     {
         return GameObject.Find("BetButtons/" + name).GetComponent<ABMouseEventScript>();

@@ -41,13 +41,10 @@ public class BaccaratTests : HostSession
         }
     }
 
-    // Moves the client's clock forward to at most `seconds` before a draw of the server's schedule, the draw
-    // the client waits on.
-    void SecondsBeforeDraw(int seconds)
+    // The draw the client waits on follows the clock moved.
+    new void SecondsBeforeDraw(int seconds)
     {
-        int interval = Server.Settings.drawIntervalSeconds;
-        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
-        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
+        base.SecondsBeforeDraw(seconds);
         Globals.GetLastDraw();
     }
 

@@ -38,14 +38,6 @@ public class DerbyTests : HostSession
         Runner.Frame(1f / 30f);
     }
 
-    // Moves the client's clock forward to at most `seconds` before a draw of the server's schedule.
-    void SecondsBeforeDraw(int seconds)
-    {
-        int interval = Server.Settings.drawIntervalSeconds;
-        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
-        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
-    }
-
     // Picks the horses (1-9, 0 for Z; none for a place left open) and adds them to the cart.
     static void AddToCart(int first, int second, int third, int quantity)
     {

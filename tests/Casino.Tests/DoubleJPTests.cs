@@ -258,12 +258,4 @@ public class DoubleJPTests : HostSession
         h.result = result;
         Globals.listHistory[row] = h;
     }
-
-    // Moves the client's clock forward to at most `seconds` before a draw of the server's schedule.
-    void SecondsBeforeDraw(int seconds)
-    {
-        int interval = Server.Settings.drawIntervalSeconds;
-        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
-        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
-    }
 }

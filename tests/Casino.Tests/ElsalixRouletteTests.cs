@@ -37,13 +37,6 @@ public class ElsalixRouletteTests : HostSession
         Runner.Frame(1f / 30f);
     }
 
-    void SecondsBeforeDraw(int seconds)
-    {
-        int interval = Server.Settings.drawIntervalSeconds;
-        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
-        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
-    }
-
     static KERBetClick Spot(string name)
     {
         return GameObject.Find(name).GetComponent<KERBetClick>();

@@ -79,6 +79,14 @@ public abstract class HostSession : IDisposable
         Assert.True(condition());
     }
 
+    // Moves the client's clock forward to at most `seconds` before a draw of the server's schedule.
+    protected void SecondsBeforeDraw(int seconds)
+    {
+        int interval = Server.Settings.drawIntervalSeconds;
+        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
+        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
+    }
+
     protected static void Click(string name)
     {
         Runner.Click(Program.Find(name), PointerEventData.InputButton.Left);

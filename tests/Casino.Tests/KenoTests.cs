@@ -39,13 +39,6 @@ public class KenoTests : HostSession, IDisposable
         Until(() => SceneManager.GetActiveScene().name == LoginScene.Keno && Active("Main/BetButtons") && !Active("SchemeWindow"));
     }
 
-    void SecondsBeforeDraw(int seconds)
-    {
-        int interval = Server.Settings.drawIntervalSeconds;
-        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
-        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
-    }
-
     static void Pick(params int[] numbers)
     {
         foreach (int n in numbers)

@@ -48,13 +48,6 @@ public class MatkaTests : HostSession, IDisposable
         }
     }
 
-    void SecondsBeforeDraw(int seconds)
-    {
-        int interval = Server.Settings.drawIntervalSeconds;
-        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
-        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
-    }
-
     static MatkaBetButtonScript Cell(string number)
     {
         return GameObject.Find(number).GetComponent<MatkaBetButtonScript>();

@@ -48,13 +48,6 @@ public class RouletteTests : HostSession
         }
     }
 
-    void SecondsBeforeDraw(int seconds)
-    {
-        int interval = Server.Settings.drawIntervalSeconds;
-        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
-        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
-    }
-
     static ButtonMouseEvent Spot(string name)
     {
         return GameObject.Find("BetButtons/" + name).GetComponent<ButtonMouseEvent>();

@@ -276,13 +276,6 @@ public abstract class SingleTargetSession : HostSession, IDisposable
         }
     }
 
-    protected void SecondsBeforeDraw(int seconds)
-    {
-        int interval = Server.Settings.drawIntervalSeconds;
-        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
-        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
-    }
-
     protected static int[] Bets(string game) => (Jackpot(game) ? SingleJPMainScript.singleBet : STMainScript.singleBet).ToArray();
 
     protected static string Message() => Shown("MsgBox(Clone)/Panel/Message");

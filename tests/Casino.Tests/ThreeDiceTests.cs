@@ -39,14 +39,6 @@ public class ThreeDiceTests : HostSession
         }
     }
 
-    // Moves the client's clock forward to at most `seconds` before a draw of the server's schedule.
-    void SecondsBeforeDraw(int seconds)
-    {
-        int interval = Server.Settings.drawIntervalSeconds;
-        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
-        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
-    }
-
     static ThreeDiceButtonMouseEvent Spot(string name)
     {
         return GameObject.Find("BetButtons/" + name).GetComponent<ThreeDiceButtonMouseEvent>();

@@ -59,13 +59,6 @@ public class TripleTests : HostSession
         }
     }
 
-    void SecondsBeforeDraw(int seconds)
-    {
-        int interval = Server.Settings.drawIntervalSeconds;
-        double now = Globals.GetServerTime().TimeOfDay.TotalSeconds;
-        Globals.ServerTimeDiff += (int)Math.Ceiling(((interval - seconds - now % interval) % interval + interval) % interval);
-    }
-
     static void RightClick(string name)
     {
         Runner.Click(Program.Find(name), PointerEventData.InputButton.Right);
