@@ -202,7 +202,7 @@ namespace Host.Scenes
             // The row template: the columns (child 8 the result: the player's and the banker's
             // cards and points); its TotalBet and TotalWin open the transaction's detail.
             GameObject row = Ui.Prefab("HistoryElement");
-            GameObject detail = HistoryDetailPrefab();
+            GameObject detail = Ui.HistoryDetailPrefab();
             GameObject element = Ui.Prefab("HistoryDetailElement");
             element.AddComponent<Image>();
             Ui.Label("Bet", element.transform, "");
@@ -232,20 +232,6 @@ namespace Host.Scenes
                 Ui.Label(side.ToUpper() + "Text", hand, "");
             }
             main.objElement = main.m_objElementRc = row;
-        }
-
-        // Panel: Header (title, transaction id), Columns, Scroll/Content for the bet rows; Close.
-        static GameObject HistoryDetailPrefab()
-        {
-            GameObject detail = Ui.Prefab("HistoryDetail");
-            Transform panel = Ui.Make("Panel", detail.transform).transform;
-            Transform header = Ui.Make("Header", panel).transform;
-            Ui.Label("Title", header, "");
-            Ui.Label("TransactionId", header, "");
-            Ui.Make("Columns", panel);
-            Ui.Make("Content", Ui.Make("Scroll", panel).transform);
-            Ui.Button("Close", detail.transform, "Close", detail.AddComponent<CloseScript>().CloseButtonClick);
-            return detail;
         }
 
         static void Spot(GameObject betButtons, string name, string tag, float x, float y)

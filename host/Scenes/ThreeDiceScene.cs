@@ -202,7 +202,7 @@ namespace Host.Scenes
 
             // The row template; its TotalBet and TotalWin open the transaction's detail.
             GameObject row = Ui.Make("HistoryElement", list);
-            GameObject detail = HistoryDetailPrefab();
+            GameObject detail = Ui.HistoryDetailPrefab();
             GameObject element = Ui.Prefab("HistoryDetailElement");
             element.AddComponent<Image>();
             Ui.Label("Bet", element.transform, "");
@@ -233,20 +233,6 @@ namespace Host.Scenes
             go.AddComponent<Image>();
             go.AddComponent<Button>().onClick.AddListener(detail.OpenHistoryDetails);
             Ui.Label("Label", go.transform, "");
-        }
-
-        // Panel: Header (title, transaction id), Columns, Scroll/Content for the bet rows; Close.
-        static GameObject HistoryDetailPrefab()
-        {
-            GameObject detail = Ui.Prefab("HistoryDetail");
-            Transform panel = Ui.Make("Panel", detail.transform).transform;
-            Transform header = Ui.Make("Header", panel).transform;
-            Ui.Label("Title", header, "");
-            Ui.Label("TransactionId", header, "");
-            Ui.Make("Columns", panel);
-            Ui.Make("Content", Ui.Make("Scroll", panel).transform);
-            Ui.Button("Close", detail.transform, "Close", detail.AddComponent<CloseScript>().CloseButtonClick);
-            return detail;
         }
 
         static void Spot(GameObject betButtons, string name, string tag, int value)

@@ -110,6 +110,23 @@ namespace Host.Scenes
         }
 
         /// <summary>
+        /// A history row's detail prefab: Panel with Header (title, transaction id), Columns and Scroll/Content
+        /// for the bet rows; Close.
+        /// </summary>
+        public static GameObject HistoryDetailPrefab()
+        {
+            GameObject detail = Prefab("HistoryDetail");
+            Transform panel = Make("Panel", detail.transform).transform;
+            Transform header = Make("Header", panel).transform;
+            Label("Title", header, "");
+            Label("TransactionId", header, "");
+            Make("Columns", panel);
+            Make("Content", Make("Scroll", panel).transform);
+            Button("Close", detail.transform, "Close", detail.AddComponent<CloseScript>().CloseButtonClick);
+            return detail;
+        }
+
+        /// <summary>
         /// The root of a prefab: an active object under one inactive holder that outlives scene
         /// loads, as an asset does. Instantiate copies it as an active object.
         /// </summary>
