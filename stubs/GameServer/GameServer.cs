@@ -588,69 +588,37 @@ namespace StandIn
         void Settle(Ticket ticket, DrawResult result)
         {
             Game game = FindGame(ticket.LtCode);
-            double pay = SchemeOf(game).pay;
             foreach (TicketRecord record in ticket.Records)
-            {
-                int number;
-                if (game.lt_type[0] == 'R')
-                {
-                    record.Win = record.Qty * RouletteWin(record.Numbers, result.Numbers[0], SchemeOf(game));
-                    continue;
-                }
-                if (game.lt_type[0] == 'I')
-                {
-                    record.Win = record.Qty * DiceWin(int.Parse(record.MatchPattern), result.Numbers[0], SchemeOf(game));
-                    continue;
-                }
-                if (game.lt_type[0] == 'X')
-                {
-                    record.Win = record.Qty * ScratchWin(int.Parse(record.MatchPattern), result.Numbers[0], SchemeOf(game));
-                    continue;
-                }
-                if (game.lt_type[0] == 'E')
-                {
-                    record.Win = record.Qty * DoubleWin(record.MatchPattern, result.Numbers[0], SchemeOf(game)) * (result.Jackpot + 1);
-                    continue;
-                }
-                if (game.lt_type[0] == 'K')
-                {
-                    record.Win = record.Qty * KenoWin(record.Numbers, result.Numbers, SchemeOf(game));
-                    continue;
-                }
-                if (game.lt_type[0] == 'T')
-                {
-                    record.Win = record.Qty * BaccaratWin(int.Parse(record.MatchPattern), result, SchemeOf(game));
-                    continue;
-                }
-                if (game.lt_type[0] == 'N')
-                {
-                    record.Win = record.Qty * CardWin(int.Parse(record.MatchPattern), result.Records.Select(r => Wire.Text(r.slno)).ToList(), SchemeOf(game));
-                    continue;
-                }
-                if (game.lt_type[0] == 'C' || game.lt_type[0] == 'P')
-                {
-                    record.Win = record.Qty * TripleWin(record.MatchPattern, result, SchemeOf(game), game.lt_type[0] == 'P');
-                    continue;
-                }
-                if (game.lt_type[0] == 'M')
-                {
-                    record.Win = record.Qty * MatkaWin(record.MatchPattern, result.Numbers[0].ToString("000"), SchemeOf(game));
-                    continue;
-                }
-                if (game.lt_type[0] == 'D')
-                {
-                    record.Win = record.Qty * DerbyWin(record.MatchPattern, result.Numbers[0], SchemeOf(game));
-                    continue;
-                }
-                if (record.Numbers != null)
-                    number = record.Numbers.Length == 1 ? record.Numbers[0] : -1;
-                else if (!int.TryParse(record.MatchPattern.Trim(), out number) || game.lt_type[0] == 'X')
-                    number = -1;
-                record.Win = number >= 0 && result.Numbers.Contains(number) ? record.Qty * pay * (result.Jackpot + 1) : 0;
-            }
+                record.Win = record.Qty * UnitWin(game, record, result);
             ticket.Win = ticket.Records.Sum(r => r.Win);
             ticket.Drawn = true;
             FindUser(ticket.User).balance += ticket.Win;
+        }
+
+        /// <summary>
+        /// What a record pays per unit against the draw, by the game's rule and scheme.
+        /// </summary>
+        double UnitWin(Game game, TicketRecord record, DrawResult result)
+        {
+            Scheme scheme = SchemeOf(game);
+            switch (game.lt_type[0])
+            {
+                case 'R': return RouletteWin(record.Numbers, result.Numbers[0], scheme);
+                case 'I': return DiceWin(int.Parse(record.MatchPattern), result.Numbers[0], scheme);
+                case 'X': return ScratchWin(int.Parse(record.MatchPattern), result.Numbers[0], scheme);
+                case 'E': return DoubleWin(record.MatchPattern, result.Numbers[0], scheme) * (result.Jackpot + 1);
+                case 'K': return KenoWin(record.Numbers, result.Numbers, scheme);
+                case 'T': return BaccaratWin(int.Parse(record.MatchPattern), result, scheme);
+                case 'N': return CardWin(int.Parse(record.MatchPattern), result.Records.Select(r => Wire.Text(r.slno)).ToList(), scheme);
+                case 'C':
+                case 'P': return TripleWin(record.MatchPattern, result, scheme, game.lt_type[0] == 'P');
+                case 'M': return MatkaWin(record.MatchPattern, result.Numbers[0].ToString("000"), scheme);
+                case 'D': return DerbyWin(record.MatchPattern, result.Numbers[0], scheme);
+                default:
+                    // the single target games: a cell on the number drawn pays the scheme's pay times the jackpot
+                    int number;
+                    return int.TryParse(record.MatchPattern.Trim(), out number) && result.Numbers.Contains(number) ? scheme.pay * (result.Jackpot + 1) : 0;
+            }
         }
 
         // Three Dice: a bet is its kind's block of 216 (1 three of a face, 2 any three alike, 3 small, big, odd and
