@@ -44,19 +44,9 @@ namespace Host.Scenes
             Transform s = selector.transform;
             Ui.Label("Title", s, "Andar Bahar");
             Ui.Make("DrawType", s).AddComponent<Image>();
-            selector.arrSprite = Sprites(3);
+            selector.arrSprite = Ui.Sprites(3);
             Ui.Label("RLSBalance", s, "");
-            Ui.Button("Level1", s, "Level 1", selector.PlayLevel1);
-            Ui.Button("Level2", s, "Level 2", selector.PlayLevel2);
-            Ui.Button("Level3", s, "Level 3", selector.PlayLevel3);
-            Ui.Button("Level4", s, "Level 4", selector.PlayLevel4);
-            Ui.Button("Level5", s, "Level 5", selector.PlayLevel5);
-            for (int i = 1; i <= 5; i++)
-            {
-                Ui.Label("Min" + i, s, "");
-                Ui.Label("Max" + i, s, "");
-            }
-            Ui.Button("Back", s, "Back", selector.BackToMenu);
+            Ui.Levels(s, selector.BackToMenu, selector.PlayLevel1, selector.PlayLevel2, selector.PlayLevel3, selector.PlayLevel4, selector.PlayLevel5);
 
             GameObject canvas = Ui.Make("Canvas", null);
             GameObject canvasHistory = Ui.Make("Canvas History", null);
@@ -156,7 +146,7 @@ namespace Host.Scenes
 
             main.objWinner = Ui.Make("Winner", t);
             main.objWinner.AddComponent<Image>();
-            main.winnerSprite = Sprites(2);
+            main.winnerSprite = Ui.Sprites(2);
             main.ASprite = new Sprite();
             main.BSprite = new Sprite();
             main.winandarcard = new Sprite();
@@ -288,16 +278,6 @@ namespace Host.Scenes
             Toggle toggle = go.AddComponent<Toggle>();
             Ui.Label("Label", go.transform, go.name);
             return toggle;
-        }
-
-        static Sprite[] Sprites(int count)
-        {
-            Sprite[] sprites = new Sprite[count];
-            for (int i = 0; i < count; i++)
-            {
-                sprites[i] = new Sprite();
-            }
-            return sprites;
         }
     }
 }

@@ -18,19 +18,9 @@ namespace Host.Scenes
             Transform s = selector.transform;
             Ui.Label("Title", s, "Baccarat");
             Ui.Make("DrawType", s).AddComponent<Image>();
-            selector.arrSprite = Sprites(3);
+            selector.arrSprite = Ui.Sprites(3);
             selector.objBalance = Ui.Label("LSBalance", s, "").gameObject;
-            Ui.Button("Level1", s, "Level 1", selector.PlayLevel1);
-            Ui.Button("Level2", s, "Level 2", selector.PlayLevel2);
-            Ui.Button("Level3", s, "Level 3", selector.PlayLevel3);
-            Ui.Button("Level4", s, "Level 4", selector.PlayLevel4);
-            Ui.Button("Level5", s, "Level 5", selector.PlayLevel5);
-            for (int i = 1; i <= 5; i++)
-            {
-                Ui.Label("Min" + i, s, "");
-                Ui.Label("Max" + i, s, "");
-            }
-            Ui.Button("Back", s, "Back", selector.BackToMenu);
+            Ui.Levels(s, selector.BackToMenu, selector.PlayLevel1, selector.PlayLevel2, selector.PlayLevel3, selector.PlayLevel4, selector.PlayLevel5);
 
             GameObject canvas = Ui.Make("Canvas", null);
             GameObject canvasHistory = Ui.Make("Canvas History", null);
@@ -68,9 +58,9 @@ namespace Host.Scenes
             scheme.chips = new Toggle[ChipValues.Length];
             for (int i = 0; i < ChipValues.Length; i++)
             {
-                chips.chips[i] = ChipToggle(ChipValues[i].ToString());
+                chips.chips[i] = Ui.ChipToggle(ChipValues[i].ToString());
                 chips.chips[i].gameObject.AddComponent<BaccaratChipClickScript>();
-                scheme.chips[i] = ChipToggle(ChipValues[i].ToString());
+                scheme.chips[i] = Ui.ChipToggle(ChipValues[i].ToString());
                 scheme.chips[i].gameObject.AddComponent<BaccaratPlaySchemeChipClickScript>();
             }
             main.m_toggleChips = scheme.chips;
@@ -153,7 +143,7 @@ namespace Host.Scenes
             main.animatingCardTranform = Card("MovingCard", cards, 0, 400);
             main.blankSprite = new Sprite();
             main.cardBackSprite = new Sprite();
-            main.winnerSprite = Sprites(3);
+            main.winnerSprite = Ui.Sprites(3);
             main.objWinner = Ui.Make("Winner", t);
             main.objWinner.AddComponent<Image>();
             main.m_playerWinSpr = Ui.Make("PlayerWins", t);
@@ -251,26 +241,6 @@ namespace Host.Scenes
             go.transform.localPosition = new Vector3(x, y, 0f);
             go.AddComponent<Image>();
             return go.transform;
-        }
-
-        // A chip toggle prefab, named by its value as the chip scripts parse it.
-        static Toggle ChipToggle(string value)
-        {
-            GameObject go = Ui.Prefab(value);
-            go.AddComponent<Image>();
-            Toggle toggle = go.AddComponent<Toggle>();
-            Ui.Label("Label", go.transform, value);
-            return toggle;
-        }
-
-        static Sprite[] Sprites(int count)
-        {
-            Sprite[] sprites = new Sprite[count];
-            for (int i = 0; i < count; i++)
-            {
-                sprites[i] = new Sprite();
-            }
-            return sprites;
         }
     }
 }

@@ -32,20 +32,10 @@ namespace Host.Scenes
             MatkaLevelSelector selector = Ui.Make("LevelSelector", null).AddComponent<MatkaLevelSelector>();
             Transform s = selector.transform;
             Ui.Make("DrawType", Ui.Make("Header", s).transform).AddComponent<Image>();
-            selector.arrSprite = new Sprite[] { new Sprite(), new Sprite(), new Sprite() };
+            selector.arrSprite = Ui.Sprites(3);
             selector.btnaudio = selector.gameObject.AddComponent<AudioSource>();
             Ui.Label("LSBalance", s, "");
-            Ui.Button("Level1", s, "Level 1", selector.PlayLevel1);
-            Ui.Button("Level2", s, "Level 2", selector.PlayLevel2);
-            Ui.Button("Level3", s, "Level 3", selector.PlayLevel3);
-            Ui.Button("Level4", s, "Level 4", selector.PlayLevel4);
-            Ui.Button("Level5", s, "Level 5", selector.PlayLevel5);
-            for (int i = 1; i <= 5; i++)
-            {
-                Ui.Label("Min" + i, s, "");
-                Ui.Label("Max" + i, s, "");
-            }
-            Ui.Button("Back", s, "Back", selector.BackToMenu);
+            Ui.Levels(s, selector.BackToMenu, selector.PlayLevel1, selector.PlayLevel2, selector.PlayLevel3, selector.PlayLevel4, selector.PlayLevel5);
 
             GameObject canvas = Ui.Make("Canvas", null);
             GameObject canvasHistory = Ui.Make("CanvasHistory", null);

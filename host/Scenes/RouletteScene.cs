@@ -49,7 +49,7 @@ namespace Host.Scenes
             Transform s = selector.transform;
             Ui.Label("Header", s, american ? "American Roulette" : "Roulette");
             Ui.Make("DrawType", s).AddComponent<Image>();
-            selector.arrSprite = Sprites(3);
+            selector.arrSprite = Ui.Sprites(3);
             Ui.Label("RLSBalance", s, "");
             UnityEngine.Events.UnityAction[] levels = { selector.PlayLevel1, selector.PlayLevel2, selector.PlayLevel3, selector.PlayLevel4, selector.PlayLevel5 };
             for (int i = 1; i <= 5; i++)
@@ -243,7 +243,7 @@ namespace Host.Scenes
                 group.AddComponent<ButtonMouseEvent>();
             }
             main.ZoomTableButton = Ui.Button("ZoomTable", t, "Zoom", main.EuropieanZoomTableImage);
-            main.ZoomButtonImage = Sprites(2);
+            main.ZoomButtonImage = Ui.Sprites(2);
         }
 
         // The American table's zoom: the table and chip area move between their zoomed-in and
@@ -265,7 +265,7 @@ namespace Host.Scenes
             main.ZoomOutButton = Ui.Button("ZoomOut", t, "Zoom out", main.ZoomOutTabelARoulette).gameObject;
             main.ZoomOutButton.SetActive(false);
             main.ZoomTableButton = Ui.Button("ZoomTable", t, "Zoom", main.ZoomTableImage);
-            main.ZoomButtonImage = Sprites(2);
+            main.ZoomButtonImage = Ui.Sprites(2);
             main.cancleBetbtn = main.m_reset.gameObject;
         }
 
@@ -281,7 +281,7 @@ namespace Host.Scenes
             left.objRemainingTime = Ui.Label("RemainingTime", l, "").gameObject;
             left.objRemainingTimeBackgroundImage = Ui.Make("RemainingTimeBackground", l);
             left.txtplayerid = Ui.Label("PlayerId", l, "");
-            left.spBetStatus = Sprites(2);
+            left.spBetStatus = Ui.Sprites(2);
             Ui.Make("RemainingTimeClock", l);
             Ui.Make("Clocker", l).AddComponent<Image>();
             Ui.Make("BetStatusImage", l).AddComponent<Image>();
@@ -584,16 +584,6 @@ namespace Host.Scenes
             add("Outer", Enumerable.Range(1, 36).Where(x => x % 2 == 1));
             add("Outer", Enumerable.Range(1, 36).Where(x => x % 2 == 0));
             return spots;
-        }
-
-        static Sprite[] Sprites(int count)
-        {
-            Sprite[] sprites = new Sprite[count];
-            for (int i = 0; i < count; i++)
-            {
-                sprites[i] = new Sprite();
-            }
-            return sprites;
         }
     }
 }

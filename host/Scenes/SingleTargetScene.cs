@@ -45,7 +45,7 @@ namespace Host.Scenes
         {
             SingleJpLevelSelector selector = Ui.Make("LevelSelector", null).AddComponent<SingleJpLevelSelector>();
             selector.m_plays = Selector(selector.transform, new UnityAction[] { selector.PlayLevel1, selector.PlayLevel2, selector.PlayLevel3, selector.PlayLevel4, selector.PlayLevel5 }, selector.BackToMenu);
-            selector.arrSprite = Sprites(3);
+            selector.arrSprite = Ui.Sprites(3);
 
             Table table = Layout();
             selector.m_canvas = new GameObject[] { table.Canvas, table.CanvasHistory };
@@ -65,7 +65,7 @@ namespace Host.Scenes
             wheel.mainScriptGameobject = table.Canvas;
             wheel.wheelText = table.WheelText;
             wheel.m_WheelSpindleCollider = wheel.Spindel = table.Spindle;
-            wheel.m_wheelSPrites = Sprites(10);
+            wheel.m_wheelSPrites = Ui.Sprites(10);
             wheel.m_targetImage = table.Target;
             wheel.ResultText = table.ResultText;
             GameObject sphere = Ui.Make("Sphere", table.Wheel.transform);
@@ -149,7 +149,7 @@ namespace Host.Scenes
         {
             STLevelselector selector = Ui.Make("LevelSelector", null).AddComponent<STLevelselector>();
             selector.m_plays = Selector(selector.transform, new UnityAction[] { selector.PlayLevel1, selector.PlayLevel2, selector.PlayLevel3, selector.PlayLevel4, selector.PlayLevel5 }, selector.BackToMenu);
-            selector.arrSprite = Sprites(3);
+            selector.arrSprite = Ui.Sprites(3);
 
             Table table = Layout();
             selector.m_canvas = new GameObject[] { table.Canvas, table.CanvasHistory };
@@ -427,14 +427,6 @@ namespace Host.Scenes
             table.HistoryWindow.SetActive(false);
             table.Canvas.SetActive(false);
             table.CanvasHistory.SetActive(false);
-        }
-
-        static Sprite[] Sprites(int count)
-        {
-            Sprite[] sprites = new Sprite[count];
-            for (int i = 0; i < count; i++)
-                sprites[i] = new Sprite();
-            return sprites;
         }
     }
 }

@@ -27,19 +27,9 @@ namespace Host.Scenes
             TDLevelSelector selector = Ui.Make("LevelSelector", null).AddComponent<TDLevelSelector>();
             Transform s = selector.transform;
             Ui.Make("DrawType", Ui.Make("Header", s).transform).AddComponent<Image>();
-            selector.arrSprite = Sprites(3);
+            selector.arrSprite = Ui.Sprites(3);
             Ui.Label("LSBalance", s, "");
-            Ui.Button("Level1", s, "Level 1", selector.PlayLevel1);
-            Ui.Button("Level2", s, "Level 2", selector.PlayLevel2);
-            Ui.Button("Level3", s, "Level 3", selector.PlayLevel3);
-            Ui.Button("Level4", s, "Level 4", selector.PlayLevel4);
-            Ui.Button("Level5", s, "Level 5", selector.PlayLevel5);
-            for (int i = 1; i <= 5; i++)
-            {
-                Ui.Label("Min" + i, s, "");
-                Ui.Label("Max" + i, s, "");
-            }
-            Ui.Button("Back", s, "Back", selector.BackToMenu);
+            Ui.Levels(s, selector.BackToMenu, selector.PlayLevel1, selector.PlayLevel2, selector.PlayLevel3, selector.PlayLevel4, selector.PlayLevel5);
 
             GameObject canvas = Ui.Make("Canvas", null);
             GameObject canvasHistory = Ui.Make("CanvasHistory", null);
@@ -63,10 +53,10 @@ namespace Host.Scenes
             scheme.chips = new Toggle[ChipValues.Length];
             for (int i = 0; i < ChipValues.Length; i++)
             {
-                chips.chips[i] = ChipToggle(ChipValues[i].ToString());
+                chips.chips[i] = Ui.ChipToggle(ChipValues[i].ToString());
                 chips.chips[i].gameObject.AddComponent<AudioSource>();
                 chips.chips[i].gameObject.AddComponent<ThreeDiceChipClickScript>();
-                scheme.chips[i] = ChipToggle(ChipValues[i].ToString());
+                scheme.chips[i] = Ui.ChipToggle(ChipValues[i].ToString());
                 scheme.chips[i].gameObject.AddComponent<TDPlaySchemeChipClickScript>();
             }
 
@@ -161,7 +151,7 @@ namespace Host.Scenes
             {
                 main.dieMaterials[i] = new Material();
             }
-            main.resultSprites = Sprites(18);
+            main.resultSprites = Ui.Sprites(18);
 
             // The result bar keeps one fixed child; each result is a copy of the element: three
             // dice images and their sum.
@@ -243,26 +233,6 @@ namespace Host.Scenes
             go.AddComponent<Button>();
             go.AddComponent<AudioSource>();
             go.AddComponent<ThreeDiceButtonMouseEvent>().value = value;
-        }
-
-        // A chip toggle prefab, named by its value as the chip scripts parse it.
-        static Toggle ChipToggle(string value)
-        {
-            GameObject go = Ui.Prefab(value);
-            go.AddComponent<Image>();
-            Toggle toggle = go.AddComponent<Toggle>();
-            Ui.Label("Label", go.transform, value);
-            return toggle;
-        }
-
-        static Sprite[] Sprites(int count)
-        {
-            Sprite[] sprites = new Sprite[count];
-            for (int i = 0; i < count; i++)
-            {
-                sprites[i] = new Sprite();
-            }
-            return sprites;
         }
     }
 }

@@ -93,6 +93,48 @@ namespace Host.Scenes
         }
 
         /// <summary>
+        /// A level selector's Level1.. buttons calling levels, their Min1.. and Max1.. labels, and Back.
+        /// </summary>
+        public static void Levels(Transform selector, UnityAction back, params UnityAction[] levels)
+        {
+            for (int i = 1; i <= levels.Length; i++)
+            {
+                Button("Level" + i, selector, "Level " + i, levels[i - 1]);
+            }
+            for (int i = 1; i <= levels.Length; i++)
+            {
+                Label("Min" + i, selector, "");
+                Label("Max" + i, selector, "");
+            }
+            Button("Back", selector, "Back", back);
+        }
+
+        /// <summary>
+        /// A chip toggle prefab, named by its value as the chip scripts parse it.
+        /// </summary>
+        public static Toggle ChipToggle(string value)
+        {
+            GameObject go = Prefab(value);
+            go.AddComponent<Image>();
+            Toggle toggle = go.AddComponent<Toggle>();
+            Label("Label", go.transform, value);
+            return toggle;
+        }
+
+        /// <summary>
+        /// Blank placeholder sprites.
+        /// </summary>
+        public static Sprite[] Sprites(int count)
+        {
+            Sprite[] sprites = new Sprite[count];
+            for (int i = 0; i < count; i++)
+            {
+                sprites[i] = new Sprite();
+            }
+            return sprites;
+        }
+
+        /// <summary>
         /// The auto play window (AutoSpinControler): the Auto button, the window with the count field and the Start and
         /// Stop buttons, and the count-down label.
         /// </summary>
