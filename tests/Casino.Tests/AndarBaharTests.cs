@@ -27,10 +27,7 @@ public class AndarBaharTests : HostSession
         ((List<ABCart>)typeof(ABMainScript).GetField("previousCartList", BindingFlags.NonPublic | BindingFlags.Static)!.GetValue(null)!).Clear();
         ABCardSwapScript3.cardsIndices.Clear();
         AutoSpinControler.thisObj = null;
-        LogIn("player1", "1234");
-        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
-        Click("ANDAR BAHAR");
-        Until(() => Active("GamesMain"));
+        OpenGroup("ANDAR BAHAR");
     }
 
     // The game's table at the level (0: the selector left open).

@@ -22,10 +22,7 @@ public class BaccaratTests : HostSession
         Globals.BaccaratResultList.Clear();
         BaccaratMainScript.deleteBetFlag = false;
         Globals.m_chipON_OFF = new bool[] { true, true, true, true, true, true, true, true, true, true };
-        LogIn("player1", "1234");
-        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
-        Click("BACCARAT");
-        Until(() => Active("GamesMain"));
+        OpenGroup("BACCARAT");
     }
 
     // The game's scene at the level (0: the selector left open).

@@ -25,10 +25,7 @@ public class DerbyTests : HostSession
         DerbyMainScript.rows.Clear();
         DerbyMainScript.mainBet.Clear();
         DerbyMainScript.eventFlag = true;
-        LogIn("player1", "1234");
-        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
-        Click("DERBY");
-        Until(() => Active("GamesMain"));
+        OpenGroup("DERBY");
     }
 
     static void Enter(string game)

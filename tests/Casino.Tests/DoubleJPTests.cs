@@ -20,10 +20,7 @@ public class DoubleJPTests : HostSession
         Array.Clear(DoubleMainSCript.DoubleNumber);
         Array.Clear(DoubleMainSCript.FsingleNumber);
         Array.Clear(DoubleMainSCript.SsingleNumber);
-        LogIn("player1", "1234");
-        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
-        Click("DOUBLE JACKPOT");
-        Until(() => Active("GamesMain"));
+        OpenGroup("DOUBLE JACKPOT");
     }
 
     static void Enter(string game)

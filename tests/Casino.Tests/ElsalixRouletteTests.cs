@@ -21,10 +21,7 @@ public class ElsalixRouletteTests : HostSession
         Globals.boolInteractable = true;
         Globals.boolAnimRunnig = false;
         ServerData.boolAnimRunning = false;
-        LogIn("player1", "1234");
-        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
-        Click("ROULETTE");
-        Until(() => Active("GamesMain"));
+        OpenGroup("ROULETTE");
     }
 
     // The table at level 1 ("Elsalix roulette" or "Elsalix roulette spin", the buttons' labels).

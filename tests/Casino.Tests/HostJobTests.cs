@@ -114,6 +114,15 @@ public abstract class HostSession : IDisposable
         Click("ButtonLogin");
     }
 
+    // player1 logged in, the menu group's games shown.
+    protected static void OpenGroup(string group)
+    {
+        LogIn("player1", "1234");
+        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
+        Click(group);
+        Until(() => Active("GamesMain"));
+    }
+
     protected string Money(string user)
     {
         return Globals.ConvertToDisplayMoney(Server.FindUser(user).balance);

@@ -20,10 +20,7 @@ public class KenoTests : HostSession, IDisposable
         Globals.ClearAllGlobalsVar();
         Globals.boolInteractable = true;
         ServerData.boolAnimRunning = false;
-        LogIn("player1", "1234");
-        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
-        Click("KENO");
-        Until(() => Active("GamesMain"));
+        OpenGroup("KENO");
     }
 
     void IDisposable.Dispose()

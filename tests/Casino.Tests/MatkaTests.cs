@@ -23,10 +23,7 @@ public class MatkaTests : HostSession, IDisposable
         Globals.ClearAllGlobalsVar();
         Globals.boolInteractable = true;
         Globals.matka_chipON_OFF = Enumerable.Repeat(true, 10).ToArray();
-        LogIn("player1", "1234");
-        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
-        Click("MATKA");
-        Until(() => Active("GamesMain"));
+        OpenGroup("MATKA");
     }
 
     void IDisposable.Dispose()

@@ -29,10 +29,7 @@ public class RouletteTests : HostSession
         RouletteMainScript.CoinInstances.Clear();
         TopRightCamera.boolShowList = false;
         Array.Clear(RouletteManager.RouletteBets);
-        LogIn("player1", "1234");
-        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
-        Click("ROULETTE");
-        Until(() => Active("GamesMain"));
+        OpenGroup("ROULETTE");
     }
 
     // The game's scene at the level (0: the selector left open).
@@ -271,10 +268,7 @@ public class RouletteTests : HostSession
         Assert.Equal(86400, Server.Settings.drawIntervalSeconds);
         PointAt(Server.GamePort, Server.KrdbPort);
         NewSession();
-        LogIn("player1", "1234");
-        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
-        Click("ROULETTE");
-        Until(() => Active("GamesMain"));
+        OpenGroup("ROULETTE");
 
         Enter("RTB1", 1);
         Click("10(Clone)");

@@ -14,10 +14,7 @@ public class ScratchTests : HostSession
     {
         Globals.ClearAllGlobalsVar();
         ServerData.boolAnimRunning = false;
-        LogIn("player1", "1234");
-        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
-        Click("SCRATCH");
-        Until(() => Active("GamesMain"));
+        OpenGroup("SCRATCH");
         Click("Scratch");
         // Started: a card's price is the bet.
         Until(() => SceneManager.GetActiveScene().name == LoginScene.Scratch && Globals.TotalBet == Globals.scratchMrp);

@@ -21,10 +21,7 @@ public class ThreeDiceTests : HostSession
         Globals.boolInteractable = true;
         ServerData.boolAnimRunning = false;
         Globals.m_chipON_OFF = new bool[] { true, true, true, true, true, true, true, true, true, true };
-        LogIn("player1", "1234");
-        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
-        Click("THREE DICE");
-        Until(() => Active("GamesMain"));
+        OpenGroup("THREE DICE");
     }
 
     // The game's scene at the level (0: the selector left open).
