@@ -1649,8 +1649,11 @@ public partial class Client : MonoBehaviour
                         // D keeps the result's text ("0" and the three places), as its history reads it.
                         tmppartieshist.result = lttype.Contains('D') ? resSNo : resS.ToString();
                     }
-                    // total_win is written as 0 here. The closing balance below is computed from
-                    // that value.
+                    if (tmppartieshist.trantype == 128)
+                    {
+                        val_sumofWinning = (float)gameObject.GetComponent<KRDB>().GetGameWinning(Convert.ToInt32(Globals.listHistory[i].trans_id));
+                    }
+                    // The closing balance below is computed from this win.
                     tmppartieshist.total_win = val_sumofWinning.ToString();
                     double openningBalance = 0.0;
                     if (lttype.Contains("R"))

@@ -306,6 +306,7 @@ public class KenoMainScript : MonoBehaviour
             KenoMainScript.BetEvent = false;
         }
         KenoMainScript.isKenoUIInteractable = false;
+        Globals.TotalWin = 0;
         PlayReset();
         EnableDisableAll(false);
         this.m_lastBet.interactable = false;

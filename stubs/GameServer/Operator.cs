@@ -42,12 +42,12 @@ namespace StandIn
         /// crwinning_reshdr (lt_code[5], dr_date[4]@5, dr_time[6]@9, i16 ndetl@16), then per ticket crwinning_resdetl
         /// (u32 srv_trno, f64 pwtamt@4, tr_type '3' (win)@12; 16 bytes). Both are private to Client: written here.
         /// It goes after the result (the client writes the win into the history row the result has filled), except
-        /// for roulette, the single target, double and triple games (beforeResult), whose client reads nothing more
-        /// until its ball or wheel has stopped and shows the round's win then.
+        /// for roulette, the single target, double and triple games, Baccarat and Andar Bahar (beforeResult), whose
+        /// client reads nothing more until its ball, wheel or deal has stopped and shows the round's win then.
         /// </summary>
         void SendWinnings(IEnumerable<Ticket> drawn, bool beforeResult)
         {
-            foreach (IGrouping<string, Ticket> group in drawn.Where(t => t.Win > 0 && "ROAECP".Contains(FindGame(t.LtCode).lt_type[0]) == beforeResult).GroupBy(t => t.User + "/" + t.LtCode + "/" + t.DrawTime))
+            foreach (IGrouping<string, Ticket> group in drawn.Where(t => t.Win > 0 && "ROAECPTN".Contains(FindGame(t.LtCode).lt_type[0]) == beforeResult).GroupBy(t => t.User + "/" + t.LtCode + "/" + t.DrawTime))
             {
                 Ticket first = group.First();
                 byte[] payload = new byte[18 + 16 * group.Count()];

@@ -493,6 +493,7 @@ public class AndarBaharTests : HostSession
         Until(() => Active("FunAB/Cards/Middle") && GameObject.Find("FunAB/Cards/" + side + "Card").GetComponent<Image>().sprite == Card(dealt[^1]), 0.1f);
         Assert.Same(Card(dealt[0]), GameObject.Find("FunAB/Cards/Middle").GetComponent<Image>().sprite);
         Assert.Same(Field<Sprite>(FunSpot(side), "_winImage"), FunSpot(side).GetComponent<Image>().sprite);
+        Until(() => Active("WinPopup"), 0.1f);
         Until(() => FunRoundOver() && Shown("FunAB/Balence") == Globals.ConvertToDisplayMoney(10000 - 30 + Server.Tickets[0].Win), 0.1f);
         Assert.Same(Card(dealt[0]), GameObject.Find("FunAB/LastResults/Result0").GetComponent<Image>().sprite);
 

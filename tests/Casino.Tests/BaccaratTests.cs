@@ -255,6 +255,7 @@ public class BaccaratTests : HostSession
         Assert.Equal(won.Select(s => Spot(s).instance), Globals.m_winObj.Select(w => w.WinObj));
 
         Assert.True(Server.Tickets[0].Win > 0);
+        Assert.Equal(Globals.ConvertToDisplayMoney(Server.Tickets[0].Win), Shown("TotalWinText"));
         Until(() => RoundOver() && Shown("BalanceText") == Globals.ConvertToDisplayMoney(10000 - 30 + Server.Tickets[0].Win), 0.1f);
         Assert.Equal(Money("player1"), Shown("BalanceText"));
         Assert.False(deal.interactable);

@@ -160,9 +160,10 @@ public class DoubleJPTests : HostSession
         Assert.False(Globals.boolInteractable);
     }
 
-    // Every first digit holds 10: the drawn pair's first digit wins FSinglePay times the jackpot; the round ends.
+    // Every first digit holds 10: the drawn pair's first digit wins FSinglePay times the jackpot; the round ends, its
+    // history row keeping the win.
     [Fact]
-    public void Result_MarksTheWinningCells_CreditsTheWin_AndClearsTheTable()
+    public void Result_MarksTheWinningCells_CreditsTheWin_AndClearsTheTable_AndTheHistoryRowKeepsTheWin()
     {
         Enter("DJS1");
         for (int d = 0; d < 10; d++)
@@ -179,6 +180,8 @@ public class DoubleJPTests : HostSession
         Assert.Equal(Globals.ConvertToDisplayMoney(Server.Tickets[0].Win), Shown("Canvas/TotalWin"));
         Until(() => RoundOver() && Globals.UserMoney == 10000 - 100 + Server.Tickets[0].Win, 0.2f);
         Assert.True(Active("LastBet"));
+        Assert.Equal(Server.Tickets[0].Win.ToString(), Globals.listHistory[0].total_win);
+        Assert.Equal(Globals.UserMoney.ToString(), Globals.listHistory[0].close_bal);
     }
 
     // A draw of 00 ends the round like any other.

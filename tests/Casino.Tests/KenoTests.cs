@@ -216,7 +216,7 @@ public class KenoTests : HostSession, IDisposable
     }
 
     [Fact]
-    public void SpinGame_DrawsTwentyBalls_MarksTheNumbers_CreditsTheWin_AndClearsTheTable()
+    public void SpinGame_DrawsTwentyBalls_MarksTheNumbers_CreditsTheWin_AndClearsTheTable_ThenALosingRoundShowsNoWin()
     {
         EveryNumberInTheCart();
         Click("Play");
@@ -239,6 +239,12 @@ public class KenoTests : HostSession, IDisposable
         Assert.Equal("0", Shown("Plays"));
         Assert.True(GameObject.Find("BetButtonsButton1").GetComponent<Button>().interactable);
         Assert.True(Active("Main/LastBet") && !Active("Main/DoubleUp"));
+
+        Server.Settings.schemes["K"].details.ForEach(d => d.win_amt = 0);
+        AddToCart(1, 1, 2, 3);
+        Click("Play");
+        Until(() => Server.Tickets.Count == 2 && RoundOver(), 0.1f);
+        Assert.Equal("0.00", Shown("Main/Win"));
         Assert.DoesNotContain("Exception", errors.ToString());
     }
 
