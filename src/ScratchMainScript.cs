@@ -2,6 +2,7 @@ using System.Collections;
 using System.Linq;
 using System.Text;
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
 /// <summary>
@@ -15,7 +16,7 @@ public class ScratchMainScript : MonoBehaviour
 
     public GameObject buyButton;
     public Button historyButton, infoButton;
-    public Text scratchNumberText, tranText, resultText;
+    public Text scratchNumberText, tranText, resultText, balanceText;
 
     void Awake()
     {
@@ -24,6 +25,8 @@ public class ScratchMainScript : MonoBehaviour
 
     void Start()
     {
+        Globals.balanceText = balanceText;
+        Globals.UserMoney = Globals.UserMoney;
         // A card's price is the whole bet, so auto play and the balance checks see it before the
         // first buy.
         Globals.TotalBet = Globals.scratchMrp;
@@ -86,5 +89,21 @@ public class ScratchMainScript : MonoBehaviour
     {
         yield return null;
         Globals.RestartBroadcastReseiver();
+    }
+
+    /// <summary>
+    /// Leaves for the menu with the game's state cleared, as the other games do.
+    /// </summary>
+    public void BackToMenu()
+    {
+        Globals.DrawTimeArray = null;
+        Globals.DrawResultList.Clear();
+        Globals.listHistory.Clear();
+        Globals.TotalBet = 0;
+        Globals.CurrentGameNumber = -1;
+        SceneManager.LoadScene(Globals.m_gameName[Globals.m_gameIndex]);
+        Globals.RestartBroadcastReseiver(false);
+        Globals.ecount = 0;
+        Globals.balanceText = null;
     }
 }

@@ -4,8 +4,9 @@ using UnityEngine.UI;
 namespace Host.Scenes
 {
     /// <summary>
-    /// "Scratch" (MenuScript.strLevelScratch): the canvas with ScratchMainScript, its buy, history and
-    /// info buttons and texts, the card with its cover (Scratch), and the auto play window.
+    /// "Scratch" (MenuScript.strLevelScratch): the canvas with ScratchMainScript, its buy, history,
+    /// info and home buttons, its texts and balance, the card with its cover (Scratch), and the auto
+    /// play window.
     /// </summary>
     public static class ScratchScene
     {
@@ -22,6 +23,8 @@ namespace Host.Scenes
             main.scratchNumberText = Ui.Label("ScratchNumber", t, "");
             main.tranText = Ui.Label("TranId", t, "");
             main.resultText = Ui.Label("Result", t, "");
+            main.balanceText = Ui.Label("Balance", t, "");
+            Ui.Button("Home", t, "Home", main.BackToMenu);
 
             // The card: its number under the cover that a press scratches.
             GameObject card = Ui.Make("Card", t);

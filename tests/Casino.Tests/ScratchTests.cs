@@ -104,4 +104,17 @@ public class ScratchTests : HostSession
         Assert.Equal("9997.00", Money("player1"));
         Assert.True(Active("AutoWindow/AutoStart"));
     }
+
+    [Fact]
+    public void Buy_DropsTheBalanceShownByThePrice_AndHomeShowsTheMenuWithTheSameBalance()
+    {
+        string balance = Globals.ConvertToDisplayMoney(10000 - Globals.scratchMrp);
+        Assert.Equal("10000.00", Shown("Balance"));
+        Click("Buy");
+        Until(() => Shown("Balance") == balance);
+
+        Click("Home");
+        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
+        Assert.Equal(balance, Shown("CanvasMenu/Balance"));
+    }
 }
