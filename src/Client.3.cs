@@ -748,7 +748,8 @@ public partial class Client : MonoBehaviour
                     break;
             }
 
-            Globals.boolInteractable = false;
+            // A spin game's table takes bets again; a timer game's waits for its draw.
+            Globals.boolInteractable = drtype[0] == 'O';
             if (AutoSpinControler.thisObj != null)
                 AutoSpinControler.thisObj.flag = false;
         }

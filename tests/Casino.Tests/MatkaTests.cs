@@ -228,9 +228,10 @@ public class MatkaTests : HostSession, IDisposable
         Until(() => Shown("BalanceText") == Money("player1"));
     }
 
-    // A sale the server refuses clears the table and records nothing.
+    // A sale the server refuses clears the table and records nothing; the spin game takes bets again, and so does
+    // another spin game after Home.
     [Fact]
-    public void RefusedSale_ClearsTheTable()
+    public void RefusedSale_ClearsTheTable_AndSpinGamesTakeBetsAgain()
     {
         Enter("MKS1");
         Click("Toggle3");
@@ -241,6 +242,21 @@ public class MatkaTests : HostSession, IDisposable
         Assert.Empty(Server.Tickets);
         Assert.Equal(0, Cell("5").Bet);
         Assert.Empty(Globals.listHistory);
+        Click("5");
+        Assert.Equal(10, Cell("5").Bet);
+
+        Click("Home");
+        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
+        Click("SINGLE TARGET");
+        Until(() => Active("GamesMain"));
+        Click("STS1");
+        Until(() => Active("LevelSelector"));
+        Click("Level1");
+        Until(() => Active("Canvas/Cells/0"));
+        Runner.Frame(1f / 30f);
+        Click("Chips/Toggle2");
+        Click("Cells/3");
+        Assert.Equal("10", Shown("Cells/3/ButtonImage/BetValue"));
     }
 
     [Fact]
