@@ -744,12 +744,15 @@ public partial class Client : MonoBehaviour
                     STMainScript.mainScript.ClearBets();
                     break;
                 case 'O':
-                    SingleJPMainScript.mainScript.ClearBets();
+                    if (SingleJPMainScript.mainScript != null)
+                        SingleJPMainScript.mainScript.ClearBets();
                     break;
             }
 
             // A spin game's table takes bets again; a timer game's waits for its draw.
             Globals.boolInteractable = drtype[0] == 'O';
+            if (Globals.boolInteractable && JACKPOT_GAMECONTROLLER.instance != null)
+                JACKPOT_GAMECONTROLLER.instance.MaskImageOnOff(false);
             if (AutoSpinControler.thisObj != null)
                 AutoSpinControler.thisObj.flag = false;
         }

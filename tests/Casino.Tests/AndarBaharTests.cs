@@ -523,9 +523,10 @@ public class AndarBaharTests : HostSession
         Assert.True(Active("FunAB/Mask"));
     }
 
-    // A refused sale clears Andar Bahar's table only where there is one: here its message shows.
+    // A refused sale clears Andar Bahar's table only where there is one: here its message shows, and the mask Play
+    // put on goes off.
     [Fact]
-    public void FunAB_RefusedSubmit_ShowsTheMessage()
+    public void FunAB_RefusedSubmit_ShowsTheMessage_AndTakesTheMaskOff()
     {
         EnterFun("Fun Andar Bahar spin");
         Click("FunAB/Chips/100");
@@ -536,6 +537,7 @@ public class AndarBaharTests : HostSession
         Assert.Empty(Server.Tickets);
         Assert.StartsWith(" 1 : ABS1", Message());
         Assert.Equal(Globals.Server_Error, Message());
+        Assert.False(Active("FunAB/Mask"));
     }
 }
 
