@@ -75,6 +75,7 @@ namespace Host.Scenes
             keno.m_lastBet = Ui.Button("LastBet", t, "Last bet");
             keno.m_doubleUp = Ui.Button("DoubleUp", t, "Double");
             keno.playButton = Ui.Button("Play", t, "Play");
+            keno.playButton.interactable = false;
             keno.objPlay = keno.playButton.gameObject;
             keno.objCountdownTimer = Ui.Make("Countdown", t);
             keno.InputBlocker = Ui.Make("InputBlocker", t);

@@ -166,6 +166,18 @@ public class KenoTests : HostSession, IDisposable
         Assert.Equal("0", Shown("PlayAmount"));
     }
 
+    // Play answers only once a row is in the cart: on an empty one the table stays open.
+    [Fact]
+    public void Play_OnAnEmptyCart_LeavesTheTableOpen()
+    {
+        Enter("KNS1");
+        Click("Play");
+        Pick(5);
+        Assert.Equal(new[] { "5" }, Strip());
+        Click("Scheme");
+        Assert.True(Active("SchemeWindow"));
+    }
+
     [Fact]
     public void Scheme_ShowsThePaysByMatchesAndPicks()
     {
