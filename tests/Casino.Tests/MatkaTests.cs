@@ -247,6 +247,7 @@ public class MatkaTests : HostSession, IDisposable
 
         Click("Home");
         Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
+        Array.Clear(STMainScript.singleBet); // static: a single target test before this one may have left stakes
         Click("SINGLE TARGET");
         Until(() => Active("GamesMain"));
         Click("STS1");
