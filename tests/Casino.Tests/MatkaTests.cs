@@ -248,13 +248,7 @@ public class MatkaTests : HostSession, IDisposable
         Click("Home");
         Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
         Array.Clear(STMainScript.singleBet); // static: a single target test before this one may have left stakes
-        Click("SINGLE TARGET");
-        Until(() => Active("GamesMain"));
-        Click("STS1");
-        Until(() => Active("LevelSelector"));
-        Click("Level1");
-        Until(() => Active("Canvas/Cells/0"));
-        Runner.Frame(1f / 30f);
+        SingleTargetSession.Enter("STS1");
         Click("Chips/Toggle2");
         Click("Cells/3");
         Assert.Equal("10", Shown("Cells/3/ButtonImage/BetValue"));

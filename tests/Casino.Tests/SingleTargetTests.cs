@@ -262,7 +262,7 @@ public abstract class SingleTargetSession : HostSession, IDisposable
     protected static bool Jackpot(string game) => game[1] == 'J';
 
     // The game's scene at the level (0: the selector left open).
-    protected static void Enter(string game, int level = 1)
+    internal static void Enter(string game, int level = 1)
     {
         Click(Jackpot(game) ? "SINGLE TARGET JACKPOT" : "SINGLE TARGET");
         Until(() => Active("GamesMain"));
