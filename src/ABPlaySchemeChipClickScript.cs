@@ -54,6 +54,7 @@ public class ABPlaySchemeChipClickScript : MonoBehaviour ,IPointerClickHandler {
         {
             MessageBox.Show("You Don't have enough balance to use this Chip!!");
             this.gameObject.GetComponent<Toggle>().isOn = false;
+            Globals.m_chipON_OFF[System.Array.IndexOf(Globals.m_Chipvalue, val)] = false;
         }
         // The panel is refreshed whether the chip was accepted or refused.
         StartCoroutine(ABChipScript.thisObj.updatePanel(false));
