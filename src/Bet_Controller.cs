@@ -56,26 +56,17 @@ public class BET_CONTROLLER : MonoBehaviour
     public GetBetBoxData MinusBet(int _curentBoxBet, int _chipvalue)
     {
         ResetStruct();
-        if (CheckBalenceLimit(_chipvalue))
+        // Removing below the lower limit reports an amount of 0, which callers treat as
+        // clearing the box.
+        if (CheckLowerLimit(_chipvalue, _curentBoxBet))
         {
-            // Removing below the lower limit reports an amount of 0, which callers treat as
-            // clearing the box.
-            if (CheckLowerLimit(_chipvalue, _curentBoxBet))
-            {
-                getBetBoxData.Amount = _curentBoxBet - _chipvalue;
+            getBetBoxData.Amount = _curentBoxBet - _chipvalue;
 
-            }
-            else
-            {
-                getBetBoxData.Amount = 0;
-                getBetBoxData.Error = "LOWER LIMIT REACH ";
-                getBetBoxData.IsEroor = true;
-            }
         }
         else
         {
-            getBetBoxData.Amount = _curentBoxBet;
-            getBetBoxData.Error = "LOW BALENCE";
+            getBetBoxData.Amount = 0;
+            getBetBoxData.Error = "LOWER LIMIT REACH ";
             getBetBoxData.IsEroor = true;
         }
 
