@@ -464,7 +464,7 @@ public class ButtonMouseEvent : MonoBehaviour, IPointerClickHandler, IPointerEnt
                             {
                                 if (this.gameObject.name == names)
                                 {
-                                    DeleteBet(GameObject.Find("5-8-10-11-13-16-23-24-27-30-33-36").GetComponent<ButtonMouseEvent>(), 0, false);
+                                    DeleteBet(GameObject.Find("5-8-10-11-13-16-23-24-27-30-33-36")?.GetComponent<ButtonMouseEvent>(), 0, false);
                                     break;
                                 }
                             }
@@ -474,7 +474,7 @@ public class ButtonMouseEvent : MonoBehaviour, IPointerClickHandler, IPointerEnt
                             {
                                 if (this.gameObject.name == names)
                                 {
-                                    DeleteBet(GameObject.Find("6-9-14-17-17-20-31-34-1").GetComponent<ButtonMouseEvent>(), 0, false);
+                                    DeleteBet(GameObject.Find("6-9-14-17-17-20-31-34-1")?.GetComponent<ButtonMouseEvent>(), 0, false);
                                     break;
                                 }
                             }
@@ -484,7 +484,7 @@ public class ButtonMouseEvent : MonoBehaviour, IPointerClickHandler, IPointerEnt
                             {
                                 if (this.gameObject.name == names)
                                {
-                                    DeleteBet(GameObject.Find("0-2-3-4-7-12-15-18-21-19-22-25-26-28-29-32-35").GetComponent<ButtonMouseEvent>(), 0, false);
+                                    DeleteBet(GameObject.Find("0-2-3-4-7-12-15-18-21-19-22-25-26-28-29-32-35")?.GetComponent<ButtonMouseEvent>(), 0, false);
                                     break;
                                 }
                             }
@@ -495,7 +495,7 @@ public class ButtonMouseEvent : MonoBehaviour, IPointerClickHandler, IPointerEnt
                             {
                                 if (this.gameObject.name == names)
                                 {
-                                    DeleteBet(GameObject.Find("0-3-12-15-32-35-26").GetComponent<ButtonMouseEvent>(), 0, false);
+                                    DeleteBet(GameObject.Find("0-3-12-15-32-35-26")?.GetComponent<ButtonMouseEvent>(), 0, false);
                                     break;
                                 }
                             }
@@ -710,7 +710,10 @@ public class ButtonMouseEvent : MonoBehaviour, IPointerClickHandler, IPointerEnt
                             }
                             #endregion
                         }
-                        return;
+                        if (this.gameObject.tag == "TiersGroup")
+                        {
+                            return;
+                        }
                     }
 
                     if (this.gameObject.tag != "TiersGroup" && !Globals.isAmericanRoullete)
@@ -1068,6 +1071,11 @@ public class ButtonMouseEvent : MonoBehaviour, IPointerClickHandler, IPointerEnt
         // the chip argument. With CurrentBet 20, ChipSelected 10 and PreviousBet 20, the sum 50 is
         // compared against upperLimit. Group members are called with the group's own limits, so
         // the group's upper limit is the one applied to each member.
+        if (!StackInsert)
+        {
+            PreviousBetIndex = RouletteManager.roulette_index(tupple, gameObjectArray);
+            PreviousBet = RouletteManager.RouletteBets[PreviousBetIndex];
+        }
         if ((CurrentBet + (RouletteMainScript.ChipSelected + PreviousBet)) <= upperLimit)
         {
             // The last placed chip and spot are recorded. This happens for member calls too, so
