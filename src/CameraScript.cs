@@ -195,18 +195,18 @@ public class CameraScript : MonoBehaviour {
                 child.gameObject.layer = LayerMask.NameToLayer("Default");
             }
         }
-        // Runs four times: this moves them 8 units and 4000, twice as far back as DeActiveObject
-        // moved them. A call to each therefore does not return to the same place.
+        // Runs four times: this moves them 4 units and 2000 back, the same distance DeActiveObject
+        // moved them. A call to each therefore returns to the same place.
         for (int i = 0; i <= 3; i++)
         {
-            rect1.x += 2;
+            rect1.x += 1;
             m_canvasArray[0].GetComponent<Camera>().rect = rect1;
 
-            rect2.x -= 2;
+            rect2.x -= 1;
             m_canvasArray[1].GetComponent<Camera>().rect = rect2;
 
             Vector3 pos = m_canvasArray[2].GetComponent<RectTransform>().transform.position;
-            pos.x += 1000;
+            pos.x += 500;
             m_canvasArray[2].GetComponent<RectTransform>().transform.position = pos;
             m_canvasArray[3].SetActive(true);
         }
