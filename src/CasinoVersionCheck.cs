@@ -139,11 +139,11 @@ public class CasinoVersionCheck : MonoBehaviour {
 				webClient.Dispose();
 				m_cancel = true;
 
+			}else if (e.Error != null){
+				m_downloadFailed = true;
 			}else{
 
-				if (percentage == 100) {
-					m_complete = true;
-				}
+				m_complete = true;
 			}
 		}catch(WebException exception){
 			print(exception);
@@ -197,6 +197,14 @@ public class CasinoVersionCheck : MonoBehaviour {
 			m_redownload.interactable=true;
 			m_cancel = false;
 			Application.Quit();
+		}
+
+		if (m_downloadFailed) {
+
+			m_downloadMsgText.text = "Download Failed Retry";
+			File.Delete (Directory.GetParent (Directory.GetCurrentDirectory ()) + "/Casino.zip");
+			m_redownload.interactable=true;
+			m_downloadFailed = false;
 		}
 
 		if (m_callOnce == 1) {

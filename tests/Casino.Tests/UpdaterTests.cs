@@ -108,7 +108,7 @@ public class UpdaterTests : HostSession, IDisposable
         Assert.False(File.Exists(Zip()) || Directory.Exists(Path.Combine(folder, "Casino")));
     }
 
-    // The server stops in the middle: the box stays as it was; Retry downloads again from a server that is back.
+    // The server stops in the middle: the box says the download failed; Retry downloads again from a server that is back.
     [Fact]
     public void FailedDownload_KeepsTheBox_AndRetryDownloadsAgain()
     {
@@ -116,8 +116,7 @@ public class UpdaterTests : HostSession, IDisposable
         Until(Downloading);
         Server.Stop();
         Until(() => !Busy());
-        Runner.Frame(0.1f);
-        Assert.Equal("New Version Updating.....", Message());
+        Until(() => Message() == "Download Failed Retry", 0.1f);
         Assert.True(Downloading());
 
         GameServer again = new GameServer();
