@@ -17,7 +17,7 @@ public class ChipScript : MonoBehaviour {
     public Transform chipContainer;
     /// <summary>
     /// Starts at -1 and is raised once per built chip, so it ends one below the number of chips
-    /// built; it is never reset, so it keeps growing across scheme changes.
+    /// built; it is reset to -1 whenever the chip row is rebuilt.
     /// </summary>
     private int m_coinsCount = -1;
     private int m_maxCoin = 6;
@@ -204,6 +204,7 @@ public class ChipScript : MonoBehaviour {
     private void ResetChipPosition()
     {
         chipPosition = new Vector2(-330f, 0f);
+        m_coinsCount = -1;
         for (int i = 0; i < chipContainer.GetComponent<Transform>().childCount; i++)
             Destroy(chipContainer.GetComponent<Transform>().GetChild(i).gameObject);
     }
