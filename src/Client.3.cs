@@ -225,7 +225,7 @@ public partial class Client : MonoBehaviour
                             j = -1;
                             break;
                         }
-                        if (Globals.listHistory[j].play_draw == Globals.timeLastDraw.ToString("HH:mm:ss"))
+                        if (Globals.listHistory[j].play_draw == Get_HDR_Time(ByteArrayToStructure<sale_result_header1>(GameResultBuffer.Skip(offset).ToArray()).dr_time))
                         {
                             myitem = Globals.listHistory[j];
                             history_loc = j;
@@ -295,6 +295,7 @@ public partial class Client : MonoBehaviour
                     offset += Marshal.SizeOf(res2);
                     if (lttype.Contains("R"))
                     {
+                        str = string.Empty;
                         for (k = 0; k < res2.ndetl; k++)
                         {
                             res3 = ByteArrayToStructure<sale_result_detail2>(GameResultBuffer.Skip(offset).ToArray());
