@@ -410,7 +410,14 @@ public partial class Client : MonoBehaviour
                     { }
                     if (myReadBuffer.Length < response.chdr.data_size)
                         myReadBuffer = new byte[response.chdr.data_size];
-                    bytesRead = serverStream.Read(myReadBuffer, 0, response.chdr.data_size);
+                    bytesRead = 0;
+                    while (bytesRead < response.chdr.data_size)
+                    {
+                        int n = serverStream.Read(myReadBuffer, bytesRead, response.chdr.data_size - bytesRead);
+                        if (n <= 0)
+                            throw new IOException("Connection closed");
+                        bytesRead += n;
+                    }
                     myReadBuffer = Decrypt_DataBuffer(response.chdr, myReadBuffer);
                 }
 
