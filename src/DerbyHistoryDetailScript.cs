@@ -111,8 +111,8 @@ public class DerbyHistoryDetailScript : MonoBehaviour, IPointerEnterHandler, IPo
 
 								break;
 
-							// Code 2 is any order. The three ticket digits are compared with the
-							// result string after its first character is removed, and the ticket
+							// Code 2 is any order. The three zero-based ticket digits are compared
+							// with the three zero-based result places, and the ticket
 							// wins only if all three are found.
 							case 2: 
 							  horseNo = (Globals.listHistory[i].nballs[j, k])/100%10;
@@ -125,9 +125,9 @@ public class DerbyHistoryDetailScript : MonoBehaviour, IPointerEnterHandler, IPo
 
 								strNo = (((strNo == "10") ? ("Z") : (strNo)) + ((strNo1 == "10") ? ("Z") : (strNo1)) + ((strNo2 == "10") ? ("Z") : (strNo2)));
 
-								strwinningno = strwin.Remove (0, 1);
+								strwinningno = s1.ToString () + s2.ToString () + s3.ToString ();
 
-								strwin3 = strNo.ToString();
+								strwin3 = horseNo.ToString () + horseNo1.ToString () + horseNo2.ToString ();
 								intwin3no = strwin3.Select (x => (int)(x - '0')).ToArray ();
 
 								for (int l = 0; l < intwin3no.Length; l++) {
