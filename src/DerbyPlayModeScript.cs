@@ -533,16 +533,27 @@ public class DerbyPlayModeScript : MonoBehaviour
 		{
 			DerbyMainScript.mainScript.mouseClick.Play();
 			DerbyMainScript.CurrentScheme = BettingScheme.Box;
-			// The box scheme never sets clearInputFlag to true here, so it keeps whatever value
-			// the previous action left.
+			// The stored box quantities are restored first, and clearInputFlag is set to true
+			// afterwards.
 			HideAll();
 			nextButton.gameObject.SetActive(true);
 			controlGridBox.SetActive(true);
 			luckyPick.SetActive(true);
 			DerbyMainScript.eventSystem.SetSelectedGameObject(boxHorizontalInputFields[0].gameObject);
+			for (int inp = 0; inp < boxInputs.Length && inp < boxInputfields.Length; inp++)
+			{
+				if (boxInputs[inp] != null)
+				{
+					boxInputfields[inp].GetComponent<InputField>().characterLimit++;
+					boxInputfields[inp].GetComponent<InputField>().text = boxInputs[inp];
+					boxInputfields[inp].GetComponent<InputField>().characterLimit--;
+				}
+			}
+			clearInputFlag = true;
 		}
 		else
 		{
+			clearInputFlag = false;
 			ClearBoxInputFields();
 		}
 	}
@@ -557,6 +568,15 @@ public class DerbyPlayModeScript : MonoBehaviour
 			nextButton.gameObject.SetActive(true);
 			controlGridBoxCombinations.SetActive(true);
 			DerbyMainScript.eventSystem.SetSelectedGameObject(boxCombinationInputFields[0].gameObject);
+			for (int inp = 0; inp < boxCombinationInputs.Length && inp < boxCombinationInputFields.Length; inp++)
+			{
+				if (boxCombinationInputs[inp] != null)
+				{
+					boxCombinationInputFields[inp].GetComponent<InputField>().characterLimit++;
+					boxCombinationInputFields[inp].GetComponent<InputField>().text = boxCombinationInputs[inp];
+					boxCombinationInputFields[inp].GetComponent<InputField>().characterLimit--;
+				}
+			}
 			clearInputFlag = true;
 		}
 		else
@@ -827,8 +847,12 @@ public class DerbyPlayModeScript : MonoBehaviour
 
 	public void ClearBoxCombinationsInputFields()
 	{
-		// Only field 0 is cleared here.
-		boxCombinationInputFields[0].GetComponent<InputField>().text = string.Empty;
+		// Every field is cleared with the flag off, so the stored values and the total are kept.
+		clearInputFlag = false;
+		for (int input = 0; input < boxCombinationInputFields.Length; input++)
+		{
+			boxCombinationInputFields[input].GetComponent<InputField>().text = string.Empty;
+		}
 	}
 
 	public void PlayModeDownNavigation()
