@@ -157,24 +157,20 @@ public class DoubleHorizontalBetScript : MonoBehaviour, IPointerDownHandler
 
     #region FUNCTIONALITY_FUNCTIONS
     /// <summary>
-    /// Returns on the first pass, so only the cell at index decides the minimum. It also walks
-    /// consecutive cells, not the column.
+    /// Returns the minimum if any cell of the column would stay below it after the chip; otherwise
+    /// returns the chip.
     /// </summary>
     int CheckBetLimit()
     {
-        for (int i = index; i < 100; i++)
+        for (int i = index; i < 100; i += 10)
         {
             if ((TripleMainScript.doubleBet[i] + TripleMainScript.chipSelected) < Globals.m_trippleDoubleMinLimit)
             {
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
                 return (int)Globals.m_trippleDoubleMinLimit;
             }
-            else
-            {
-                return TripleMainScript.chipSelected;
-            }
         }
-        return 0;
+        return TripleMainScript.chipSelected;
     }
     #endregion
 }
