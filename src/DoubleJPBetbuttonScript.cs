@@ -112,6 +112,10 @@ public class DoubleJPBetbuttonScript : MonoBehaviour, IPointerDownHandler
             DoubleMainSCript.AddToDoubleUndo(new string[] { this.tag }, new[] { currentButton }, new int[] { -bet });
             DoubleMainSCript.DoubleNumber[currentButton] -= bet;
             DoubleMainSCript.TotalBet -= bet;
+            if (bet > 0 && DoubleMainSCript.DoubleNumber[currentButton] == 0)
+            {
+                Globals.doublebetCount--;
+            }
         }
     }
     private int CheckBetLimit()
