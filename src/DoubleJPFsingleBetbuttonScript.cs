@@ -127,6 +127,10 @@ public class DoubleJPFsingleBetbuttonScript : MonoBehaviour, IPointerDownHandler
             DoubleMainSCript.AddToDoubleUndo(new string[] { this.tag }, new[] { currentButton }, new int[] { -(bet) });
             DoubleMainSCript.FsingleNumber[currentButton] -= bet;
             DoubleMainSCript.TotalBet -= bet;
+            if (DoubleMainSCript.FsingleNumber[currentButton] == 0)
+            {
+                Globals.doublebetCount--;
+            }
         }
     }
     private int CheckBetLimit()
