@@ -130,9 +130,8 @@ public class DoubleJPHorizontalBetbutton : MonoBehaviour, IPointerDownHandler
             }
             if (bCount != 0)
             {
-                // Numbers with a stake are counted as removed even when a smaller amount is taken
-                // off and they keep a stake.
-                Globals.doublebetCount -= bCount;
+                // Only numbers whose whole stake is taken off are counted as removed.
+                Globals.doublebetCount -= Enumerable.Range(0, 10).Count(k => DoubleMainSCript.DoubleNumber[index + k * 10] > 0 && DoubleMainSCript.DoubleNumber[index + k * 10] <= tempcunit);
                 DoubleChanceSound.objDoubleChanceSound.BetClick();
                 for (int j = index; j < 100; j += 10)
                 {
