@@ -143,6 +143,8 @@ public class DoubleJPSsingleBetbuttonScript : MonoBehaviour, IPointerDownHandler
             DoubleMainSCript.AddToDoubleUndo(new string[] { tag }, new int[] { currentButton }, new int[] { -bet });
             DoubleMainSCript.SsingleNumber[currentButton] -= bet;
             DoubleMainSCript.TotalBet -= bet;
+            if (DoubleMainSCript.SsingleNumber[currentButton] == 0)
+                Globals.doublebetCount--;
         }
     }
 
