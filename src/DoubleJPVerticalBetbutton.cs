@@ -26,8 +26,7 @@ public class DoubleJPVerticalBetbutton : MonoBehaviour, IPointerDownHandler
 
     private int CheckBetLimit()
     {
-        // Only the first number of the column is checked, since both branches return on the first
-        // pass.
+        // Every number of the column is checked; the chip is returned only when none is below the minimum.
         for (int i = index * 10; i < (index * 10) + 10; i++)
         {
             if (DoubleMainSCript.DoubleNumber[i] + DoubleMainSCript.chipSelected < Globals.m_doubleDoubleMinLimit)
@@ -35,11 +34,8 @@ public class DoubleJPVerticalBetbutton : MonoBehaviour, IPointerDownHandler
                 MessageBox.Show("Lower Limit is " + Globals.m_doubleDoubleMinLimit);
                 return (int)Globals.m_doubleDoubleMinLimit;
             }
-            return DoubleMainSCript.chipSelected;
         }
-
-        // Reached only if the loop never runs; a zero bet then changes nothing in the amounts.
-        return 0;
+        return DoubleMainSCript.chipSelected;
     }
 
     public void OnPointerDown(PointerEventData eventData)
@@ -72,7 +68,7 @@ public class DoubleJPVerticalBetbutton : MonoBehaviour, IPointerDownHandler
                     {
                         bCount += 1;
                     }
-                    else if (DoubleMainSCript.DoubleNumber[i] + DoubleMainSCript.chipSelected > Globals.m_doubleDoubleMaxLimit)
+                    else if (DoubleMainSCript.DoubleNumber[i] + bet > Globals.m_doubleDoubleMaxLimit)
                     {
                         MessageBox.Show("Upper Limit riched At " + i);
                         return;
@@ -118,15 +114,15 @@ public class DoubleJPVerticalBetbutton : MonoBehaviour, IPointerDownHandler
             bCount = 0;
             for (int i = index * 10; i < (index * 10) + 10; i++)
             {
-                // Each staked number in the column frees one slot of the distinct-bet count, since
-                // the loop below takes at least the bet from each.
+                // Counts the staked numbers in the column; only those the loop below empties free a
+                // slot of the distinct-bet count.
                 if (DoubleMainSCript.DoubleNumber[i] > 0)
                     bCount += 1;
             }
 
             if (bCount != 0)
             {
-                Globals.doublebetCount -= bCount;
+                Globals.doublebetCount -= Enumerable.Range(index * 10, 10).Count(n => DoubleMainSCript.DoubleNumber[n] > 0 && DoubleMainSCript.DoubleNumber[n] <= bet);
                 for (int i = (index * 10); i < (index * 10) + 10; i++)
                 {
                     {
