@@ -1108,7 +1108,7 @@ public class DoubleMainSCript : MonoBehaviour
 
             // The lock runs once: the 5-second flag is cleared here and set again only when the
             // timer hits zero.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+            if (counter <= 5 && counter > 0 && boolclipUnder5)
             {
                
 
@@ -1149,7 +1149,7 @@ public class DoubleMainSCript : MonoBehaviour
                 StartCoroutine("PlayClipUnder5");
             }
             // At zero the coroutine ends; OffWinImg starts a new one after the result is shown.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+            if (counter == 0)
             {
                 boolclipUnder5 = true;
                 StopCoroutine("Countdown");
