@@ -154,8 +154,7 @@ public class DoubleVerticalBetScript : MonoBehaviour, IPointerDownHandler
 
     #region FUNCTIONALITY_FUNCTIONS
     /// <summary>
-    /// Returns on the first iteration, so the row's first cell alone decides whether the minimum
-    /// replaces the chip.
+    /// Any cell of the row that would stay below the minimum makes the minimum replace the chip.
     /// </summary>
     int CheckBetLimit()
     {
@@ -166,12 +165,8 @@ public class DoubleVerticalBetScript : MonoBehaviour, IPointerDownHandler
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
                 return (int)Globals.m_trippleDoubleMinLimit;
             }
-            else
-            {
-                return TripleMainScript.chipSelected;
-            }
         }
-        return 0;
+        return TripleMainScript.chipSelected;
     }
     #endregion
 }
