@@ -528,7 +528,7 @@ public class JACKPOT_GAMECONTROLLER : MonoBehaviour
 
         // With 5 to 1 seconds left the table locks once and submits any placed bet before the draw
         // closes.
-        if (Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && under5) // 5 Second Delay For Lock and Submit Bet Server
+        if (counter <= 5 && counter > 0 && under5) // 5 Second Delay For Lock and Submit Bet Server
         {
             print("5 Sec Remening");
             Globals.boolInteractable = false;
