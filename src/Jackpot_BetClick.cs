@@ -48,9 +48,8 @@ public class Jackpot_BetClick : MonoBehaviour,IPointerClickHandler
         // ChipSelecte of 0 means no chip chosen, so nothing is added.
         if (Jackpot_GameManger.ChipSelecte > 0)
         {
-            // The balance check uses the chip value, not the possibly larger LowerLimit that
-            // ChipValueLimit may add, so a first bet can pass this check yet push TotalBet over
-            // Balance.
+            // The balance check uses the amount ChipValueLimit will add, which can be LowerLimit
+            // rather than the chip value, so TotalBet stays within Balance.
             if (CheckBalance())
             {
                 if (ChekUpperLimit())
@@ -132,7 +131,7 @@ public class Jackpot_BetClick : MonoBehaviour,IPointerClickHandler
     {
         // Compares against the whole table's TotalBet, not just this button, so the sum of all
         // bets stays within Balance.
-        if ((Jackpot_GameManger.ChipSelecte + Jackpot_GameManger.TotalBet) <= Jackpot_GameManger.Balance)
+        if ((ChipValueLimit() + Jackpot_GameManger.TotalBet) <= Jackpot_GameManger.Balance)
         {
             return true;
         }
