@@ -113,6 +113,12 @@ public class KERBetClick : MonoBehaviour, IPointerClickHandler, IPointerEnterHan
                         DeletChip();
                         return;
                     }
+                    if (temp > KERMainScript.Balance)
+                    {
+                        Globals.Server_Error = "Low Points";
+                        MessageBox.Show(Globals.Server_Error);
+                        return;
+                    }
                     // Amount, the chip visual, the shared dictionary and TotalBet must stay in
                     // step; each later path updates all four.
                     Amount = Amount + temp;
