@@ -80,6 +80,7 @@ public class KRDB : MonoBehaviour {
 	}
 	private System.Net.Sockets.TcpClient 	clientSocket;
 	private System.Net.Sockets.NetworkStream krdbStream ;
+	private bool writeFailed = false;
 
 	#region Krdb Response Struct
 
@@ -293,6 +294,8 @@ public class KRDB : MonoBehaviour {
 			loop++;
 		}
 		Byte[] binary	= Get_USRRCD(len, (ushort)len.Length);
+		if (binary == null)
+			return 0.0;
 
 		short retcode	=	(short)(binary[0] + (binary[1] << 8));
 		offset			=	2;
@@ -362,6 +365,8 @@ public class KRDB : MonoBehaviour {
 			loop++;
 		}
 		Byte[] binary = Get_USRRCD(len, (ushort)len.Length);
+		if (binary == null)
+			return 0.0;
 
 		short retcode = (short)(binary[0] + (binary[1] << 8));
 		if (retcode == 0)
@@ -407,6 +412,8 @@ public class KRDB : MonoBehaviour {
 		}
 
 		Byte[] binary			= Get_USRRCD(len, (ushort)ptr);
+		if (binary == null)
+			return;
 		var retcode = (short)(binary[0] + (binary[1] << 8));
 
 		loop = 0;
@@ -472,6 +479,8 @@ public class KRDB : MonoBehaviour {
 		}
 
 		byte[]  binary 		=   Get_USRRCD(len, (ushort)len.Length);
+		if (binary == null)
+			return;
 
 		var     retcode			=	(short)(binary[0] + (binary[1] << 8));
 		int     ptr				=	0;
@@ -533,6 +542,8 @@ public class KRDB : MonoBehaviour {
 		}
 
 		Byte[] binary =   Get_USRRCD(len, (ushort)len.Length);
+		if (binary == null)
+			return;
 		Globals.krdb_win_struct_hdr hdr = ByteArrayToStructure<Globals.krdb_win_struct_hdr>(binary);
 		offset = offset + Marshal.SizeOf(hdr);
 		lttype = Encoding.ASCII.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_type);
@@ -902,6 +913,8 @@ public class KRDB : MonoBehaviour {
 		loop += strbytes.Length;
 
 		byte[]		binary = Get_USRRCD(byteArray, (ushort)byteArray.Length);
+		if (binary == null)
+			return winList;
 		Globals.krdb_win_struct_hdr	hdr = ByteArrayToStructure<Globals.krdb_win_struct_hdr>(binary);
 		Globals.krdb_win_struct_detail detail	=	new Globals.krdb_win_struct_detail();
 		offset		+=	Marshal.SizeOf(hdr);
@@ -941,6 +954,8 @@ public class KRDB : MonoBehaviour {
 		}
 
 		Byte[]  binary = Get_USRRCD(len, (ushort)len.Length);
+		if (binary == null)
+			return false;
 		var retcode = (short)(binary[0] + (binary[1] << 8));
 		if(retcode != 0)
 			return false;
@@ -967,6 +982,8 @@ public class KRDB : MonoBehaviour {
 		}
 
 		byte[]		binary	=	Get_USRRCD(len, (ushort)len.Length);
+		if (binary == null)
+			return;
 		var retcode			=	(short)(binary[0] + (binary[1] << 8));
 		int			ptr		=	0;
 		int			size	=	2;
@@ -1026,6 +1043,8 @@ public class KRDB : MonoBehaviour {
 			loop++;
 		}
 		Byte[] binary			=	Get_USRRCD(len, (ushort)len.Length);
+		if (binary == null)
+			return;
 
 		var retcode				=	(short)(binary[0] + (binary[1] << 8));
 		int			ptr			=	2;
@@ -1101,6 +1120,8 @@ public class KRDB : MonoBehaviour {
 			loop++;
 		}
 		Byte[] binary			=	Get_USRRCD(len, (ushort)len.Length);
+		if (binary == null)
+			return;
 		var retcode				=	(short)(binary[0] + (binary[1] << 8));
 
 		offset					=	11;
@@ -1220,6 +1241,8 @@ public class KRDB : MonoBehaviour {
 		Array.Copy(datebyte,0, len, loop, datebyte.Length);
 		loop					+=	datebyte.Length;
 		Byte[] binary			=	Get_USRRCD(len, (ushort)len.Length);
+		if (binary == null)
+			return drawresult;
 		var retcode				=	(short)(binary[0] + (binary[1] << 8));
 
 		loop					=	11;
@@ -1268,6 +1291,8 @@ public class KRDB : MonoBehaviour {
 		}
 
 		Byte[] binary			=	Get_USRRCD(len, (ushort)len.Length);
+		if (binary == null)
+			return winning;
 		krdb_winnig_result_header		header			=	new krdb_winnig_result_header();
 		krdb_winnig_result_detail		detail			=	new krdb_winnig_result_detail();
 		header					=	ByteArrayToStructure<krdb_winnig_result_header>(binary);
@@ -1293,6 +1318,7 @@ public class KRDB : MonoBehaviour {
 	#region Write to Socket
 	private void WriteData(byte[] data, ushort size, ushort trantype)
 	{
+		writeFailed = false;
 		NullRequest.krdbTimeOut = 0;	
 		try
 		{
@@ -1314,6 +1340,8 @@ public class KRDB : MonoBehaviour {
 		catch (Exception e)
 		{
 			Debug.Log(e.Message);
+			Globals.Server_Error = e.Message;
+			writeFailed = true;
 		}
 	}
 	#endregion
@@ -1322,6 +1350,8 @@ public class KRDB : MonoBehaviour {
 
     private bool ReadData()
 	{
+		if (writeFailed)
+			return false;
 		krdbStream = clientSocket.GetStream();
 		krdb_hdr	hdr = new krdb_hdr();
 		int i = 0;
