@@ -75,9 +75,9 @@ public class MatkaHorizontalBet : MonoBehaviour , IPointerDownHandler
 					// Every cell is first checked against its maximum, and nothing is staked until
 					// all of them pass, so a row never ends up half-placed.
 					for (int i = buttonID+GetStartIndex(MatkaMainScript.playScheme); i < buttonID+GetStartIndex(MatkaMainScript.playScheme)+GetRowLenth(MatkaMainScript.playScheme) * columnLength; i += columnLength) {
-						// This maximum check uses the selected chip, while the amount actually
-						// staked below may be raised to the minimum instead.
-						if (MatkaMainScript.mainScript.betButtons [i].Bet + MatkaMainScript.ChipSelected > MatkaMainScript.mainScript.betButtons [i].MTK_MaxValue) {
+						// This maximum check uses the amount actually staked below, which may be
+						// raised to the minimum.
+						if (MatkaMainScript.mainScript.betButtons [i].Bet + addition > MatkaMainScript.mainScript.betButtons [i].MTK_MaxValue) {
 							MessageBox.Show ("Upper limit is : " + MatkaMainScript.mainScript.betButtons [i].MTK_MaxValue + " in " + MatkaMainScript.mainScript.betButtons [i].gameObject.tag);
 							return;
 						}
