@@ -1069,7 +1069,7 @@ public class MenuScript : MonoBehaviour
             }
         }
         string tempDrawType = Encoding.UTF8.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_type);
-        string subStrTemp = Encoding.UTF8.GetString(Globals.GameList[j].dr_type);
+        string subStrTemp = Encoding.UTF8.GetString(Globals.GameList[Globals.CurrentGameNumber].dr_type);
 
         // Only these leading lt_type letters trigger the level and limit requests below. For K and
         // D, those requests are skipped.
@@ -1103,15 +1103,13 @@ public class MenuScript : MonoBehaviour
                     Substring(0, Globals.MenuItems[j].menuitems[Globals.CurrentGameNumber].lt_code.Length - 1).Trim().
                     Equals(dt.Trim()))
                 {
-                    // Only the roulette branch also requires the category item's code to match the
-                    // button. The branches below use the item at this index in every category, so
-                    // a later category can overwrite the values.
+                    // Every branch below requires the category item's code to match the button,
+                    // so another category's item at this index cannot overwrite the values.
                     if (Convert.ToChar(Globals.MenuItems[j].menuitems[Globals.CurrentGameNumber].lt_type).ToString().Contains("R") && tempDrawType.Contains("R"))
                     {
                         Globals.NumberOfButtons = Globals.MenuItems[j].menuitems[Globals.CurrentGameNumber].combination;
                         Globals.isrolling = Convert.ToInt32(Globals.MenuItems[j].menuitems[Globals.CurrentGameNumber].isrolling);
                     }
-                }
                 if (Convert.ToChar(Globals.MenuItems[j].menuitems[Globals.CurrentGameNumber].lt_type).ToString().Contains("T") && tempDrawType.Contains("T"))
                 {
                     Globals.NumberOfButtons = Globals.MenuItems[j].menuitems[Globals.CurrentGameNumber].combination;
@@ -1175,6 +1173,7 @@ public class MenuScript : MonoBehaviour
                 {
                     Globals.NumberOfButtons = Globals.MenuItems[j].menuitems[Globals.CurrentGameNumber].combination;
                     Globals.isrolling = Convert.ToInt32(Globals.MenuItems[j].menuitems[Globals.CurrentGameNumber].isrolling);
+                }
                 }
             }
         }
