@@ -19,13 +19,12 @@ public class NavigationPlus : MonoBehaviour
     private void Update()
     {
         Cursor.visible = true;
-        // GetKey repeats every frame while held, so holding an arrow or Tab steps through fields
-        // once per frame.
-        if (Input.GetKey(KeyCode.UpArrow) || ((Input.GetKey(KeyCode.RightShift) || Input.GetKey(KeyCode.LeftShift)) && Input.GetKeyDown(KeyCode.Tab)))
+        // GetKeyDown fires once per press, so each arrow or Tab press steps one field.
+        if (Input.GetKeyDown(KeyCode.UpArrow) || ((Input.GetKey(KeyCode.RightShift) || Input.GetKey(KeyCode.LeftShift)) && Input.GetKeyDown(KeyCode.Tab)))
         {
             NavigateToUp(eventSystem.currentSelectedGameObject);
         }
-        else if (Input.GetKey(KeyCode.DownArrow) || (Input.GetKey(KeyCode.Tab) && !Input.GetKey(KeyCode.RightShift) && !Input.GetKey(KeyCode.LeftShift)))
+        else if (Input.GetKeyDown(KeyCode.DownArrow) || (Input.GetKeyDown(KeyCode.Tab) && !Input.GetKey(KeyCode.RightShift) && !Input.GetKey(KeyCode.LeftShift)))
         {
             NavigateToDown(eventSystem.currentSelectedGameObject);
         }
