@@ -225,6 +225,10 @@ public class STBetButtons : MonoBehaviour, IPointerDownHandler, IPointerExitHand
             STMainScript.AddToTripleUndo(new string[1] { tag }, new int[1] { currentButton }, new int[1] { -STMainScript.chipSelected });
             STMainScript.singleBet[currentButton] -= STMainScript.chipSelected;
             STMainScript.TotalBet -= STMainScript.chipSelected;
+            if (STMainScript.singleBet[currentButton] == 0)
+            {
+                Globals.betCount--;
+            }
 		}
     }
 	#endregion
@@ -288,9 +292,11 @@ public class STBetButtons : MonoBehaviour, IPointerDownHandler, IPointerExitHand
 		if (AutoSpinControler.thisObj.loop == true) { return; }
 		// This method call will store your own action if your undo button is ready to use. if its not ready it will have both casecase one turning off undo Buttons
 		STMainScript.AddToTripleUndo(new string[1] { tag }, new int[1] { currentButton }, new int[1] { -STMainScript.singleBet[currentButton] });
-		// Decrements even if the stake was already 0, so betCount can drift below the number of
-		// numbers actually bet.
-		Globals.betCount--;
+		// Decrements only when there was a stake on this number.
+		if (STMainScript.singleBet[currentButton] > 0)
+		{
+			Globals.betCount--;
+		}
 		//Deducting value(Betting Value of the Pardicular button) from total bet so that we can play Stroll and Double while Runnnig the Wheel or even if singlebutton is Clered 
         STMainScript.TotalBet -= STMainScript.singleBet[currentButton];
 		//cleared bet is set to zero
@@ -320,22 +326,30 @@ public class STBetButtons : MonoBehaviour, IPointerDownHandler, IPointerExitHand
 			// Only an Enter keypress commits; leaving the field by focus loss discards the value.
 			STMainScript.boolSubmitVal = (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter)) ? true : false;
 			//value of Inputted value convert string to integer as it is number
-			int NoOfChip = int.Parse(myInput.text);
+			int NoOfChip;
+			int.TryParse(myInput.text, out NoOfChip);
 			//condition to fullfilled before place  bet
-			if (NoOfChip != 0 && (STMainScript.Balance - Globals.TotalBet >= NoOfChip)  && STMainScript.boolSubmitVal==true)
+			if (NoOfChip > 0 && (STMainScript.Balance - Globals.TotalBet >= NoOfChip)  && STMainScript.boolSubmitVal==true)
 			{
 				//If this singleButton is Click for Frist time then this(if) condition will be true and same method is define below of this method "GUIUpdate" is also avliable             
-				if (STMainScript.singleBet[currentButton] == 0)
-				{
-					// A first bet on this number skips the upper limit check entirely.
-					Globals.betCount++;
-                }
-                else if(STMainScript.singleBet[currentButton] + NoOfChip> Globals.SingleUpperLimitValue)
+                if(STMainScript.singleBet[currentButton] + NoOfChip> Globals.SingleUpperLimitValue)
                 {
                     myInput.text = string.Empty;
                     myInput.gameObject.SetActive(false);
                     MessageBox.Show(Globals.Server_Error = "You Reached to " + Globals.SingleUpperLimitValue);
                     return;
+                }
+				if (STMainScript.singleBet[currentButton] == 0)
+				{
+					// A first bet on this number must respect the bet count limit.
+					if (Globals.betCount == Globals.betCountLimit)
+					{
+						myInput.text = string.Empty;
+						myInput.gameObject.SetActive(false);
+						MessageBox.Show(Globals.Server_Error = "Bet Limit reached");
+						return;
+					}
+					Globals.betCount++;
                 }
 				//Boolean True of this bool(boolSubmitVal) is not allow to place Bet again and again
 				STMainScript.boolSubmitVal = false;

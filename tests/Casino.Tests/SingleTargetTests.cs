@@ -81,7 +81,7 @@ public class SingleTargetTests : SingleTargetSession
         Assert.Equal(0, Bets(game)[1]);
     }
 
-    // A first typed amount skips the cell's upper limit; Play refuses it and sends nothing.
+    // A first typed amount over the cell's upper limit is refused; Play then sends nothing.
     [Theory]
     [InlineData("SJS1")]
     [InlineData("STS1")]
@@ -89,9 +89,9 @@ public class SingleTargetTests : SingleTargetSession
     {
         Enter(game);
         TypeAmount("2", "2000");
-        Assert.Equal(2000, Bets(game)[2]);
+        Assert.Equal("You Reached to 1000", Message());
+        Assert.Equal(0, Bets(game)[2]);
         Click("Play");
-        Assert.Equal("Maximum BetLimit 1000", Message());
         Assert.Empty(Server.Tickets);
     }
 
