@@ -934,7 +934,7 @@ public class STMainScript : MonoBehaviour
 	{
 		totalWinText.text = Globals.ConvertToDisplayMoney(Globals.TotalWin);
 
-		if (Globals.valSTSpin != 0 || Globals.valSTTimer != 0)
+		if (GetWinningNumber () >= 0)
 		{
 			winno = -1;
 			if (drtype.Contains ("F")) 
