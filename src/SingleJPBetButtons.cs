@@ -200,6 +200,7 @@ public class SingleJPBetButtons : MonoBehaviour, IPointerDownHandler, IPointerEx
                     return;
                 }
                 MinusBet(SingleJPMainScript.singleBet[currentButton]);
+                Globals.betCount--;
             }
 
         }
@@ -295,9 +296,11 @@ public class SingleJPBetButtons : MonoBehaviour, IPointerDownHandler, IPointerEx
             return;
         }
         SingleJPMainScript.AddToTripleUndo(new string[] { tag }, new int[] { currentButton }, new int[] { -SingleJPMainScript.singleBet[currentButton] });
-        // Decrements even when the slot was already empty, which can push betCount below the
-        // number of filled slots.
-        Globals.betCount--;
+        // Only a slot that held a stake counts towards betCount.
+        if (SingleJPMainScript.singleBet[currentButton] > 0)
+        {
+            Globals.betCount--;
+        }
 
 
         SingleJPMainScript.TotalBet -= SingleJPMainScript.singleBet[currentButton];
@@ -327,22 +330,29 @@ public class SingleJPBetButtons : MonoBehaviour, IPointerDownHandler, IPointerEx
             // int.Parse throws on non-numeric or overflowing text.
             int bet = int.Parse(myInput.text);
             // Balance check subtracts Globals.TotalBet, not this script's TotalBet.
-            if (bet != 0 && (SingleJPMainScript.Balance - Globals.TotalBet >= bet) && SingleJPMainScript.boolSubmitVal)
+            if (bet > 0 && (SingleJPMainScript.Balance - Globals.TotalBet >= bet) && SingleJPMainScript.boolSubmitVal)
             {
 
-                if (SingleJPMainScript.singleBet[currentButton] == 0)
-                {
-                    // The upper-limit check is skipped for an empty slot, so a first typed value
-                    // can exceed it.
-                    Globals.betCount++;
-                }
-                else if (SingleJPMainScript.singleBet[currentButton] + bet > Globals.SingleUpperLimitValue)
+                if (SingleJPMainScript.singleBet[currentButton] + bet > Globals.SingleUpperLimitValue)
                 {
                     myInput.text = string.Empty;
                     myInput.gameObject.SetActive(false);
 
                     MessageBox.Show(Globals.Server_Error = "You Reached to " + Globals.SingleUpperLimitValue);
                     return;
+                }
+                if (SingleJPMainScript.singleBet[currentButton] == 0)
+                {
+                    if (Globals.betCount >= Globals.betCountLimit)
+                    {
+                        myInput.text = string.Empty;
+                        myInput.gameObject.SetActive(false);
+
+                        Globals.Server_Error = "Bet Limit reached";
+                        MessageBox.Show(Globals.Server_Error);
+                        return;
+                    }
+                    Globals.betCount++;
                 }
                 SingleJPMainScript.boolSubmitVal = false;
 
