@@ -837,19 +837,19 @@ public class SingleJPMainScript : MonoBehaviour
 		{
 			if (singleBet[i] != 0)
 			{
-				// A stake outside the single limits sets TotalBet to 0 and shows a message, but
-				// the loop and the rest of Play still run.
+				// A stake outside the single limits shows a message and stops Play, leaving the
+				// board and the UI as they are.
 				if (singleBet[i] < Globals.SingleLowerLimitValue)
 				{
-					TotalBet = 0.0f;
 					MessageBox.Show("Minimum BetLimit " + Globals.SingleLowerLimitValue);
+					return;
 				}
 				else
 				{
 					if (singleBet[i] > Globals.SingleUpperLimitValue)
 					{
-						TotalBet = 0.0f;
 						MessageBox.Show("Maximum BetLimit " + Globals.SingleUpperLimitValue);
+						return;
 					}
 				}
 			}
@@ -1427,6 +1427,7 @@ public class SingleJPMainScript : MonoBehaviour
 	public IEnumerator Countdown()
 	{
 		CircleCountDown.transform.GetChild(0).GetComponent<Image>().fillAmount = 1f;
+		templastbet = false;
 		while (true)
 		{
 			print("TIMER");
@@ -1439,7 +1440,7 @@ public class SingleJPMainScript : MonoBehaviour
 			// The ring fills over 60 seconds, so 30 seconds left shows a half ring. The 90-second
 			// value above is only logged.
 			CircleCountDown.transform.GetChild(1).GetComponent<Image>().fillAmount = (counter) / 60f;
-			if ((Globals.timeRemaining.Minutes >= 0 && Globals.timeRemaining.Seconds > 5) && boolclipUnder15)
+			if ((Globals.timeRemaining.Minutes >= 0 && Globals.timeRemaining.Seconds > 5) && boolclipUnder15 && !templastbet)
 			{
 				UIInteractable = true;
 				history.interactable = true;
@@ -1455,7 +1456,7 @@ public class SingleJPMainScript : MonoBehaviour
 			}
 
 			// At 5 seconds betting closes. All inputs and history windows are locked or closed,
-			// and any staked bet is submitted automatically.
+			// and any staked bet not yet submitted is submitted automatically.
 			if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
 			{
 				Globals.boolInteractable = false;
@@ -1489,7 +1490,7 @@ public class SingleJPMainScript : MonoBehaviour
 
 
 				PlayNoMoreBets();
-				if (Globals.TotalBet > 0)
+				if (Globals.TotalBet > 0 && !templastbet)
 				{
 					Play();
 				}
