@@ -45,9 +45,9 @@ public class SoundController : MonoBehaviour
         {
             // Runs even after a failure, so the settings panel can always open.
             settings.onValueChanged.AddListener(delegate { SettingsOnClickHandler(settings); });
-            // Setting isOn fires AudioToggleValueChanged when the value changes, which mutes the
-            // music and saves false in Globals, overriding the restored state.
-            m_audioToggle.isOn = false;
+            // Setting isOn fires AudioToggleValueChanged when the value changes, which applies the
+            // saved music state from Globals.
+            m_audioToggle.isOn = Globals.m_backgroundMusicState;
         }
     }
 
