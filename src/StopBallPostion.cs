@@ -199,15 +199,19 @@ public class StopBallPostion : MonoBehaviour
 							{
 								loos_last++;
 							}
-							// Lost chips are cleared before won chips start moving, because the
-							// else branch runs only once this list is empty.
-							if(loos_last == Globals.m_looseObj.Count)
+						}
+						else
+						{
+							loos_last++;
+						}
+						// Lost chips are cleared before won chips start moving, because the
+						// else branch runs only once this list is empty.
+						if(loos_last == Globals.m_looseObj.Count)
+						{
+							Globals.m_looseObj.Clear();
+							if(Globals.m_winObj.Count == 0)
 							{
-								Globals.m_looseObj.Clear();
-								if(Globals.m_winObj.Count == 0)
-								{
-									StartCoroutine("stopMove");
-								}
+								StartCoroutine("stopMove");
 							}
 						}
 					}
@@ -232,13 +236,16 @@ public class StopBallPostion : MonoBehaviour
 							{
 								win_last++;
 							}
-							// A won chip whose WinObj is null never adds to win_last, so the list
-							// is never cleared and the loop keeps running.
-							if(win_last == Globals.m_winObj.Count)
-							{
-								StartCoroutine("stopMove");
-								Globals.m_winObj.Clear();
-							}
+						}
+						else
+						{
+							win_last++;
+						}
+						// A won chip whose WinObj is null counts as already at the exit.
+						if(win_last == Globals.m_winObj.Count)
+						{
+							StartCoroutine("stopMove");
+							Globals.m_winObj.Clear();
 						}
 					}
 				}
