@@ -54,7 +54,7 @@ public class TDCountDownScript : MonoBehaviour {
                 }
                 else
                 {
-                    if (Globals.timeRemaining.Minutes == 0)
+                    if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0)
                     {
                         // Each warning runs once per window: the flag is cleared on entry and set
                         // back only later, so repeated frames in the same second do nothing.
