@@ -109,6 +109,8 @@ public class TableScript : MonoBehaviour
 			}
             catch (ArgumentException ex)
             {
+                KenoMainScript.cartList.RemoveAt(KenoMainScript.cartList.Count - 1);
+                KenoMainScript.PlayCount -= KenoMainScript.quantity;
                 print(ex.Message + " CartWindow Needs to be instantiate first");
                 return false;
             }
