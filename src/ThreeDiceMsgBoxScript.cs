@@ -48,7 +48,7 @@ public class ThreeDiceMsgBoxScript : MonoBehaviour
         yield return new WaitForSeconds(1f);
         if (GameObject.Find("MsgBox(Clone)") != null)
         {
-            CloseButtonClick();
+            Destroy(gameObject);
         }
     }
 
