@@ -888,8 +888,8 @@ public class TopLeftCamera : MonoBehaviour
                 try
                 {
                     History.transform.Find("TotalBet").GetComponentInChildren<Text>().text = listHistory[i].total_bet;
-                    TotalBet += Convert.ToInt32(listHistory[i].total_bet);
                     History.transform.Find("TotalWin").GetComponentInChildren<Text>().text = listHistory[i].total_win;
+                    TotalBet += Convert.ToInt32(listHistory[i].total_bet);
                     TotalWin += Convert.ToInt32(listHistory[i].total_win);
                 }
                 catch (Exception)
