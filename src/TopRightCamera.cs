@@ -30,6 +30,9 @@ public class TopRightCamera : MonoBehaviour
 
     GameObject objScrollbar;
 
+    // Older results left out when a fresh list was capped at 25 rows.
+    int skippedResults;
+
     public static bool boolShowList = false;
 
     public Sprite spBlueBack;
@@ -66,7 +69,7 @@ public class TopRightCamera : MonoBehaviour
                 onLast = true;
                 // Example: 30 results and 28 children gives count 2, so the loop runs i = 0..2 and
                 // adds three rows.
-                count = Globals.DrawResultList.Count - (objListParent.transform.childCount);
+                count = Globals.DrawResultList.Count - (objListParent.transform.childCount) - skippedResults;
                 print("Globals.DrawResultList.Count=" + Globals.DrawResultList.Count);
                 print("objListParent.transform.childCount=" + objListParent.transform.childCount);
                 print("count" + count);
@@ -100,6 +103,7 @@ public class TopRightCamera : MonoBehaviour
                 {
                     i = Globals.DrawResultList.Count - 25;
                 }
+                skippedResults = i;
             }
             
            
