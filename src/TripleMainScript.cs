@@ -1454,11 +1454,11 @@ public class TripleMainScript : MonoBehaviour {
         yield return new WaitForSeconds(3);
         StopCoroutine("ColorCount");
 
-        // With no winning chips to move, the round ends directly. Move also calls OffWin when its
+        // With no chips to move, the round ends directly. Move also calls OffWin when its
         // lists are empty.
-        if (Globals.m_winObj.Count == 0) {
+        if (Globals.m_winObj.Count == 0 && Globals.m_looseObj.Count == 0) {
             StartCoroutine(OffWin());
-            yield return null;
+            yield break;
         }
         StartCoroutine(Move());
     }
