@@ -277,7 +277,7 @@ public class TrippleBetButtonScript : MonoBehaviour, IPointerDownHandler
         {
             TripleMainScript.boolSubmitVal = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
             int amount = int.Parse(myInput.text);
-            if (amount != 0 && (TripleMainScript.Balance - Globals.TotalBet) >= amount && TripleMainScript.boolSubmitVal)
+            if (amount > 0 && (TripleMainScript.Balance - Globals.TotalBet) >= amount && TripleMainScript.boolSubmitVal)
             {
                 if (TripleMainScript.trippleBet[currentButton] + amount > Globals.m_trippleMaxLimit)
                 {
