@@ -282,21 +282,28 @@ public class TrippleJPBetButtonScript : MonoBehaviour, IPointerDownHandler
             // Non-numeric text throws here. The field is normally restricted to integers.
             int bet = int.Parse(myInput.text);
             // The balance check subtracts Globals.TotalBet and not TrippleJPMainScript.TotalBet.
-            if ((TrippleJPMainScript.Balance - Globals.TotalBet) >= bet && TrippleJPMainScript.boolSubmitVal)
+            if (bet > 0 && (TrippleJPMainScript.Balance - Globals.TotalBet) >= bet && TrippleJPMainScript.boolSubmitVal)
             {
-                // The max-limit check is in the else branch, so a first typed stake on an empty
-                // cell is not checked against m_trippleMaxLimit.
-                if (TrippleJPMainScript.trippleBet[currentButton] == 0)
-                {
-                    Globals.betCount++;
-                }
-                else if (TrippleJPMainScript.trippleBet[currentButton] + bet > Globals.m_trippleMaxLimit)
+                // The limit checks run before the count changes, so every typed stake is checked
+                // against m_trippleMaxLimit and m_trippleMinLimit.
+                if (TrippleJPMainScript.trippleBet[currentButton] + bet > Globals.m_trippleMaxLimit)
                 {
                 myInput.text = string.Empty;
                 myInput.gameObject.SetActive(false);
                 Globals.Server_Error = "You Reached to " + Globals.m_trippleMaxLimit;
                     MessageBox.Show("You Reached to " + Globals.m_trippleMaxLimit);
                 return;
+                }
+                if (TrippleJPMainScript.trippleBet[currentButton] + bet < Globals.m_trippleMinLimit)
+                {
+                    myInput.text = string.Empty;
+                    myInput.gameObject.SetActive(false);
+                    MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit);
+                    return;
+                }
+                if (TrippleJPMainScript.trippleBet[currentButton] == 0)
+                {
+                    Globals.betCount++;
                 }
                 TrippleJPMainScript.boolSubmitVal = false;
 
