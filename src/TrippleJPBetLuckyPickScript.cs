@@ -74,7 +74,7 @@ public class TrippleJPBetLuckyPickScript : MonoBehaviour, IPointerDownHandler
 
             // The balance must cover the new picks after the released stakes are credited back.
             // For example, 5 picks at 10 need 50 of free balance.
-            if ((TrippleJPMainScript.Balance - currentTrippleBet) >= bet*index)
+            if ((TrippleJPMainScript.Balance - Globals.TotalBet + currentTrippleBet) >= bet*index)
             {
                 // The limit is tested on the count after replacement: the current count minus the
                 // cleared cells plus the new picks.
