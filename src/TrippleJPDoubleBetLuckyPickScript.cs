@@ -60,8 +60,8 @@ public class TrippleJPDoubleBetLuckyPickScript : MonoBehaviour, IPointerDownHand
                     bCount++;
                 }
             // Balance is checked as if the existing double bets were already refunded, e.g.
-            // balance 500, existing 200, chip 10 and 20 picks needs 300 <= 300.
-            if (TrippleJPMainScript.Balance - currentDoubleBet >= chip*currentButton)
+            // balance 500, total 200 all double, chip 10 and 20 picks needs 200 <= 500.
+            if (TrippleJPMainScript.Balance - Globals.TotalBet + currentDoubleBet >= chip*currentButton)
             {
                 // Existing double bets leave the count as new picks come in, so the net change is
                 // currentButton - bCount.
