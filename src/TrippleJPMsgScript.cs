@@ -20,7 +20,7 @@ public class TrippleJPMsgScript : MonoBehaviour {
 		msgBoxScript = this;
 
 		GetComponent<Button> ().onClick.AddListener (() => {
-			CloseButtonClick ();
+			Destroy (gameObject);
 		});
 	
 	}
@@ -48,7 +48,7 @@ public class TrippleJPMsgScript : MonoBehaviour {
 		// The box may already be gone by click or Escape before the second passes; the name check
 		// avoids a second close.
 		if (GameObject.Find ("MsgBox(Clone)") != null) {
-			CloseButtonClick ();
+			Destroy (gameObject);
 		}
 	}
 }
