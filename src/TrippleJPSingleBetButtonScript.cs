@@ -29,7 +29,15 @@ public class TrippleJPSingleBetButtonScript : MonoBehaviour, IPointerDownHandler
             clearButton = transform.Find("ButtonImage/ClearButton").GetComponent<Button>();
             inputField = transform.Find("InputFieldSingle").GetComponent<InputField>();
 
-            clearButton.onClick.AddListener(() => { ClearBet(); });
+            clearButton.onClick.AddListener(() =>
+            {
+                if (!Globals.boolInteractable)
+                {
+                    MessageBox.Show("No More Bets Allowed");
+                    return;
+                }
+                ClearBet();
+            });
             inputField.onEndEdit.AddListener((a) => { GetInput(inputField); });
         }
         m_win = transform.Find("Win");
@@ -224,19 +232,26 @@ public class TrippleJPSingleBetButtonScript : MonoBehaviour, IPointerDownHandler
             // Non-numeric text makes int.Parse throw.
             int input = int.Parse(myInput.text);
             // The balance test subtracts Globals.TotalBet, not TrippleJPMainScript.TotalBet.
-            if (input != 0 && (TrippleJPMainScript.Balance - Globals.TotalBet >= input) && TrippleJPMainScript.boolSubmitVal)
+            if (input > 0 && (TrippleJPMainScript.Balance - Globals.TotalBet >= input) && TrippleJPMainScript.boolSubmitVal)
             {
-                // A new digit skips the maximum check and adds to the bet count at once, and the
-                // minimum stake is never checked here.
-                if (TrippleJPMainScript.singleBet[currentButton] == 0)
-                    Globals.betCount++;
-                else if (TrippleJPMainScript.singleBet[currentButton] + input > Globals.m_trippleSingleMaxLimit)
+                // The maximum and minimum stake are checked first; a new digit then adds to the
+                // bet count.
+                if (TrippleJPMainScript.singleBet[currentButton] + input > Globals.m_trippleSingleMaxLimit)
                 {
                     myInput.text = string.Empty;
                     myInput.gameObject.SetActive(false);
                     MessageBox.Show(Globals.Server_Error = "You Reached to " + Globals.m_trippleSingleMaxLimit);
                     return;
                 }
+                if (TrippleJPMainScript.singleBet[currentButton] + input < Globals.m_trippleSingleMinLimit)
+                {
+                    myInput.text = string.Empty;
+                    myInput.gameObject.SetActive(false);
+                    MessageBox.Show("Lower Limit is " + Globals.m_trippleSingleMinLimit);
+                    return;
+                }
+                if (TrippleJPMainScript.singleBet[currentButton] == 0)
+                    Globals.betCount++;
                 TrippleJPMainScript.boolSubmitVal = false;
                 TrippleJPMainScript.TotalBet += input;
                 TrippleJPMainScript.singleBet[currentButton] += input;
