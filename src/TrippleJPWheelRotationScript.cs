@@ -210,7 +210,8 @@ public class TrippleJPWheelRotationScript : MonoBehaviour {
 
 	
 
-			TrippleJPMainScript.mainScript.txttranid.text=string.Empty; 
+			if (TrippleJPMainScript.mainScript.txttranid != null)
+				TrippleJPMainScript.mainScript.txttranid.text=string.Empty; 
 			TrippleJPMainScript.mainScript.ClearBets ();
 			TrippleJPMainScript.mainScript.m_trippleWinText.text=TrippleJPMainScript.mainScript.m_doubleWIntext.text=TrippleJPMainScript.mainScript.m_singleWintext.text=  "WIN:"+0.ToString();
 			if (TrippleJPMainScript.mainScript.m_singleWinImg.IsActive ())
