@@ -29,18 +29,16 @@ public class DoubleJPHorizontalBetbutton : MonoBehaviour, IPointerDownHandler
     }
     private int CheckBetLimit()
     {
-        // Only the row's first number is checked, because the loop returns on its first pass.
-        for (int i = index; i < 100; i++)
+        // Every number of the row is checked; the chip is returned only when none is below the minimum.
+        for (int i = index; i < 100; i += 10)
         {
             if (DoubleMainSCript.DoubleNumber[i] + DoubleMainSCript.chipSelected < Globals.m_doubleDoubleMinLimit)
             {
                 MessageBox.Show("Lower Limit is " + Globals.m_doubleDoubleMinLimit);
                 return (int)Globals.m_doubleDoubleMinLimit;
             }
-            else
-                return DoubleMainSCript.chipSelected;
         }
-        return 0;
+        return DoubleMainSCript.chipSelected;
 
     }
     public void OnPointerDown(PointerEventData eventData)
@@ -69,7 +67,7 @@ public class DoubleJPHorizontalBetbutton : MonoBehaviour, IPointerDownHandler
                         {
                             bCount++;
                         }
-                        else if (DoubleMainSCript.DoubleNumber[i] + DoubleMainSCript.chipSelected > (Globals.m_doubleDoubleMaxLimit))
+                        else if (DoubleMainSCript.DoubleNumber[i] + tempcunit > (Globals.m_doubleDoubleMaxLimit))
                         {
                             MessageBox.Show("Upper Limit riched At " + i);
                             return;
