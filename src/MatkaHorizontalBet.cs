@@ -111,8 +111,8 @@ public class MatkaHorizontalBet : MonoBehaviour , IPointerDownHandler
 	}
 
 	/// <summary>
-	/// Only the first cell of the row is looked at; its minimum is taken as the stake for the whole
-	/// row when the chip alone would fall short of it.
+	/// The first cell of the row that the chip alone would leave below its minimum gives that
+	/// minimum as the stake for the whole row.
 	/// </summary>
 	int CheckBetLimit()
 	{
@@ -120,10 +120,8 @@ public class MatkaHorizontalBet : MonoBehaviour , IPointerDownHandler
 			if (MatkaMainScript.mainScript.betButtons [i].Bet + MatkaMainScript.ChipSelected < MatkaMainScript.mainScript.betButtons [i].MTK_MinValue) {
 				MessageBox.Show ("Lower Limit is " + MatkaMainScript.mainScript.betButtons [i].MTK_MinValue);
 				return (int)MatkaMainScript.mainScript.betButtons [i].MTK_MinValue;
-			} else {
-				return MatkaMainScript.ChipSelected;
 			}
 		}
-		return 0;
+		return MatkaMainScript.ChipSelected;
 	}
 }
