@@ -46,7 +46,7 @@ public class MatkaVerticalBet : MonoBehaviour, IPointerDownHandler
                     // over-limit button rejects the whole column.
                     for (var index = buttonID * columnLength; index < buttonID * columnLength + columnLength; index++)
                     {
-                        if (MatkaMainScript.mainScript.betButtons[index].Bet + MatkaMainScript.ChipSelected >
+                        if (MatkaMainScript.mainScript.betButtons[index].Bet + chipSelected >
                             MatkaMainScript.mainScript.betButtons[index].MTK_MaxValue)
                         {
                             MessageBox.Show("Upper limit is : " + MatkaMainScript.mainScript.betButtons[index].MTK_MaxValue + "in " +
@@ -82,8 +82,7 @@ public class MatkaVerticalBet : MonoBehaviour, IPointerDownHandler
 
     private int CheckBetLimit()
     {
-        // This returns on the first iteration, so only the column's first button is checked
-        // against the minimum.
+        // The first button that the chip alone would leave below its minimum gives the stake.
         for (var index = buttonID * columnLength; index < buttonID * columnLength + columnLength; index++)
         {
             if (MatkaMainScript.mainScript.betButtons[index].Bet + MatkaMainScript.ChipSelected <
@@ -92,12 +91,9 @@ public class MatkaVerticalBet : MonoBehaviour, IPointerDownHandler
                 MessageBox.Show("Lower Limit is " + MatkaMainScript.mainScript.betButtons[index].MTK_MinValue);
                 return (int)MatkaMainScript.mainScript.betButtons[index].MTK_MinValue;
             }
-            return MatkaMainScript.ChipSelected;
         }
 
-        // Reached only if the loop body never runs, which cannot happen while columnLength is
-        // positive.
-        return 0;
+        return MatkaMainScript.ChipSelected;
     }
 
     #endregion
