@@ -125,7 +125,7 @@ public class TrippleJPDoubleHorizontalBetScript : MonoBehaviour, IPointerDownHan
     }
 
     /// <summary>
-    /// Only the first cell of the row is tested, because the loop returns on its first pass.
+    /// Any cell of the row that would stay below the minimum makes the minimum replace the chip.
     /// </summary>
     private int CheckBetLimit()
     {
@@ -136,8 +136,7 @@ public class TrippleJPDoubleHorizontalBetScript : MonoBehaviour, IPointerDownHan
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
                 return (int) Globals.m_trippleDoubleMinLimit;
             }
-            return TrippleJPMainScript.chipSelected;
         }
-        return 0;
+        return TrippleJPMainScript.chipSelected;
     }
 }
