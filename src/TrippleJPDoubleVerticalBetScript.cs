@@ -119,7 +119,7 @@ public class TrippleJPDoubleVerticalBetScript : MonoBehaviour, IPointerDownHandl
     }
 
     /// <summary>
-    /// Only the first cell of the column is tested, because the loop returns on its first pass.
+    /// Any cell of the column that would stay below the minimum makes the minimum replace the chip.
     /// </summary>
     private int CheckBetLimit()
     {
@@ -130,8 +130,7 @@ public class TrippleJPDoubleVerticalBetScript : MonoBehaviour, IPointerDownHandl
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleDoubleMinLimit);
                 return (int) Globals.m_trippleDoubleMinLimit;
             }
-            return TrippleJPMainScript.chipSelected;
         }
-        return 0;
+        return TrippleJPMainScript.chipSelected;
     }
 }
