@@ -87,6 +87,33 @@ public class DoubleJPTests : HostSession
         Assert.False(NumberTableZoom.ObjnumberTableZoom.Zoom);
     }
 
+    // The whole board is the bet count limit; a number whose stake is taken off is free again. A row or column
+    // stake raised to the minimum for an empty number is checked against the maximum (here 15) as raised.
+    [Fact]
+    public void FullBoard_AStakeTakenOffFreesTheCount_AndRaisedRowAndColumnStakesKeepTheMaximum()
+    {
+        Server.Settings.levelLimits[0].max[0] = 15;
+        Enter("DJS1");
+        for (int d = 0; d < 10; d++)
+        {
+            Click("Rows/" + d);
+            Click("FirstTable/" + d);
+            Click("SecondTable/" + d);
+        }
+        Assert.Equal(Globals.doublebetCountLimit, Globals.doublebetCount);
+        Click("-");
+        Click("DoubleTable/15");
+        Click("+");
+        Click("Chips/Chip5");
+        Click("Rows/5");
+        Assert.Equal("Upper Limit riched At 5", Message());
+        Click("Columns/1");
+        Assert.Equal("Upper Limit riched At 10", Message());
+        Click("Chips/Chip10");
+        Click("DoubleTable/15");
+        Assert.Equal(new[] { 10, 10, 10 }, Stakes("15", "05", "10"));
+    }
+
     [Fact]
     public void UndoClearRepeatAndDouble_ChangeTheStakes_WithinTheLimitsAndBalance()
     {
