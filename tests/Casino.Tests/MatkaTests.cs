@@ -191,6 +191,15 @@ public class MatkaTests : HostSession, IDisposable
         Click("HorizontalBets/7");
         Assert.Equal("Upper limit is : 1000 in Akda", Message());
         Assert.Equal("910.00", Shown("TotalBetText"));
+        // A row or column stake raised to the minimum (10 for the chip of 1) must keep the maximum as raised.
+        Click("Toggle8");
+        Click("7");
+        Click("Toggle3");
+        Click("7");
+        Click("Toggle0");
+        Click("HorizontalBets/7");
+        Click("VerticalBets/0");
+        Assert.Equal("995.00", Shown("TotalBetText"));
         Click("Clear");
 
         // A column needs its stake ten times over, a row 23 times.
