@@ -1792,7 +1792,7 @@ public class TripleMainScript : MonoBehaviour {
 
             // This block runs once per cycle between 5 and 1 seconds remaining. boolclipUnder5
             // guards it and is only re-armed when the timer reaches zero.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0) {
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0) {
                 if (boolclipUnder5) {
                     Globals.boolInteractable = false;
                     UIInteractable = false;
@@ -1823,7 +1823,7 @@ public class TripleMainScript : MonoBehaviour {
             }
 
             // At zero the loop ends. OffWin starts a new countdown after the draw has been shown.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0) {
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0) {
 				boolclipUnder5 = true;
                 StopCoroutine("Countdown");
                 yield break;
