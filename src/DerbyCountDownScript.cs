@@ -33,7 +33,7 @@ public class DerbyCountDownScript : MonoBehaviour
             }
             // 1-5 seconds left closes betting: stops the 15-second beeps, closes history and
             // scheme windows, and plays the pending bet if any.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
             {
                 StopCoroutine("PlayClipUnder15");
                 boolclipUnder15 = true;
@@ -53,7 +53,7 @@ public class DerbyCountDownScript : MonoBehaviour
                 StartCoroutine("PlayClipUnder5");
             }
             // Resets the flags so the next countdown warns again.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
             {
                 StopCoroutine("PlayClipUnder5");
                 boolclipUnder5 = true;
