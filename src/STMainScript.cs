@@ -1344,7 +1344,7 @@ public class STMainScript : MonoBehaviour
 			// At five seconds or less betting locks, open windows close, and any pending bet is
 			// submitted through Play; boolclipUnder5 stops this from running again in the same
 			// draw.
-			if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5) {
+			if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5) {
 				Globals.boolInteractable=false;
 
 
@@ -1382,7 +1382,7 @@ public class STMainScript : MonoBehaviour
 			}
 
 
-			if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0) {
+			if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0) {
 				boolclipUnder5 = true;
 				StopCoroutine ("Countdown");
 
