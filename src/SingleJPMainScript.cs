@@ -1457,7 +1457,7 @@ public class SingleJPMainScript : MonoBehaviour
 
 			// At 5 seconds betting closes. All inputs and history windows are locked or closed,
 			// and any staked bet not yet submitted is submitted automatically.
-			if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+			if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
 			{
 				Globals.boolInteractable = false;
 				UIInteractable = false;
@@ -1504,7 +1504,7 @@ public class SingleJPMainScript : MonoBehaviour
 			}
 
 			// At zero the countdown ends. OffWin starts it again once the result has been shown.
-			if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+			if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
 			{
 				boolclipUnder5 = true;
 				StopCoroutine("Countdown");
