@@ -51,7 +51,7 @@ public class ABCountDownScript : MonoBehaviour {
 					}
 					// Runs once per round at 5 s or less: closes history, locks all betting
 					// controls and places any pending bet.
-					if(Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5){
+					if(Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5){
 						if(GameObject.Find("HistoryDetail(Clone)") != null) {
 							Destroy(GameObject.Find("HistoryDetail(Clone)"));
 						}
