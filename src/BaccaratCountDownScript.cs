@@ -36,7 +36,7 @@ public class BaccaratCountDownScript : MonoBehaviour
             boolclipUnder15 = false;
             StartCoroutine("PlayClipUnder15");
         }
-        if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+        if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
         {
             // History popups are closed so the round result is not hidden behind them.
             if (GameObject.Find("HistoryDetail(Clone)") != null)
