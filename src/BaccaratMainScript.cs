@@ -1793,7 +1793,7 @@ public class BaccaratMainScript : MonoBehaviour
             }
             // At 5 seconds betting closes: overlays are closed, input is locked, and a round with
             // chips is dealt automatically. A round with no chips is marked as not placed.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
             {
                 if (GameObject.Find("HistoryDetail(Clone)") != null)
                 {
