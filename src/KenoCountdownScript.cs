@@ -54,7 +54,7 @@ public class KenoCountDownScript : MonoBehaviour
 
                     // In the last 5 seconds open windows close, bets lock, and a pending bet is
                     // sent by Play once.
-                    if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+                    if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
                     {
                         StopCoroutine("PlayClipUnder15");
                         boolclipUnder15 = true;
