@@ -1574,12 +1574,12 @@ public class TrippleJPMainScript : MonoBehaviour
         StartCoroutine("ColorCount");
         yield return new WaitForSeconds(3f);
         StopCoroutine("ColorCount");
-        // With no coin objects to animate, results are reset straight away. Move is still started
-        // afterwards.
-        if (Globals.m_winObj.Count == 0)
+        // With no coin objects to animate, results are reset straight away and Move is not
+        // started.
+        if (Globals.m_winObj.Count == 0 && Globals.m_looseObj.Count == 0)
         {
             StartCoroutine("OffWin");
-            yield return null;
+            yield break;
         }
         StartCoroutine("Move");
     }
@@ -1940,7 +1940,7 @@ public class TrippleJPMainScript : MonoBehaviour
             // In the last 5 seconds all input is locked, any history window is closed, and pending
             // bets are submitted automatically. This fires once per round because of
             // boolclipUnder5.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5)
             {
                 Globals.boolInteractable = UIInteractable = m_exitButton.interactable = info.interactable = history.interactable = m_lastBetButton.interactable= m_autoButton.interactable = false;
                 if (InfoWindowPrefab.activeSelf == true)
@@ -1971,7 +1971,7 @@ public class TrippleJPMainScript : MonoBehaviour
             }
             // At 0:00 the 5-second stage is armed again for the next round and this coroutine
             // ends.
-            if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+            if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
             {
                 boolclipUnder5 = true;
                 StopCoroutine("Countdown");
