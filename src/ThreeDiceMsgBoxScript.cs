@@ -20,7 +20,7 @@ public class ThreeDiceMsgBoxScript : MonoBehaviour
     void Start()
     {
         msgBoxScript = this;
-        GetComponent<Button>().onClick.AddListener(() => { CloseButtonClick(); });
+        GetComponent<Button>().onClick.AddListener(() => { Destroy(gameObject); });
     }
 
     void Update()
