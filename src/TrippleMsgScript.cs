@@ -15,9 +15,9 @@ public class TrippleMsgScript : MonoBehaviour {
 		message.text = TripleMainScript.message;
 
 		StartCoroutine("CloseMessageBox");
-		// Only the newest popup is kept here, so closing always acts on the last one started.
+		// Only the newest popup is kept here, so Escape acts on the last one started.
 		msgBoxScript = this;
-		GetComponent<Button>().onClick.AddListener(() => {CloseButtonClick();
+		GetComponent<Button>().onClick.AddListener(() => {Destroy(gameObject);
 		});
 	}
 
@@ -41,7 +41,7 @@ public class TrippleMsgScript : MonoBehaviour {
 		// Closes only while a clone named MsgBox(Clone) still exists, so a popup already closed by
 		// hand is left alone.
 		if (GameObject.Find ("MsgBox(Clone)") != null) {
-			CloseButtonClick ();
+			Destroy (gameObject);
 		}
 	}
 }
