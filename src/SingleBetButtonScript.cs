@@ -29,7 +29,15 @@ public class SingleBetButtonScript : MonoBehaviour, IPointerDownHandler
         {
             clearButton = transform.Find("ButtonImage/ClearButton").GetComponent<Button>();
             inputField = transform.Find("InputFieldSingle").GetComponent<InputField>();
-            clearButton.onClick.AddListener(() => ClearBet());
+            clearButton.onClick.AddListener(() =>
+            {
+                if (!Globals.boolInteractable)
+                {
+                    MessageBox.Show("No More Bets Allowed");
+                    return;
+                }
+                ClearBet();
+            });
             inputField.onEndEdit.AddListener((string a) =>
             {
                 GetInput(inputField);
@@ -277,7 +285,7 @@ public class SingleBetButtonScript : MonoBehaviour, IPointerDownHandler
             int amount = int.Parse(myInput.text);
             // Typed amounts skip the minimum check and the bet-count limit that chip clicks
             // enforce.
-            if (amount != 0 && (TripleMainScript.Balance - Globals.TotalBet) >= amount && TripleMainScript.boolSubmitVal)
+            if (amount > 0 && (TripleMainScript.Balance - Globals.TotalBet) >= amount && TripleMainScript.boolSubmitVal)
             {
                 if (TripleMainScript.singleBet[currentButton] + amount > Globals.m_trippleSingleMaxLimit)
                 {
