@@ -37,7 +37,15 @@ public class DoubleBetButtonsScript : MonoBehaviour, IPointerDownHandler, IDesel
             // stay unset, and a right click would then fail.
             clearButton = transform.Find("ButtonImage/ClearButton").GetComponent<Button>();
             inputField = transform.Find("InputFieldDouble").GetComponent<InputField>();
-            clearButton.onClick.AddListener(() => { ClearBet(); });
+            clearButton.onClick.AddListener(() =>
+            {
+                if (!Globals.boolInteractable)
+                {
+                    MessageBox.Show("No More Bets Allowed");
+                    return;
+                }
+                ClearBet();
+            });
             inputField.onEndEdit.AddListener((a) => { GetInput(inputField); });
         }
         m_win = transform.Find("Win");
@@ -273,7 +281,7 @@ public class DoubleBetButtonsScript : MonoBehaviour, IPointerDownHandler, IDesel
 
             // int.Parse throws on text that is not a number.
             int num = int.Parse(myInput.text);
-            if (num != 0 && (TripleMainScript.Balance - Globals.TotalBet) >= num && TripleMainScript.boolSubmitVal)
+            if (num > 0 && (TripleMainScript.Balance - Globals.TotalBet) >= num && TripleMainScript.boolSubmitVal)
             {
                 if (TripleMainScript.doubleBet[currentButton] == 0 && num <= Globals.m_trippleDoubleMaxLimit)
                 {
