@@ -22,7 +22,15 @@ public class TrippleJPDoubleBetButtonsScript : MonoBehaviour, IPointerDownHandle
             
         clearButton = transform.Find("ButtonImage/ClearButton").GetComponent<Button>();
         inputField = transform.Find("InputFieldDouble").GetComponent<InputField>();
-        clearButton.onClick.AddListener(() => ClearBet());
+        clearButton.onClick.AddListener(() =>
+        {
+            if (!Globals.boolInteractable)
+            {
+                MessageBox.Show("No More Bets Allowed");
+                return;
+            }
+            ClearBet();
+        });
         inputField.onEndEdit.AddListener((string a) => GetInput(inputField));
         }
 
@@ -229,9 +237,9 @@ public class TrippleJPDoubleBetButtonsScript : MonoBehaviour, IPointerDownHandle
             TrippleJPMainScript.boolSubmitVal = (Input.GetKeyDown(KeyCode.Return)|| Input.GetKeyDown(KeyCode.KeypadEnter)) ;
             // int.Parse throws on non-numeric or overflowing text.
             int inputVal = int.Parse(myInput.text);
-            // The typed amount must be non-zero and fit within Balance minus Globals.TotalBet. No
+            // The typed amount must be positive and fit within Balance minus Globals.TotalBet. No
             // minimum limit is applied here.
-            if (inputVal != 0 && TrippleJPMainScript.Balance - Globals.TotalBet >= inputVal && TrippleJPMainScript.boolSubmitVal)
+            if (inputVal > 0 && TrippleJPMainScript.Balance - Globals.TotalBet >= inputVal && TrippleJPMainScript.boolSubmitVal)
             {
                 if (TrippleJPMainScript.doubleBet[currentButton] == 0 && inputVal <= Globals.m_trippleDoubleMaxLimit)
                 {
