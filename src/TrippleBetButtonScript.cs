@@ -28,7 +28,15 @@ public class TrippleBetButtonScript : MonoBehaviour, IPointerDownHandler
         {
             clearButton = transform.Find("ButtonImage/ClearButton").GetComponent<Button>();
         inputField = transform.Find("InputFieldTriple").GetComponent<InputField>();
-        clearButton.onClick.AddListener(() => ClearBet());
+        clearButton.onClick.AddListener(() =>
+        {
+            if (!Globals.boolInteractable)
+            {
+                MessageBox.Show("No More Bets Allowed");
+                return;
+            }
+            ClearBet();
+        });
         inputField.onEndEdit.AddListener((string a) =>
         {
             GetInput(inputField);
