@@ -34,7 +34,15 @@ public class TrippleJPBetButtonScript : MonoBehaviour, IPointerDownHandler
             clearButton = transform.Find("ButtonImage/ClearButton").GetComponent<Button>();
             inputField = transform.Find("InputFieldTriple").GetComponent<InputField>();
 
-            clearButton.onClick.AddListener(() => ClearBet());
+            clearButton.onClick.AddListener(() =>
+            {
+                if (!Globals.boolInteractable)
+                {
+                    MessageBox.Show("No More Bets Allowed");
+                    return;
+                }
+                ClearBet();
+            });
             inputField.onEndEdit.AddListener((a) => GetInput(inputField));
         }
             ButtonImageTransform = transform.Find("ButtonImage");
