@@ -185,7 +185,13 @@ public class ThreeDiceTests : HostSession
         Click("Chips/10(Clone)");
         Click("ONE");
         Click("17");
+        // An hour and 3 seconds before a draw the table stays open.
+        DateTime draw = Globals.timeLastDraw;
+        Globals.timeLastDraw = Globals.GetServerTime().AddHours(1).AddSeconds(3.5);
+        Until(() => Globals.timeRemaining.Seconds < 3);
         Assert.Empty(Server.Tickets);
+        Assert.True(Globals.boolInteractable);
+        Globals.timeLastDraw = draw;
         SecondsBeforeDraw(5);
 
         Until(() => Server.Tickets.Count == 1);
