@@ -125,6 +125,9 @@ public class TripleTests : HostSession
         Click("TrippleTable/5");
         TypeAmount("SingleTable/4", "InputFieldSingle", "25\n");
         TypeAmount("DoubleTable/8", "InputFieldDouble", "30\n");
+        // A negative amount is not staked.
+        TypeAmount("SingleTable/5", "InputFieldSingle", "-5\n");
+        TypeAmount("DoubleTable/9", "InputFieldDouble", "-30\n");
         // Leaving the field without Enter drops the amount.
         TypeAmount("TrippleTable/6", "InputFieldTriple", "40");
         Click("Panes/Toggle3");
@@ -259,6 +262,13 @@ public class TripleTests : HostSession
         Click("TrippleTable/7");
         Assert.Equal("Low Points", Message());
         Assert.Equal(0, Bets(game, 3)[7]);
+
+        // A lucky pick is paid for by the triple stakes it replaces.
+        Click("Clear");
+        Click("Chips/Toggle2");
+        TypeAmount("TrippleTable/7", "InputFieldTriple", "500\n");
+        Click("TrippleLucky/Button5");
+        Assert.Equal(5, Staked(game, 3).Count);
     }
 
     // A row or column stakes each of its ten cells up to the table's maximum, and none if one would go over it, also
