@@ -255,7 +255,14 @@ public class KRDB : MonoBehaviour {
 				if (hdr.len != 0)
 				{
 					while (!krdbStream.DataAvailable) ;
-					nRead = krdbStream.Read(readBuf, 0, hdr.len);
+					nRead = 0;
+					while (nRead < hdr.len)
+					{
+						int n = krdbStream.Read(readBuf, nRead, hdr.len - nRead);
+						if (n <= 0)
+							throw new System.IO.IOException("Connection closed");
+						nRead += n;
+					}
 					readBuf = Decrypt_DataBuffer(hdr, readBuf);
 				}
 
