@@ -73,6 +73,7 @@ public class DerbyTableScript : MonoBehaviour
         }
         catch (System.ArgumentException e)
         {
+            DerbyMainScript.cartList.RemoveAt(DerbyMainScript.cartList.Count - 1);
             print(e.Message + "CartWindow Needs to be instantiate first");
             return false;
         }
