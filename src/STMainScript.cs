@@ -554,16 +554,16 @@ public class STMainScript : MonoBehaviour
 	{
 		print ("Play()");
 		// Every nonzero single bet is checked against the lower and upper single limits; a bet
-		// outside them resets the total to zero, so nothing is submitted below.
+		// outside them shows a message and stops Play, leaving the board and the UI as they are.
 		for (int index = 0; index < singleBet.Length; index++) {
 			if (singleBet [index] != 0) {
 				if (singleBet [index] < Globals.SingleLowerLimitValue) {
-					TotalBet = 0;
 					MessageBox.Show ("Minimum BetLimit " + Globals.SingleLowerLimitValue);
+					return;
 
 				} else if (singleBet [index] > Globals.SingleUpperLimitValue) {
-					TotalBet = 0;
 					MessageBox.Show ("Maximum BetLimit " + Globals.SingleUpperLimitValue);
+					return;
 				}
 			}
 		}
@@ -1321,6 +1321,7 @@ public class STMainScript : MonoBehaviour
 	/// </summary>
 	public IEnumerator Countdown()			//countdown for triple
 	{
+		templastbet = false;
 		while (true) {
 
 
@@ -1332,7 +1333,7 @@ public class STMainScript : MonoBehaviour
 
 
 
-			if (Globals.timeRemaining.Minutes >= 0 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15) {
+			if (Globals.timeRemaining.Minutes >= 0 && Globals.timeRemaining.Seconds > 5 && boolclipUnder15 && !templastbet) {
 				UIInteractable = true;
 				history.interactable = true;
 
@@ -1341,9 +1342,9 @@ public class STMainScript : MonoBehaviour
 				boolclipUnder15 = false;
 				StartCoroutine ("PlayClipUnder15");
 			}
-			// At five seconds or less betting locks, open windows close, and any pending bet is
-			// submitted through Play; boolclipUnder5 stops this from running again in the same
-			// draw.
+			// At five seconds or less betting locks, open windows close, and any pending bet not
+			// yet submitted is submitted through Play; boolclipUnder5 stops this from running
+			// again in the same draw.
 			if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5) {
 				Globals.boolInteractable=false;
 
@@ -1370,7 +1371,7 @@ public class STMainScript : MonoBehaviour
 					Destroy(GameObject.Find("HistoryDetail(Clone)"));
 				}
 				PlayNoMoreBets ();
-				if (Globals.TotalBet > 0) {
+				if (Globals.TotalBet > 0 && !templastbet) {
 
 					Play ();
 				}
