@@ -327,8 +327,9 @@ public class SingleJPBetButtons : MonoBehaviour, IPointerDownHandler, IPointerEx
             // The value is applied only when editing ended with Enter; losing focus just discards
             // the text.
             SingleJPMainScript.boolSubmitVal = Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.KeypadEnter);
-            // int.Parse throws on non-numeric or overflowing text.
-            int bet = int.Parse(myInput.text);
+            // Non-numeric or overflowing text gives 0, which the check below refuses.
+            int bet;
+            int.TryParse(myInput.text, out bet);
             // Balance check subtracts Globals.TotalBet, not this script's TotalBet.
             if (bet > 0 && (SingleJPMainScript.Balance - Globals.TotalBet >= bet) && SingleJPMainScript.boolSubmitVal)
             {
