@@ -95,6 +95,28 @@ public class SingleTargetTests : SingleTargetSession
         Assert.Empty(Server.Tickets);
     }
 
+    // A typed amount that is negative or not a number is refused and its field closed; Play stops on a typed
+    // stake under the minimum, sending nothing and keeping the stakes.
+    [Theory]
+    [InlineData("SJS1")]
+    [InlineData("STS1")]
+    public void TypedAmounts_NegativeOrNotANumberAreRefused_AndPlayStopsUnderTheMinimum(string game)
+    {
+        Enter(game);
+        Click("Chips/Toggle2");
+        Click("Cells/3");
+        TypeAmount("5", "-5");
+        TypeAmount("6", "x");
+        Assert.False(Active("Cells/6/InputFieldSingle"));
+        Assert.Equal(new[] { 10, 0, 0 }, new[] { 3, 5, 6 }.Select(i => Bets(game)[i]));
+        Assert.Equal("10.00", Shown("Canvas/TotalBet"));
+        TypeAmount("7", "5");
+        Click("Play");
+        Assert.Equal("Minimum BetLimit 10", Message());
+        Assert.Empty(Server.Tickets);
+        Assert.Equal("15.00", Shown("Canvas/TotalBet"));
+    }
+
     // Odd and Even put a chip on each of the five cells of the parity; Undo takes off what the press put on, even
     // when a cell at its limit refused it.
     [Fact]
@@ -420,6 +442,24 @@ public class FunTargetTests : SingleTargetSession
         Until(() => Server.Tickets[0].Drawn && Ready() && Shown("Table/Balence") == Money("player1"), 0.1f);
         Assert.Equal(Globals.ConvertToDisplayMoney(10000 - 100 + Server.Tickets[0].Win), Money("player1"));
         Assert.Equal(Server.Results.Last(r => r.LtCode == "SJT1").Numbers[0].ToString(), Shown("Last10Result/Result9").Trim());
+    }
+
+    // With 1 min 4 s left (a 2-minute schedule) the table stays open and the bet is not submitted.
+    [Fact]
+    public void TimerGame_StaysOpen_WithOneMinuteAndFourSecondsLeft()
+    {
+        Server.Settings.drawIntervalSeconds = 120;
+        NewSession();
+        LogIn("player1", "1234");
+        Until(() => Active("CanvasMenu/PanelList/MenuElement(Clone)"));
+        SecondsBeforeDraw(67);
+        EnterFun("SJT1");
+        Click("Chips/Chip10");
+        Click("BetBoxes/1");
+        SecondsBeforeDraw(64);
+        Until(() => int.Parse(Shown("Timer/Seconds")) <= 64);
+        Assert.False(Active("Table/Mask"));
+        Assert.Empty(Server.Tickets);
     }
 
     [Fact]
