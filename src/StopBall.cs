@@ -203,17 +203,21 @@ public class StopBall : MonoBehaviour
                             {
                                 loos_last++;
                             }
-                            // All losing chips are cleared together, and only then do the winning
-                            // chips start moving in later passes.
-                            if (loos_last == Globals.m_looseObj.Count)
+                        }
+                        else
+                        {
+                            loos_last++;
+                        }
+                        // All losing chips are cleared together, and only then do the winning
+                        // chips start moving in later passes.
+                        if (loos_last == Globals.m_looseObj.Count)
+                        {
+                            Globals.m_looseObj.Clear();
+                            if (Globals.m_winObj.Count == 0)
                             {
-                                Globals.m_looseObj.Clear();
-                                if (Globals.m_winObj.Count == 0)
-                                {
-                                    StartCoroutine("stopMove");
-                                }
-                                break;
+                                StartCoroutine("stopMove");
                             }
+                            break;
                         }
                     }
                 }
@@ -236,13 +240,17 @@ public class StopBall : MonoBehaviour
                             {
                                 win_last++;
                             }
-                            if (win_last == Globals.m_winObj.Count)
-                            {
-                                StartCoroutine("stopMove");
+                        }
+                        else
+                        {
+                            win_last++;
+                        }
+                        if (win_last == Globals.m_winObj.Count)
+                        {
+                            StartCoroutine("stopMove");
 
-                                Globals.m_winObj.Clear();
-                                break;
-                            }
+                            Globals.m_winObj.Clear();
+                            break;
                         }
                     }
                 }
