@@ -367,6 +367,10 @@ public class ThreeDiceMainScript : MonoBehaviour
                                 loos_last++;
                             }
                         }
+                        else
+                        {
+                            loos_last++;
+                        }
                         if (loos_last == Globals.m_looseObj.Count)
                         {
                             Globals.m_looseObj.Clear();
