@@ -1989,15 +1989,19 @@ public class BaccaratMainScript : MonoBehaviour
                                     {
                                         loos_last = loos_last + 1;
                                     }
+                                }
+                                else
+                                {
+                                    loos_last = loos_last + 1;
+                                }
 
-                                    if (loos_last == Globals.m_looseObj.Count)
+                                if (loos_last == Globals.m_looseObj.Count)
+                                {
+                                    Globals.m_looseObj.Clear();
+                      
+                        if (Globals.m_winObj.Count == 0)
                                     {
-                                        Globals.m_looseObj.Clear();
-                          
-                            if (Globals.m_winObj.Count == 0)
-                                        {
-                                            StartCoroutine("stopMove");
-                                        }
+                                        StartCoroutine("stopMove");
                                     }
                                 }
                             }
