@@ -21,6 +21,7 @@ public class BaccaratPlaySchemeChipClickScript : MonoBehaviour, IPointerClickHan
         {
             MessageBox.Show("You Don't have enough balance to use this Chip!!");
             GetComponent<Toggle>().isOn = false;
+            Globals.m_chipON_OFF[Array.IndexOf(Globals.m_Chipvalue, value)] = false;
         }
         StartCoroutine(BaccaratChipScript.obj.ChipUpdate(false));
     }
