@@ -57,6 +57,7 @@ public class TDPlaySchemeChipClickScript : MonoBehaviour, IPointerClickHandler
 		{
 			MessageBox.Show("You Don't have enough balance to use this Chip!!");
 			gameObject.GetComponent<Toggle>().isOn = false;
+			Globals.m_chipON_OFF[System.Array.IndexOf(Globals.m_Chipvalue, ChipValue)] = false;
 		}
 
 		// The chip panel is refreshed whatever the outcome, so a refused toggle shows off.
