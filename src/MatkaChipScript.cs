@@ -10,7 +10,7 @@ public class MatkaChipScript : MonoBehaviour
     /// <summary>
     /// Chip values in the order of Globals.matka_chipON_OFF and of the toggles Toggle0, Toggle1, ...
     /// </summary>
-    private static readonly int[] chipValues = { 1, 2, 5, 10, 20, 30, 40, 50, 75, 100 };
+    public static readonly int[] chipValues = { 1, 2, 5, 10, 20, 30, 40, 50, 75, 100 };
     public Toggle[] chips;
     public static MatkaChipScript objMatkaChipScript;
 
