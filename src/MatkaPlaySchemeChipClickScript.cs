@@ -58,6 +58,7 @@ public class MatkaPlaySchemeChipClickScript : MonoBehaviour, IPointerClickHandle
         {
             MessageBox.Show("You Don't have enough balance to use this Chip!!");
             gameObject.GetComponent<Toggle>().isOn = false;
+            Globals.matka_chipON_OFF[System.Array.IndexOf(MatkaChipScript.chipValues, chipName)] = false;
         }
         // This runs on both paths, so the panel always reflects the toggle state after the balance
         // check.
