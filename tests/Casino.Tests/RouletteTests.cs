@@ -302,6 +302,13 @@ public class RouletteTests : HostSession
         Click("ZoomOut");
         Assert.True(Active("ZoomIn") && !Active("ZoomOut"));
         Click("10(Clone)");
+        // Delete mode clears a spot of a named tier though the American table has no tier groups, and the last
+        // bet gone closes delete mode and Play.
+        Click("5-8");
+        Click("Delete");
+        Click("5-8");
+        Assert.Equal(0, Globals.TotalBet);
+        Assert.False(RouletteMainScript.m_roulMainScript.deleteBetToggle.isOn || GameObject.Find("Play").GetComponent<Button>().interactable);
         Click("37");
         Click("0-1-2-3-37");
         Click("Play");
@@ -313,6 +320,20 @@ public class RouletteTests : HostSession
         Assert.Equal("Trophy" + drawn, StopBallPostion.tempObjTrophy.transform.parent.name);
         Assert.Equal(drawn == 37 ? "00" : drawn.ToString(), Shown("ResultList/ResultElement(Clone)/Number"));
         Until(() => RoundOver() && Shown("PointsText") == Money("player1"), 0.25f);
+    }
+
+    // A losing-chip entry whose chip is gone counts as cleared, so the round still ends (European StopBall, American
+    // StopBallPostion).
+    [Theory]
+    [InlineData("RLS1")]
+    [InlineData("ARS1")]
+    public void Spin_EndsTheRound_ThoughALosingEntryHasNoChip(string game)
+    {
+        Enter(game, 1);
+        Click("10(Clone)");
+        Click("17");
+        Globals.m_looseObj.Add(new Globals.LooseObjs { LooseObj = null });
+        Spin();
     }
 
     [Fact]
