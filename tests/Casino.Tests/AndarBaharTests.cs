@@ -139,6 +139,12 @@ public class AndarBaharTests : HostSession
         Click("SchemeChips/10000");
         Assert.Equal("You Don't have enough balance to use this Chip!!", Message());
         Assert.False(GameObject.Find("SchemeChips/10000").GetComponent<Toggle>().isOn);
+        // A refused chip that was on leaves the strip.
+        Server.Debit("player1", 9960);
+        Until(() => Shown("BalanceText") == "40.00");
+        Click("SchemeChips/50");
+        Until(() => !Active("Chips/50(Clone)"));
+        Assert.False(Globals.m_chipON_OFF[2]);
     }
 
     [Fact]
