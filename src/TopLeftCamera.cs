@@ -282,7 +282,7 @@ public class TopLeftCamera : MonoBehaviour
                 // Betting closes in the 1..5 s window. This branch runs once per round: it zooms
                 // out, closes panels and history, disables bet controls, and then places the
                 // pending bet.
-                if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5 == true)
+                if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds <= 5 && Globals.timeRemaining.Seconds > 0 && boolclipUnder5 == true)
                 {
                     if (Globals.IsZoomArRoulette)
                     {
@@ -362,7 +362,7 @@ public class TopLeftCamera : MonoBehaviour
                     StartCoroutine("PlayClipUnder5");
                 }
                 // The under-5 flag is re-armed at zero, ready for the next round.
-                if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+                if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
                 {
                     boolclipUnder5 = true;
                 }
