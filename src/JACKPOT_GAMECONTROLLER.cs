@@ -540,8 +540,8 @@ public class JACKPOT_GAMECONTROLLER : MonoBehaviour
                 Play();
             }
         }
-        // Stops ticking at 0:00; Hours are not checked.
-        if (Globals.timeRemaining.Minutes == 0 && Globals.timeRemaining.Seconds == 0)
+        // Stops ticking at 0:00.
+        if (counter == 0)
         {
             print("0 Sec Remening");
             CancelInvoke("Timer");
