@@ -338,7 +338,7 @@ public class DerbyMainScript : MonoBehaviour
         objServerTime.GetComponent<Text>().text = Globals.GetServerTime().ToString();
 
         //Change flow based on the time.
-        if (Globals.timeRemaining.Seconds < 5 && Globals.timeRemaining.Minutes == 0 && UInteracable)
+        if (Globals.timeRemaining.Hours == 0 && Globals.timeRemaining.Seconds < 5 && Globals.timeRemaining.Minutes == 0 && UInteracable)
         {
             print(Globals.timeRemaining.Seconds);
             UInteracable = false;
