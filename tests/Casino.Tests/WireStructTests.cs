@@ -30,7 +30,7 @@ public class WireStructTests
     [Fact]
     public void Records_MarshalAsSubmitDataFillsThem()
     {
-        // Client.2.cs fills each array with exactly as many bytes as it sends.
+        // Client.Submit.cs fills each array with exactly as many bytes as it sends.
         var det4 = new Client.sale_details4 { no1 = Encoding.ASCII.GetBytes("07  ") };
         var det5 = new Client.sale_details5 { slno = Encoding.ASCII.GetBytes("    "), no = Encoding.ASCII.GetBytes("  $$$$$$"), qty = 1 };
         var sale = new Client.sale_header { oletid = 7, date = Bytes(new Globals.b_date { day = 13, month = 12, year = 2026 }), ndetl = 2 };
