@@ -1,15 +1,12 @@
-public struct MTKCart
+using UnityEngine;
+
+
+/// <summary>
+/// One undo step: the cart item, the action taken, and its scheme.
+/// </summary>
+public struct MTKUndo
 {
-	public MatkaBetButtonScript Button;
-	public int Qty;
-	/// <summary>
-	/// Index is the first bet cell that a Horizontal operation affected.
-	/// </summary>
-	public int Index;
-	public MTKCart(MatkaBetButtonScript Button, int Qty, int Index = 0)
-	{
-		this.Button = Button;
-		this.Qty = Qty;
-		this.Index = Index;
-	}
+    public MTKCart cartItem;
+    public Operation operation;
+    public PlayScheme scheme;
 }
