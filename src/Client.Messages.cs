@@ -601,7 +601,8 @@ public partial class Client : MonoBehaviour
 
                                     break;
                                 case 222:
-                                    BroadcastBetsStartStopHandler();
+                                    if (Globals.CurrentGameNumber != -1)
+                                        BroadcastBetsStartStopHandler();
                                     break;
 
                                 case 215:

@@ -290,6 +290,15 @@ public class RouletteTests : HostSession
         Server.OpenTable("RTB1");
         Until(() => Globals.boolCanPlaceBets && Globals.boolInteractable);
         Assert.Equal("Table Open For Bets!!", Message());
+
+        // Back in the menu, the table's broadcasts are read without an error (the payment after them shows they were read).
+        Click("Exit");
+        Until(() => Active("CanvasMenu"));
+        string error = Globals.Server_Error;
+        Server.CloseTable("RTB1");
+        Server.Command("pay player1 1");
+        Until(() => Shown("Balance") == Money("player1"));
+        Assert.Equal(error, Globals.Server_Error);
     }
 
     // American: the ball's chain runs to StopBallPostion; 00 is 37.
