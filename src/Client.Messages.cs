@@ -469,7 +469,7 @@ public partial class Client : MonoBehaviour
         Globals.history_struct temp_hist;
 
         string ret_ltcode = Encoding.ASCII.GetString(hdrobj.lt_code);
-        string curr_ltcode = Encoding.ASCII.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_code);
+        string curr_ltcode = Globals.CurrentGameNumber != -1 ? Encoding.ASCII.GetString(Globals.GameList[Globals.CurrentGameNumber].lt_code) : string.Empty;
 
         for (int j = 0; j < hdrobj.ndetl; j++)
         {
