@@ -540,7 +540,10 @@ public partial class Client : MonoBehaviour
                             int storeBytes = 0;
                             while (storeBytes < Marshal.SizeOf(ResultData))
                             {
-                                storeBytes += serverStream.Read(ResultBuffer, storeBytes, (Marshal.SizeOf(ResultData) - storeBytes));
+                                int n = serverStream.Read(ResultBuffer, storeBytes, (Marshal.SizeOf(ResultData) - storeBytes));
+                                if (n <= 0)
+                                    throw new System.IO.IOException("Connection closed");
+                                storeBytes += n;
                             }
                             NullRequest.counterTime = 0;
                             ResultData = ByteArrayToStructure<sheader>(ResultBuffer);
@@ -560,7 +563,10 @@ public partial class Client : MonoBehaviour
                                 storeBytes = 0;
                                 while (storeBytes < ResultData.chdr.data_size)
                                 {
-                                    storeBytes += serverStream.Read(ResultBuffer, storeBytes, (ResultData.chdr.data_size - storeBytes));
+                                    int n = serverStream.Read(ResultBuffer, storeBytes, (ResultData.chdr.data_size - storeBytes));
+                                    if (n <= 0)
+                                        throw new System.IO.IOException("Connection closed");
+                                    storeBytes += n;
                                 }
                                 ResultBuffer = Decrypt_DataBuffer(ResultData.chdr, ResultBuffer);
                             }
@@ -758,7 +764,10 @@ public partial class Client : MonoBehaviour
                         int storeBytes = 0;
                         while (storeBytes < Marshal.SizeOf(ResultData))
                         {
-                            storeBytes += serverStream.Read(ResultBuffer, storeBytes, (Marshal.SizeOf(ResultData) - storeBytes));
+                            int n = serverStream.Read(ResultBuffer, storeBytes, (Marshal.SizeOf(ResultData) - storeBytes));
+                            if (n <= 0)
+                                throw new System.IO.IOException("Connection closed");
+                            storeBytes += n;
                         }
 
                         ResultData = ByteArrayToStructure<sheader>(ResultBuffer);
@@ -781,7 +790,10 @@ public partial class Client : MonoBehaviour
                             storeBytes = 0;
                             while (storeBytes < ResultData.chdr.data_size)
                             {
-                                storeBytes += serverStream.Read(ResultBuffer, storeBytes, (ResultData.chdr.data_size - storeBytes));
+                                int n = serverStream.Read(ResultBuffer, storeBytes, (ResultData.chdr.data_size - storeBytes));
+                                if (n <= 0)
+                                    throw new System.IO.IOException("Connection closed");
+                                storeBytes += n;
                             }
 
                             ResultBuffer = Decrypt_DataBuffer(ResultData.chdr, ResultBuffer);

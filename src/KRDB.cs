@@ -1373,7 +1373,10 @@ public class KRDB : MonoBehaviour {
 					int nRead = 0;
 					while (nRead < Marshal.SizeOf(hdr))
 					{
-						nRead += krdbStream.Read(readBuf, nRead, Marshal.SizeOf(hdr) - nRead);
+						int n = krdbStream.Read(readBuf, nRead, Marshal.SizeOf(hdr) - nRead);
+						if (n <= 0)
+							throw new System.IO.IOException("Connection closed");
+						nRead += n;
 					}
 					hdr = ByteArrayToStructure<krdb_hdr>(readBuf);
 					readBuf = Decrypt_ClientHeader(hdr);
