@@ -431,11 +431,11 @@ public class RouletteMainScript : MonoBehaviour
 						if ((recordedBetButton != null) && (recordedChipValue != 0)) {
 							PreviousBetIndex = RouletteManager.roulette_index (recordedBetButton.tupple,                                                      
 								recordedBetButton.gameObjectArray);
-							// The server-side amount for the same spot counts toward the upper
-							// limit too. If a doubled 10 meets a previous 15, the test is 10 + 10
-							// + 15 against upperlimit.
-							PreviousBet = RouletteManager.RouletteBets [PreviousBetIndex];
+							// For a spot with a code, the server-side amount for it counts toward
+							// the upper limit too. If a doubled 10 meets a previous 15, the test is
+							// 10 + 10 + 15 against upperlimit.
 							if (PreviousBetIndex != -1) {
+								PreviousBet = RouletteManager.RouletteBets [PreviousBetIndex];
 								if (recordedBetButton.upperlimit <
 								    recordedBetButton.CurrentBet + recordedChipValue) {
 									break;
