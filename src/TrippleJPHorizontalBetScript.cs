@@ -133,7 +133,7 @@ public class TrippleJPHorizontalBetScript : MonoBehaviour, IPointerDownHandler
     }
 
     /// <summary>
-    /// Only the first row cell is tested, and the result applies to every cell in the row.
+    /// Any row cell that would stay below the minimum makes the minimum apply to the whole row.
     /// </summary>
     int CheckBetLimit()
     {
@@ -144,9 +144,7 @@ public class TrippleJPHorizontalBetScript : MonoBehaviour, IPointerDownHandler
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit);
                 return (int)Globals.m_trippleMinLimit;
             }
-
-            return TrippleJPMainScript.chipSelected;
         }
-        return 0;
+        return TrippleJPMainScript.chipSelected;
     }
 }
