@@ -147,8 +147,8 @@ public class TrippleHorizontalBetScript : MonoBehaviour, IPointerDownHandler
         }
     }
     /// <summary>
-    /// Looks only at the column's first cell, whose stake decides whether the amount is raised to
-    /// the minimum for all ten.
+    /// Any cell of the column that would stay below the minimum raises the amount to the minimum
+    /// for all ten.
     /// </summary>
     private int CheckBetLimit()
     {
@@ -160,8 +160,7 @@ public class TrippleHorizontalBetScript : MonoBehaviour, IPointerDownHandler
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit);
                 return (int)Globals.m_trippleMinLimit;
             }
-            return TripleMainScript.chipSelected;
         }
-        return 0;
+        return TripleMainScript.chipSelected;
     }
 }

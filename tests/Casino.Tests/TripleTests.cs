@@ -292,6 +292,11 @@ public class TripleTests : HostSession
         Click("TrippleColumns/Button0");
         Assert.Equal("Upper Limit riched At 5", Message());
         Assert.Equal(new Dictionary<int, int> { { 5, 991 } }, Staked(game, 3));
+
+        // A staked first cell does not spare the empty cells the minimum.
+        TypeAmount("TrippleTable/0", "InputFieldTriple", "10\n");
+        Click("TrippleRows/Button0");
+        Assert.Equal(new[] { 20, 10, 10 }, new[] { Bets(game, 3)[0], Bets(game, 3)[10], Bets(game, 3)[90] });
     }
 
     [Theory]
