@@ -139,8 +139,7 @@ public class TrippleJPVerticalBetScript : MonoBehaviour, IPointerDownHandler {
     }
 
     /// <summary>
-    /// The loop returns on its first pass, so only the column's first cell decides whether the
-    /// minimum limit applies.
+    /// Any cell of the column that would stay below the minimum makes the minimum limit apply.
     /// </summary>
     int CheckBetLimit()
     {
@@ -151,10 +150,8 @@ public class TrippleJPVerticalBetScript : MonoBehaviour, IPointerDownHandler {
                 MessageBox.Show("Lower Limit is " + Globals.m_trippleMinLimit);
                 return (int)Globals.m_trippleMinLimit;
             }
-
-            return TrippleJPMainScript.chipSelected;
         }
 
-        return 0;
+        return TrippleJPMainScript.chipSelected;
     }
 }
