@@ -637,7 +637,7 @@ public class DerbyMainScript : MonoBehaviour
     public void SchemeWindowClose()
     {
         schemeWindow.SetActive(false);
-        eventFlag = true;
+        eventFlag = UInteracable;
     }
 
     public void AdvanceGameButtonClick()
@@ -650,7 +650,7 @@ public class DerbyMainScript : MonoBehaviour
     public void AdvanceGameWindowClose()
     {
         advanceGameWindow.SetActive(false);
-        eventFlag = true;
+        eventFlag = UInteracable;
     }
 
     public void NextButtonClick()

@@ -286,6 +286,10 @@ public class DerbyTests : HostSession
         Assert.Equal("9997.00", Money("player1"));
         Assert.False(Globals.boolInteractable);
         Assert.False(GameObject.Find("First4").GetComponent<Toggle>().interactable);
+        // Escape after betting has closed leaves the shortcuts off.
+        Runner.PressKey(KeyCode.Escape);
+        Runner.Frame(1f / 30f);
+        Assert.False(DerbyMainScript.eventFlag);
     }
 
     // Runs frames of a thirtieth of a second until the condition holds, for at most `seconds` of game time.
