@@ -875,8 +875,8 @@ public partial class Client : MonoBehaviour {
 												{
 														// The array holds labels and amounts in alternating
 														// slots: the label at i and its amount at i+1. The
-														// i++ inside the block together with the loop's i++
-														// moves on to the next pair.
+														// i++ at the end of each pass together with the loop's
+														// i++ moves on to the next pair.
 														for (i = 0; i < DerbyPlayModeScript.boxCombinationInputs.GetLength(0) - 1; i++)
 														{
 																if (DerbyPlayModeScript.boxCombinationInputs[i + 1] != string.Empty && DerbyPlayModeScript.boxCombinationInputs[i + 1] != null)
@@ -892,11 +892,8 @@ public partial class Client : MonoBehaviour {
 																		{
 																				sendBuffer[pos++] = bbb[k];
 																		}
-																		// This extra step runs only when the amount slot is
-																		// filled. When it is empty, the next pass starts on
-																		// that amount slot and reads it as a label.
-																		i++;
 																}
+																i++;
 														}
 												}
 												else

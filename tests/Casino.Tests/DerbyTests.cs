@@ -217,6 +217,7 @@ public class DerbyTests : HostSession
     [InlineData("first")]
     [InlineData("boxes")]
     [InlineData("pairs")]
+    [InlineData("combinations")]
     public void SpinGame_SendsTheCartOrTheSchemeCells_TheServerRecordsDebitsAndCredits(string bets)
     {
         Enter("DBS1");
@@ -238,10 +239,20 @@ public class DerbyTests : HostSession
                 Runner.Frame(1f / 30f);
             }
         }
+        else if (bets == "combinations")
+        {
+            // The first label's amount is left empty and the second combination is filled.
+            Click("Box");
+            Runner.Frame(1f / 30f);
+            Runner.PressKey(KeyCode.PageDown);
+            Runner.Frame(1f / 30f);
+            foreach ((string cell, string text) in new[] { ("0", "123"), ("2", "456"), ("3", "1") })
+                Cell("BoxCombinationCells/" + cell, text);
+        }
         else
             for (int horse = 0; horse < 10; horse++)
                 AddToCart(horse, -1, -1, 1);
-        int stake = new Dictionary<string, int> { { "first", 10 }, { "boxes", 120 }, { "pairs", 3 } }[bets];
+        int stake = new Dictionary<string, int> { { "first", 10 }, { "boxes", 120 }, { "pairs", 3 }, { "combinations", 1 } }[bets];
         Assert.Equal(stake, Globals.TotalBet);
         Click("Play");
         Until(() => Server.Tickets.Count == 1 && Globals.listHistory.Count == 1);
@@ -253,6 +264,11 @@ public class DerbyTests : HostSession
         if (bets == "pairs")
         {
             Assert.Equal(new[] { "2 01", "3 01", "4 01" }, ticket.Records.Select(r => r.MatchPattern[0] + " " + string.Concat(new[] { "12", "23", "13" }[r.MatchPattern[0] - '2'].Select(p => r.MatchPattern[p - '0']))));
+            return;
+        }
+        if (bets == "combinations")
+        {
+            Assert.Equal(new[] { "1345 x1" }, Bets(ticket));
             return;
         }
         Assert.All(ticket.Records, r => Assert.Equal(bets == "boxes" ? '1' : '5', r.MatchPattern[0]));
