@@ -663,7 +663,8 @@ public partial class Client : MonoBehaviour
                 }
 
 
-                myitem.total_bet = total_bet.ToString();
+                // A merged row still holds its earlier total, which this sale's total adds to.
+                myitem.total_bet = (total_bet + (history_loc == -1 ? 0 : int.Parse(myitem.total_bet))).ToString();
                 myitem.total_win = "0";
 
                 // close_bal = open_bal - total_bet + total_win + bal_cr_dr + rolling_com. For
