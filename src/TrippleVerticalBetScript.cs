@@ -122,19 +122,17 @@ public class TrippleVerticalBetScript : MonoBehaviour,IPointerDownHandler {
 		}
 	}
 	/// <summary>
-	/// Only the first cell of the column is checked, because both branches return inside the first
-	/// loop pass. Below the minimum the whole column is staked at the minimum instead of the chip.
+	/// If any cell of the column would stay below the minimum, the whole column is staked at the
+	/// minimum instead of the chip.
 	/// </summary>
 	int CheckBetLimit(){
         for (int i = ((index * 10) + TrippleBetButtonScript.paneSelected); i < (TrippleBetButtonScript.paneSelected + (index * 10) + 10); i++) {
             if (TripleMainScript.trippleBet[i] + TripleMainScript.chipSelected < Globals.m_trippleMinLimit) { 
 				MessageBox.Show ("Lower Limit is " + Globals.m_trippleMinLimit); 
 				return ((int)Globals.m_trippleMinLimit);
-			} else {
-				return TripleMainScript.chipSelected;
 			}
 		}
-		return 0;
+		return TripleMainScript.chipSelected;
 	}
 
 }

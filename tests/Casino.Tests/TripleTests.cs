@@ -297,6 +297,8 @@ public class TripleTests : HostSession
         TypeAmount("TrippleTable/0", "InputFieldTriple", "10\n");
         Click("TrippleRows/Button0");
         Assert.Equal(new[] { 20, 10, 10 }, new[] { Bets(game, 3)[0], Bets(game, 3)[10], Bets(game, 3)[90] });
+        Click("TrippleColumns/Button2");
+        Assert.Equal(new[] { 20, 10, 10 }, new[] { Bets(game, 3)[20], Bets(game, 3)[21], Bets(game, 3)[29] });
     }
 
     [Theory]
