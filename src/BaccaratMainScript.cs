@@ -590,7 +590,7 @@ public class BaccaratMainScript : MonoBehaviour
             for (j = 0; j < Globals.BaccaratResultList[i].ResultArray.Length; j++)
             {
                 topBarSize = 0;
-                char[] cr = Globals.BaccaratResultList[i].ResultArray[j].ToCharArray();
+                char[] cr = (Globals.BaccaratResultList[i].ResultArray[j] ?? "    ").ToCharArray();
 
                 // The third character of each card string holds the rank. T, J, Q and K count as
                 // 10, which becomes 0 once the total is taken mod 10. Any character that does not
