@@ -874,10 +874,9 @@ public partial class Client : MonoBehaviour {
 												else if (DerbyMainScript.CurrentScheme == BettingScheme.BoxCombinations)
 												{
 														// The array holds labels and amounts in alternating
-														// slots: the label at i and its amount at i+1. The
-														// i++ at the end of each pass together with the loop's
-														// i++ moves on to the next pair.
-														for (i = 0; i < DerbyPlayModeScript.boxCombinationInputs.GetLength(0) - 1; i++)
+														// slots: the label at i and its amount at i+1, so each
+														// pass moves on to the next pair.
+														for (i = 0; i < DerbyPlayModeScript.boxCombinationInputs.GetLength(0) - 1; i += 2)
 														{
 																if (DerbyPlayModeScript.boxCombinationInputs[i + 1] != string.Empty && DerbyPlayModeScript.boxCombinationInputs[i + 1] != null)
 																{
@@ -893,7 +892,6 @@ public partial class Client : MonoBehaviour {
 																				sendBuffer[pos++] = bbb[k];
 																		}
 																}
-																i++;
 														}
 												}
 												else
